@@ -1,0 +1,19 @@
+using System;
+using DomainServices.Entities.SparePartEntities;
+using DomainServices.Enum;
+
+namespace DomainServices.Dto;
+
+/// <summary>
+/// Filter for the item statement; Guid fields use Guid.Empty where no value is given.
+/// </summary>
+public class ItemStatmentFilter
+{
+    public DateTime FromDate { get; set; }
+    public DateTime ToDate { get; set; }
+    public Guid CategoryID { get; set; }
+    public Guid ItemID { get; set; }
+    public Guid WarehouseID { get; set; }
+
+    public long? OperationNo { get; set; }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace DomainServices.Dto.SparePart
+{
+    /// <summary>
+    /// Date and price of the latest purchase.
+    /// </summary>
+    public class LastPurchasePriceAndDateDTO
+    {
+        public DateOnly Date { get; set; }
+
+        public decimal Price { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using DomainServices.Entities.SparePartEntities;
+using DomainServices.Enum;
+
+namespace DomainServices.Dto.Spinning;
+
+/// <summary>
+/// Date range and item for the lot allocation report.
+/// </summary>
+public class AllocationRawItemsToLotsFilter
+{
+    public DateTime FromDate { get; set; }
+    public DateTime ToDate { get; set; }
+    public Guid ItemID { get; set; }
+}

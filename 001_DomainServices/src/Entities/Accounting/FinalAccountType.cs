@@ -1,0 +1,11 @@
+namespace DomainServices.Entities.Accounting;
+
+/// <summary>
+/// Explicit numbers. Changing them alters the meaning of any stored or compared values.
+/// </summary>
+public enum FinalAccountType
+{
+    Trading = 1,
+    ProfitAndLoss = 2,
+    BalanceSheet = 3
+}

@@ -1,0 +1,11 @@
+namespace DomainServices.Entities.Accounting;
+
+/// <summary>
+/// Starts at 1, so a default zero matches no member.
+/// </summary>
+public enum SubAccountType
+{
+    Normal = 1,
+    Customer = 2,
+    Vendor = 3,
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DomainServices.Entities.General;
+/// <summary>
+/// Groups screens; ArabicName must be set at construction because it is required.
+/// </summary>
+public class ScreenGroup : BaseEntity
+{
+    public required string ArabicName { get; set; }
+}

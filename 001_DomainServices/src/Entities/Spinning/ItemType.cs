@@ -1,0 +1,31 @@
+using System.ComponentModel;
+
+namespace DomainServices.Entities.Spinning;
+
+/// <summary>
+/// Each member carries a Description attribute with its display text.
+/// </summary>
+public enum ItemType
+{
+    /// <summary>
+    /// خامات
+    /// </summary>
+    [Description("مواد خام")]
+    RawMaterials =1,
+    /// <summary>
+    /// تعبئة
+    /// </summary>
+    [Description("مواد تعبئة")]
+    PackingMaterials =2,
+    /// <summary>
+    /// جاهز
+    /// </summary>
+    [Description("مواد جاهزه")]
+    ReadyMadeMaterials =3,
+    
+    /// <summary>
+    /// هالك
+    /// </summary>
+    [Description("هالك")]
+    Perished =4
+}

@@ -1,0 +1,13 @@
+using DomainServices.Entities.General;
+using System.Threading.Tasks;
+
+namespace DomainServices.Interface.General
+{
+    public interface ISettingRepository:IRepositoryBase<Setting>
+    {
+        /// <summary>
+        /// The result selects FIFO costing for spare parts.
+        /// </summary>
+        Task<bool> UseFifoInSparePart();
+    }
+}

@@ -1,0 +1,14 @@
+namespace DomainServices.Interface
+{
+    /// <summary>
+    /// Same four values as SparePartCategoryFilter; the comments there describe what each filter
+    /// selects.
+    /// </summary>
+    public enum ItemCategoryFilter
+    {
+        None,
+        NoCategoryChild,
+        NoChild,
+        JustParent
+    }
+}

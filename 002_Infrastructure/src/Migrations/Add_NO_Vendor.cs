@@ -1,0 +1,16 @@
+using Infrastructure.Utilities;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Infrastructure.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20251021161211_Add_NO_Vendor")]
+    /// <inheritdoc />
+    public partial class Add_NO_Vendor : Migration
+    {
+    }
+}

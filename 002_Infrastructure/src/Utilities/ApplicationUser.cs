@@ -1,0 +1,7 @@
+using Microsoft.AspNetCore.Identity;
+
+namespace Infrastructure.Utilities;
+
+public class ApplicationUser : IdentityUser
+{
+}
