@@ -1,6 +1,5 @@
 using System;
 using DomainServices.Entities.SparePartEntities;
-using DomainServices.Enum;
 
 namespace DomainServices.Dto;
 

@@ -8,14 +8,14 @@ using System.Threading.Tasks;
 
 namespace DomainServices.Interface
 {
-    public interface ISparePartRepository : IRepositoryBase<SparePart>
+    public interface ISparePartRepository : IRepositoryBase<Entities.SparePartEntities.SparePart>
     {
         Task<List<SparePartTreeDTO>> GetSparePartTree();
         /// <summary>
         /// When ShowJustItemsHaveBalance is true, only spare parts with stock on hand are listed.
         /// </summary>
         Task<List<SparePartSearchListDTO>> SparePartSearchList(string Search,bool ShowJustItemsHaveBalance);
-        Task<SparePart> SparePartSearch(string Search);
+        Task<Entities.SparePartEntities.SparePart> SparePartSearch(string Search);
         /// <summary>
         /// Spare part numbers are issued within the given category.
         /// </summary>

@@ -1,4 +1,3 @@
-using DomainServices.Core.Dto;
 using DomainServices.Entities.Accounting;
 
 namespace DomainServices.Dto.Accounting

@@ -1,4 +1,3 @@
-using DomainServices.Core.Dto;
 
 namespace DomainServices.Dto.Accounting
 {

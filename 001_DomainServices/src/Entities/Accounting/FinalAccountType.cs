@@ -5,6 +5,7 @@ namespace DomainServices.Entities.Accounting;
 /// </summary>
 public enum FinalAccountType
 {
+    None = 0,
     Trading = 1,
     ProfitAndLoss = 2,
     BalanceSheet = 3

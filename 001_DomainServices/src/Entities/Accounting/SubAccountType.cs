@@ -5,6 +5,7 @@ namespace DomainServices.Entities.Accounting;
 /// </summary>
 public enum SubAccountType
 {
+    None = 0,
     Normal = 1,
     Customer = 2,
     Vendor = 3,

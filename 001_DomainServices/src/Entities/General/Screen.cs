@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
+using DomainServices.Entities.SparePartEntities;
 namespace DomainServices.Entities.General;
 public class Screen : BaseEntity
 {

@@ -1,6 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
+using DomainServices.Entities.SparePartEntities;
 namespace DomainServices.Entities.General;
 /// <summary>
 /// Groups screens; ArabicName must be set at construction because it is required.

@@ -38,7 +38,7 @@ public class UserSetting : SparePartEntities.BaseEntity
 /// <summary>
 /// Explicit values are stored as integers, so existing numbers must not change.
 /// </summary>
-public enum ShowCustomerFild
+public enum ShowAccountFild
 {
     None=0,
     Vendor=10,

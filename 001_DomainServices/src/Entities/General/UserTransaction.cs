@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace DomainServices.Entities.General;
 
-public enum EntityLogState { Add, Update, Delete }
+public enum UserTransactionState { Add, Update, Delete }
 
 /// <summary>
 /// Audit row for one add, update or delete on a tracked record.

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using DomainServices.Enum;
 using DomainServices.Interface.General;
 
 namespace DomainServices.Entities.SparePartEntities;

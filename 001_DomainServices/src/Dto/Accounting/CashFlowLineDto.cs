@@ -1,0 +1,16 @@
+namespace DomainServices.Dto.Accounting
+{
+    /// <summary>
+    /// One line of a cash flow section.
+    /// </summary>
+    public class CashFlowLineDto
+    {
+        public long AccountNo { get; set; }
+        public string AccountName { get; set; }
+        public string Description { get; set; }
+        public decimal Amount { get; set; }
+        public decimal CashIn { get; set; }
+        public decimal CashOut { get; set; }
+        public decimal NetCash { get; set; }
+    }
+}
