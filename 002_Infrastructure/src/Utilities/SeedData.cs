@@ -12,7 +12,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
-using DomainServices.Entities.API_Setting;
 using Version = DomainServices.Entities.General.Version;
 
 

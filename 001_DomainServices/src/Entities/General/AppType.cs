@@ -5,5 +5,7 @@ namespace DomainServices.Entities.General;
 public enum AppType
 {
     SparePart = 0,
-    Spinning = 1
+    Spinning = 1,
+    SpareParts = SparePart,
+    Default = Spinning
 }

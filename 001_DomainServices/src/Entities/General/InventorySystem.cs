@@ -7,5 +7,6 @@ namespace DomainServices.Entities.General;
 public enum InventorySystem
 {
     Periodic = 1,
-    Perpetual = 2
+    Perpetual = 2,
+    ShowOnly = 3
 }

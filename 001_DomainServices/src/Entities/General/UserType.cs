@@ -7,6 +7,7 @@ namespace DomainServices.Entities.General
     {
         SparePart = 0,
         Spinning = 1,
-        General = 2
+        General = 2,
+        Maker = General
     }
 }

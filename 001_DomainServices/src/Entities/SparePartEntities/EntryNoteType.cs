@@ -8,6 +8,9 @@ namespace DomainServices.Entities.SparePartEntities
         FirstInventory = 1,
         EntryNote = 2,
         EntryNoteWithPurchaseOrder = 3,
-        PurchaseReturn = 4
+        PurchaseReturn = 4,
+        WithoutPO = FirstInventory,
+        ByVendor = EntryNote,
+        WithPO = EntryNoteWithPurchaseOrder
     }
 }
