@@ -10,14 +10,12 @@ using Infrastructure.Implementation.SparePart;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Infrastructure.Persistance;
-using Infrastructure.Shared;
 using Microsoft.Data.SqlClient;
 
 
 namespace Infrastructure.Implementation
 {
-    public class LotRepository : InvoiceBaseRepo<Lot>, ILotRepository
+    public partial class LotRepository : InvoiceBaseRepo<Lot>, ILotRepository
     {
         public async Task<List<LotReportDto>> GetLotReportPagedAsync(int pageNumber, int pageSize)
         {
@@ -52,6 +50,11 @@ namespace Infrastructure.Implementation
 
             return data;
         }
+
+        // The connection the context was configured with (the tenant's database).
+        private string _connectionString => _context.Database.GetConnectionString();
+
+        private Task<List<LotsPershiedDTO>> GetLotsPershied(Infrastructure.Utilities.AppDbContext context, LotsPershiedDTOFilter filter) => GetLotsAndPricePershieldData(filter);
 
         public async Task<List<LotsPershiedDTO>> GetLotsAndPricePershieldData(LotsPershiedDTOFilter filter)
         {

@@ -1,11 +1,7 @@
 using DomainServices;
 using DomainServices.Dto;
 using DomainServices.Dto.Spinning;
-using DomainServices.Dto.SpareParts;
-using DomainServices.Entities.ChangeOrder;
-using DomainServices.Entities.MRP;
 using DomainServices.Interface;
-using DomainServices.Utility;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -14,7 +10,6 @@ using System.Threading.Tasks;
 using DomainServices.Interface.SparePart;
 using DomainServices.Entities.Spinning;
 using Infrastructure.Implementation.SparePart;
-using DomainServices.Dto.PO;
 
 namespace Infrastructure.Implementation
 {
@@ -186,8 +181,8 @@ namespace Infrastructure.Implementation
                 ProductCategoryID = lot.ProductCategoryID,
                 ExpectedPerishedweight = lot.ExpectedPerishedweight,
                 ExpectedPerishedPercent = lot.ExpectedPerishedPercent,
-                LotItems = await _context.LotItems
-                .Where(e => e.LotID == LotID)
+                LotItemsBalance = await _context.LotItems
+                .Where(e => e.HeaderID == LotID)
                 .OrderByDescending(x => x.RequiredQuantity)
                 .Select(x => new ItemBalanceByLot
                 {
@@ -201,15 +196,15 @@ namespace Infrastructure.Implementation
                     ItemCategoryID=x.Item.CategoryID,
                 }).ToListAsync(),
 
-                Lot_MixingRatio = await _context.Lot_MixingRatio.Where(x => x.LotID == LotID)
+                Lot_MixingRatio = await _context.lot_MixingRatio.Where(x => x.HeaderID == LotID)
                 .Select(x => new ItemManufacturingDetailsDto()
                 {
                     ItemCategoryID = x.ItemCategoryID,
                     ItemCategoryName = x.ItemCategory.Name,
                     Percent = x.Percent
                 }).ToListAsync(),
-                lot_PackingMaterials = await _context.Lot_PackingMaterials
-                .Where(x => x.LotID == LotID)
+                lot_PackingMaterials = await _context.lot_PackingMaterials
+                .Where(x => x.HeaderID == LotID)
                 .Select(x => new Lot_PackingMaterialsDto()
                 {
                     ItemID = x.ItemID,
@@ -220,8 +215,8 @@ namespace Infrastructure.Implementation
                     Price = x.Price,
                     Total = x.Total,
                 }).ToListAsync(),
-                manufacturingItemResults = await _context.ManufacturingItemResult
-                .Where(x => x.LotID == LotID)
+                manufacturingItemResults = await _context.manufacturingItemResults
+                .Where(x => x.HeaderID == LotID)
                 .OrderByDescending(y => y.Quantity)
                 .Select(x => new ManufacturingItemResultDto()
                 {

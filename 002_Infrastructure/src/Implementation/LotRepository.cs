@@ -170,7 +170,7 @@ namespace Infrastructure.Implementation
 
             // For production, Quantity holds the summed Weight and TotalWeight holds the summed
             // Quantity.
-            var ProductionReportDto = _context.ManufacturingItemResult
+            var ProductionReportDto = _context.manufacturingItemResults
                 .Include(x => x.Item)
                 .Where(x => x.HeaderID ==id)
                 .GroupBy(x => x.ItemID)
@@ -251,6 +251,12 @@ namespace Infrastructure.Implementation
             }).ToListAsync();
         }
 
+
+        // The interface's lot, report and details reads go to the parts that read this product's
+        // tables; the methods of the same name above and below read tables it does not have.
+        Task<LotDto?> ILotRepository.GetOneLotWithDetailsAsync(Guid id) => GetById(id);
+        Task<List<LotReportDto>> ILotRepository.GetDetailsReportAsync(Guid id) => GetLot(id);
+        Task<LotDetailsReportDTO> ILotRepository.LotDetailsReport(Guid LotID) => GetLotDetails(LotID);
 
         public async Task<List<LotsPershiedDTO>> GetLotsPershied(LotsPershiedDTOFilter filter)
         {
@@ -334,7 +340,7 @@ namespace Infrastructure.Implementation
             // Production is returned as a deferred query and is not executed here. It runs against
             // the context only when the caller enumerates it, so the context must still be alive
             // at that point.
-            var production = _context.ManufacturingItemResult
+            var production = _context.manufacturingItemResults
             .Include(x => x.Item)
             .Where(x => x.HeaderID == LotID).GroupBy(x => x.ItemID)
              .Select(x => new LotReportSubDetailsDto

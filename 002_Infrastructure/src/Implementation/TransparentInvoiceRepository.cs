@@ -2,10 +2,8 @@ using DomainServices.Entities.Spinning;
 using DomainServices.Dto.Spinning;
 using DomainServices.Interface.Spinning;
 using DomainServices.Entities.SpinningEntities;
-using DomainServices.Dto.Global;
 using Microsoft.AspNetCore.Identity;
 using DomainServices.Interface.General;
-using Infrastructure.Services.InvoiceService;
 using DomainServices.Dto.General;
 using Infrastructure.Implementation.SparePart;
 using DomainServices.Interface;
@@ -55,7 +53,7 @@ public class TransparentInvoiceRepository : InvoiceBaseRepo<Transparent_invoice>
                 Notes=transparent_invoice.Notes,
                 CurrencyEqual = transparent_invoice.CurrencyEqual,
                 ExchangeRate = transparent_invoice.ExchangeRate,
-                Date=transparent_invoice.Date,
+                Date=DateOnly.FromDateTime(transparent_invoice.Date),
                 Total=transparent_invoice.Total,
                 Lines = transparent_invoice.Lines
                     .Select(line => new Transparent_invoiceLineDto
@@ -135,7 +133,7 @@ public class TransparentInvoiceRepository : InvoiceBaseRepo<Transparent_invoice>
                                 OperatingNO=x.OperatingNO,
 
                                 // general Invoice information
-                                Date=x.Header.Date,
+                                Date=DateOnly.FromDateTime(x.Header.Date),
                                 WarehouseFromName=x.Header.WarehouseFrom.Name,
                                 WarehouseToName=x.Header.WarehouseTo.Name,
                                 CurrencyName=x.Header.Currency.Name,

@@ -13,7 +13,7 @@ using Microsoft.Extensions.Configuration;
 
 namespace Infrastructure.Utilities;
 
-public class AppDbContext : IdentityDbContext<ApplicationUser>
+public partial class AppDbContext : IdentityDbContext<ApplicationUser>
 {
 
     private readonly ITenantProvider _tenantProvider;

@@ -18,6 +18,48 @@ namespace DomainServices.Dto.Spinning
         public List<LotDetails> PershiedInput { get; set; } //تالف الداخل
         public List<FinalResult> FinalResult { get; set; } // النتائج النهائيه
 
+        // Read only by the foreign parts of LotRepository.
+        public Guid ID { get; set; }
+        // Read only by the foreign parts of LotRepository.
+        public Guid LotID { get; set; }
+        public long LotNo { get; set; }
+        public DateTime? LotCreatedAt { get; set; }
+        public DateTime StartProduceDate { get; set; }
+        public DateTime EndProduceDate { get; set; }
+        public decimal EstimatedTimeToProduceLot_Day { get; set; }
+        public decimal EstimatedTimeToProduceLot_Shift { get; set; }
+        public decimal Quantity { get; set; }
+        public Guid WarehouseID_Input { get; set; }
+        public Guid WarehouseID_Output { get; set; }
+        public Guid WarehouseID_PackingMaterials { get; set; }
+        public string? ProduceItemDeclareTypeLogo { get; set; }
+        public bool IsClose { get; set; }
+        public string? ProduceItemName { get; set; }
+        public string? ProduceItemUnitName { get; set; }
+        public Guid ProductCategoryID { get; set; }
+        public decimal ExpectedPerishedweight { get; set; }
+        public decimal ExpectedPerishedPercent { get; set; }
+        public List<ItemBalanceByLot>? LotItemsBalance { get; set; }
+        public List<ItemManufacturingDetailsDto>? Lot_MixingRatio { get; set; }
+        public List<Lot_PackingMaterialsDto>? lot_PackingMaterials { get; set; }
+        public List<ManufacturingItemResultDto>? manufacturingItemResults { get; set; }
+        public List<ItemBalanceByLot>? SummryItemBalance_Material_OnlyLot { get; set; }
+        public decimal Total_CurrentQuantity_Material_OnlyLot { get; set; }
+        public decimal Total_PershiedQuantity_Material_OnlyLot { get; set; }
+        public decimal Total_Final_Balance_Material_OnlyLot { get; set; }
+        public decimal Total_Current_Quantity_Processing_Material_OnlyLot { get; set; }
+        public decimal Total_PershiedQuantity_Processing_Material_OnlyLot { get; set; }
+        public decimal Total_Final_Balance_Processing_Material_OnlyLot { get; set; }
+        public decimal Total_QuantityProcessing_Material_OnlyLot { get; set; }
+        public decimal Total_QuantityProcessing_ToTon_Material_OnlyLot { get; set; }
+        public bool InputBalanced { get; set; }
+        public bool ProductionOffalEnabled { get; set; }
+        public LotReportSubDetailsDto? input { get; set; }
+        public bool KemesBalanced { get; set; }
+        public decimal Kemes { get; set; }
+        public LotReportSubDetailsDto? output { get; set; }
+        public IQueryable<LotReportSubDetailsDto>? production { get; set; }
+        public List<ItemLoyReportDto>? ProductionOffalList { get; set; }
     }
     /// <summary>
     /// One summary line of the lot result, holding a quantity and its percent.
@@ -39,5 +81,7 @@ namespace DomainServices.Dto.Spinning
         public string ItemName { get; set; }
         public decimal Quantity { get; set; }
         public decimal Percent { get; set; }
+        // Read only by the foreign parts of LotRepository.
+        public Guid ID { get; set; }
     }
 }

@@ -52,6 +52,17 @@ namespace DomainServices.Dto.Spinning
 
 
 
+        // Read only by the foreign parts of LotRepository.
+        public Guid ID { get; set; }
+        public Guid Id { get; set; }
+        public DateTime Date { get; set; }
+        public string? Note { get; set; }
+        public decimal TotalAmountWeight { get; set; }
+        public List<LotDetails>? Details { get; set; }
+        public List<StorageKeeperTransactionDto>? StorageKeeperTransaction { get; set; }
+        public string? Code { get; set; }
+        public int CountLotman { get; set; }
+        public DateTime ProductionDate { get; set; }
     }
 
     /// <summary>
@@ -156,6 +167,18 @@ namespace DomainServices.Dto.Spinning
         public ICollection<Lot_PackingMaterialsDto> lot_PackingMaterials { get; set; } //خامات التعبئة
         public ICollection<Lot_MixingRatioReportDTO> Lot_MixingRatio { get; set; } //نسبة الخلط
 
+        // Read only by the foreign parts of LotRepository.
+        public DateTime Date { get; set; }
+        public List<IteminLotReportDto>? ItemTransaction { get; set; }
+        public decimal TotalItemQuantity { get; set; }
+        public TransactionType TransactionType { get; set; }
+        public decimal TotalAmountWeight { get; set; }
+        // Columns of the paged lot report (stored procedure sp_GetPagedLotReport).
+        public int MachineId { get; set; }
+        public string? MachineName { get; set; }
+        public int ShiftId { get; set; }
+        public string? ShiftName { get; set; }
+        public int LotCount { get; set; }
     }
 
     public class LotItemsDto

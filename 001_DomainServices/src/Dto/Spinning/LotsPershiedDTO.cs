@@ -33,5 +33,10 @@ namespace DomainServices.Dto.Spinning
         public decimal? Amount_loss_excess_in_Pershied { get; set; }// مبلغ الخسارة الزائد في التالف
         public decimal? PershiedPercent { get; set; }//نسبة التالف
         public decimal? InputMixedPershiedPercent { get; set; }//نسبة المدخل المختلط 
+        // Read only by the foreign parts of LotRepository.
+        public string? Code { get; set; }
+        public decimal TotalQuantity { get; set; }
+        public decimal Price { get; set; }
+        public string? Shiftname { get; set; }
     }
 }

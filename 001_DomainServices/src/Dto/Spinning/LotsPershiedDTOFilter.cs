@@ -11,5 +11,9 @@ namespace DomainServices.Dto.Spinning
         public DateTime FromDate { get; set; }
         public DateTime ToDate { get; set; }
         public Guid LotId { get; set; }
+        // Read only by the foreign parts of LotRepository.
+        public List<Guid> Shiedslist { get; set; } = new();
+        public int MachineId { get; set; }
+        public DateTime PriceListDate { get; set; }
     }
 }

@@ -54,6 +54,11 @@ namespace DomainServices.Entities.Spinning
         /// add up to a set total.
         /// </summary>
         public ICollection<ItemManufacturingDetails>? ItemManufacturingDetails { get; set; }
+
+        /// <summary>
+        /// Not a column of this product's Item: read only by the foreign parts of LotRepository.
+        /// </summary>
+        [NotMapped] public ItemMainCategoryName CategoryName { get; set; }
     }
     /// <summary>
     /// A node in the category tree; ParentID is null at a root node.

@@ -1,6 +1,7 @@
 using DomainServices.Entities.General;
 using DomainServices.Entities.SparePartEntities;
 using DomainServices.Interface.General;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace DomainServices.Entities.Spinning
 {
@@ -69,6 +70,15 @@ namespace DomainServices.Entities.Spinning
         /// وزن الكيس
         /// </summary>
         public decimal BagWeight { get; set; }
+
+        // Not columns of this product's Lot: read only by the foreign parts of LotRepository.
+        [NotMapped] public DateTime Date { get; set; }
+        [NotMapped] public string? Note { get; set; }
+        [NotMapped] public decimal TotalWaightProduction { get; set; }
+        [NotMapped] public bool InputBalanced { get; set; }
+        [NotMapped] public bool KemesBalanced { get; set; }
+        [NotMapped] public Item ItemProduce { get; set; }
+        [NotMapped] public decimal ItemPrice { get; set; }
     }
 
     /// <summary>

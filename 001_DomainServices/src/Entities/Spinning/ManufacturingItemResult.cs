@@ -36,6 +36,11 @@ namespace DomainServices.Entities.Spinning
         public Item? Reels { get; set; }
         public Item? Bags { get; set; }
         public Item? Sacks { get; set; }
+
+        /// <summary>
+        /// Not a column of this product's table: read only by the foreign parts of LotRepository.
+        /// </summary>
+        [NotMapped] public decimal Weight { get; set; }
     }
 
 
