@@ -89,6 +89,21 @@ public partial class AppDbContext : IdentityDbContext<ApplicationUser>
     public DbSet<AccountReconciliation> AccountReconciliations { get; set; }
     public DbSet<Check> Checks { get; set; }
     public DbSet<AiChatHistory> AiChatHistory { get; set; }
+
+    // The same tables under the other names the code reads them by.
+    public DbSet<Lot> Lots => Set<Lot>();
+    public DbSet<Lot_MixingRatio> Lot_MixingRatio => Set<Lot_MixingRatio>();
+    public DbSet<Lot_PackingMaterials> Lot_PackingMaterials => Set<Lot_PackingMaterials>();
+    public DbSet<ManufacturingItemResult> ManufacturingItemResult => Set<ManufacturingItemResult>();
+    public DbSet<MainInvoiceLine_InPut> MainInvoiceLine_InPut => Set<MainInvoiceLine_InPut>();
+    public DbSet<MainInvoiceLine_OutPut> MainInvoiceLine_OutPut => Set<MainInvoiceLine_OutPut>();
+    public DbSet<Unit> Unit => Set<Unit>();
+    public DbSet<ItemCategory> ItemCategories => Set<ItemCategory>();
+    public DbSet<EntryNoteLines> EntryNoteLines_InPut => Set<EntryNoteLines>();
+    public DbSet<ExitNoteLines> ExitNoteLines_OutPut => Set<ExitNoteLines>();
+    public DbSet<SalesInvoiceLineSparePart> SalesInvoiceLine_SpareParts => Set<SalesInvoiceLineSparePart>();
+    public DbSet<JournalEntryLine> JournalEntryLine => Set<JournalEntryLine>();
+    public DbSet<Warehouse> Stores => Set<Warehouse>();
     protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
     {
         base.OnConfiguring(optionsBuilder);

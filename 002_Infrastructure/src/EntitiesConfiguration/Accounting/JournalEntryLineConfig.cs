@@ -13,6 +13,7 @@ namespace Infrastructure.EntitiesConfiguration.Accounting
         /// </summary>
         public void Configure(EntityTypeBuilder<JournalEntryLine> builder)
         {
+            builder.ToTable("JournalEntryLines");
             // Configure Decimal Precision
             builder.Property(jel => jel.Debit).HasPrecision(18, 2);
             builder.Property(jel => jel.Credit).HasPrecision(18, 2);

@@ -8,6 +8,7 @@ namespace Infrastructure.EntitiesConfiguration.Spinning
     {
         public void Configure(EntityTypeBuilder<MainInvoiceLine_InPut> builder)
         {
+            builder.ToTable("MainInvoiceLine_InPuts");
             builder.Property(x => x.Note).HasMaxLength(200);
             // Price, total, quantity and discounted price share (12, 6), so values above
             // 999999.999999 fail on save.

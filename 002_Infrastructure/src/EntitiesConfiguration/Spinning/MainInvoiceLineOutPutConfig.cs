@@ -8,6 +8,7 @@ namespace Infrastructure.EntitiesConfiguration.Spinning
     {
         public void Configure(EntityTypeBuilder<MainInvoiceLine_OutPut> builder)
         {
+            builder.ToTable("MainInvoiceLine_OutPuts");
             builder.Property(x => x.Note).HasMaxLength(200);
             // Same (12, 6) layout as input lines, so both sides of an invoice hold the same range
             // and scale.

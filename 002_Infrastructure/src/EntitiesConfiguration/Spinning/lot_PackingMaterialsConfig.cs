@@ -8,6 +8,7 @@ namespace Infrastructure.EntitiesConfiguration.Spinning
     {
         public void Configure(EntityTypeBuilder<Lot_PackingMaterials> builder)
         {
+            builder.ToTable("lot_PackingMaterials");
 
             // Packing rows are owned by their header and are deleted with it.
             builder.HasOne(c => c.Header).WithMany(x => x.lot_PackingMaterials).HasForeignKey(c => c.HeaderID).OnDelete(DeleteBehavior.Cascade);
