@@ -1,4 +1,4 @@
-using Domain.Model.Identity;
+using Microsoft.AspNetCore.Identity;
 using DomainServices.Interface;
 using DomainServices.Interface.Accounting;
 using DomainServices.Interface.General;
@@ -96,6 +96,7 @@ namespace Infrastructure.Utilities
             Service.AddScoped<IAccountReconciliationRepository, AccountReconciliationRepository>();
             Service.AddScoped<ICurrencyRevaluationRepository, CurrencyRevaluationRepository>();
             Service.AddScoped<ICheckRepository, CheckRepository>();
+            Service.AddScoped<IAccountRepository, AccountRepository>();
 
 
 
