@@ -104,6 +104,14 @@ public partial class AppDbContext : IdentityDbContext<ApplicationUser>
     public DbSet<SalesInvoiceLineSparePart> SalesInvoiceLine_SpareParts => Set<SalesInvoiceLineSparePart>();
     public DbSet<JournalEntryLine> JournalEntryLine => Set<JournalEntryLine>();
     public DbSet<Warehouse> Stores => Set<Warehouse>();
+
+    // Sets of another product's accounting that only foreign report code reads; those types are
+    // [NotMapped], so they have no tables.
+    public DbSet<GenAccount> GenAccount => Set<GenAccount>();
+    public DbSet<LK_FinalAccountType> LK_FinalAccountType => Set<LK_FinalAccountType>();
+    public DbSet<LK_TypeOfBalance> LK_TypeOfBalance => Set<LK_TypeOfBalance>();
+    public DbSet<BasicLK> BasicLK => Set<BasicLK>();
+    public DbSet<SP_Project> SP_Project => Set<SP_Project>();
     protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
     {
         base.OnConfiguring(optionsBuilder);

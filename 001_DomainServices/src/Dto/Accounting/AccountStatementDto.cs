@@ -30,5 +30,18 @@ namespace DomainServices.Dto.Accounting
         public Guid JournalEntryId { get; set; } // سنحتاج هذا المعرّف للفتح المباشر
         public long DocumentNo { get; set; } // سنحتاج رقم القيد (وليس نوع المستند)
         public ScreenType ScreenType { get; set; } // سنحتاج نوع الشاشة
+
+        // Paged statement rows (GetAccountStatementLinesAsync).
+        public string Name { get; set; } = string.Empty;
+        public decimal Open { get; set; }
+        public decimal Close { get; set; }
+        public DomainServices.Entities.Accounting.OpenOrClose OpenOrClose { get; set; }
+        public DomainServices.Entities.Accounting.AccountingBalance AccountingBalance { get; set; }
+        public int? Side { get; set; }
+        public decimal RemainingBalance { get; set; }
+        public decimal DebitCredit { get; set; }
+        public bool IsPaid { get; set; }
+        public string Notes { get; set; } = string.Empty;
+        public List<AccountStatementDetailLineDto>? DetailLines { get; set; }
     }
 }

@@ -34,6 +34,8 @@ namespace DomainServices.Dto.Accounting
         public decimal NetChangeInCash { get; set; }
         public decimal CashAtBeginning { get; set; }
         public decimal CashAtEnd { get; set; }
+        public decimal NetIncome { get; set; }
+        public decimal NetIncreaseInCash { get; set; }
 
         public DateTime FromDate { get; set; }
         public DateTime ToDate { get; set; }

@@ -45,4 +45,12 @@ public class Account : BaseEntity
     /// </summary>
     [Timestamp] //, Timestamp for Concurrency Control (Optimistic Locking)
     public byte[] RowVersion { get; set; }
+
+    // Read only by the foreign parts of FinalAccountingReportRepository; not columns.
+    [NotMapped] public string NameA { get; set; }
+    [NotMapped] public string NameE { get; set; }
+    [NotMapped] public string Path { get; set; }
+    [NotMapped] public Guid? ParentId { get; set; }
+    [NotMapped] public Guid? CurrencyID { get; set; }
+    [NotMapped] public bool? IsTree { get; set; }
 }

@@ -18,4 +18,17 @@ public enum AccountType
     Cash = 6,
 
     Bank = 7,
+
+    // Names the reports use for the declared members.
+    Assets = Asset,
+    Liabilities = Liability,
+    Capital = Equity,
+    OwnersEquity = Equity,
+    Expenses = Expense,
+
+    // Kinds with no declared member.
+    FixedAssets = 8,
+    LongTermDebt = 9,
+    ChangesInFairValue = 10,
+    Liabiltiy = 11,
 }

@@ -42,5 +42,8 @@ public enum CheckStatus
     /// <summary>
     /// ملغي
     /// </summary>
-    Void=13
+    Void=13,
+
+    Returned = Rejected,
+    Settled = Paid
 }

@@ -36,4 +36,24 @@ public class JournalEntryLine : BaseEntity
     public Account Account { get; set; }
 
     public Currency? Currency { get; set; }
+
+    // Read only by the foreign parts of FinalAccountingReportRepository; not columns.
+    [NotMapped] public DateTime DateTime { get; set; }
+    [NotMapped] public bool IsDeActive { get; set; }
+    [NotMapped] public bool IsPaid { get; set; }
+    [NotMapped] public string? Note { get; set; }
+    [NotMapped] public int? Side { get; set; }
+    [NotMapped] public int? Version { get; set; }
+    [NotMapped] public int? FinancialPeriod { get; set; }
+    [NotMapped] public string? CloseByNum { get; set; }
+    [NotMapped] public Guid? TypeOfBalanceID { get; set; }
+    [NotMapped] public Guid? InvoiceHeaderID { get; set; }
+    [NotMapped] public Guid? OppositeInvoiceHeaderID { get; set; }
+    [NotMapped] public Guid? DrivenInvoiceHeaderID { get; set; }
+    [NotMapped] public int? DrivenInvoiceHeaderType { get; set; }
+    [NotMapped] public Guid? CostCenterId { get; set; }
+    [NotMapped] public decimal ExchangePrice { get; set; }
+    [NotMapped] public Guid JournalEntryID { get; set; }
+    [NotMapped] public GenJournalEntry JournalEntry { get; set; }
+    [NotMapped] public GenAccount OppositeAccount { get; set; }
 }

@@ -10,4 +10,6 @@ public enum JournalEntryStatus
     Posted = 2,
 
     Void = 3,
+
+    Approved = Posted,
 }

@@ -52,5 +52,18 @@ public enum JournalEntryType
     /// <summary>
     /// الشيكات
     /// </summary>
-    Check = 10
+    Check = 10,
+
+    Journal = Daily,
+    Checks = Check,
+
+    /// <summary>
+    /// اعادة تقييم العملة
+    /// </summary>
+    Revaluation = 11,
+
+    /// <summary>
+    /// سند قيد مركب
+    /// </summary>
+    Compound = 12
 }

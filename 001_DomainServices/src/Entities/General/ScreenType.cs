@@ -115,8 +115,32 @@ public enum ScreenType
     frm_IncomeStatement,
     frm_BalanceSheet,
     frm_CashFlowStatement,
-    
-    
+
+    // Names the accounting statements use for the screens above.
+    AuditLog = frm_User_Transaction,
+    OpeningJournal = frm_OpeningEntry,
+    ComplexVoucher = frm_DailyJournal,
+    SalesInvoice = frm_SalesInvoiceSparePart,
+    SalesReturnInvoice = frm_SalesReturnInvoiceSparePart,
+    PurchaseInvoice = frm_MainInvoice_Purchases,
+    PurchaseReturnInvoice = frm_PurchaseReturnInvoiceSpinning,
+    SPEntryNoteThatHasPrice = frm_EntryNote_WithPurchaseOrder,
+    SPEntryNoteThatHasNoPrice = frm_EntryNote,
+    SPExitNoteThatHasPrice = frm_ExitNote,
+    SPExitNoteThatHasNoPrice = frm_ExitNote,
+    SPTransferNoteThatHasPrice = frm_TransparentInvoiceSparePart,
+    SPTransferNoteThatHasNoPrice = frm_TransparentInvoice,
+    SPConfigurationsNote = frm_EntryNote_FirstInventory,
+    SPSalesInvoiceNoteThatHasPrice = frm_SalesInvoiceSparePart,
+    SPSalesInvoiceNoteThatHasNoPrice = frm_SalesReturnInvoiceSparePart,
+    // Screens of another product that this one does not have.
+    DebtorInvoice = Null,
+    CreditorInvoice = Null,
+    CapitalInvoice = Null,
+    BasicVoucherProject = Null,
+    FreeBasicVoucherProject = Null,
+    DirectPaymentVoucher = Null,
+    DirectReceiptVoucher = Null,
 
     #endregion
 

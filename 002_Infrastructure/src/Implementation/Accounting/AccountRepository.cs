@@ -3,6 +3,7 @@ using DomainServices.Entities.Accounting;
 using DomainServices.Entities.General;
 using DomainServices.Interface.Accounting;
 using Infrastructure.Implementation;
+using Infrastructure.Implementation.SparePart;
 using Infrastructure.Utilities;
 using Microsoft.EntityFrameworkCore;
 using System;

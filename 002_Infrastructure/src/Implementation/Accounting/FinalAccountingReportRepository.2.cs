@@ -1,7 +1,6 @@
 using DomainServices.Dto.Accounting;
 using DomainServices.Entities.Accounting;
 using DomainServices.Entities.General;
-using DomainServices.Entities.MainFiles;
 using DomainServices.Entities.SpinningEntities;
 using DomainServices.Entities.SparePartEntities;
 using DomainServices.Interface.Accounting;
@@ -523,7 +522,7 @@ namespace Infrastructure.Implementation.Accounting
             AccountNo = grp.Key.AccountNo,
             Parent = grp.Key.Parent,
             FinalAccountTypeID = grp.Key.FinalAccountTypeID,
-            FinalAccountType = (TrialBalanceDto.AccountType)grp.Key.Account.LK_FinalAccountType.AccountType,
+            FinalAccountType = (FinalAccountType)grp.Key.Account.LK_FinalAccountType.AccountType,
             FinalAccountTypeName = grp.Key.Account.LK_FinalAccountType.AccName1,
             CurrencyName = _context.BasicLK.Where(b=>b.ID==grp.Key.CurrencyID).Select(v=>v.Name1).FirstOrDefault(),
             OpeningDebit = grp.Sum(g => g.Entry!.Debit),

@@ -8,7 +8,7 @@ namespace Infrastructure.Implementation.Accounting
 {
     public partial class FinalAccountingReportRepository : IFinalAccountingReportRepository
     {
-        public async Task<IEnumerable<AccountStatementDto>> GetAccountStatementAsync(AccountStatementFilterDto filter)
+        public async Task<IEnumerable<AccountStatementDto>> GetAccountStatement(AccountStatementFilterDto filter)
         {
             var currencyRate = 1m;
             var currencyName = "Local";

@@ -8,7 +8,7 @@ namespace Infrastructure.Implementation.Accounting
     public partial class FinalAccountingReportRepository : IFinalAccountingReportRepository
     {
         public async Task<IEnumerable<TrialBalanceDto>> GetFinalAccountingReportAsync(
-            FinalAccountingReportFilterDto filter)
+            TrialBalanceFilterDto filter)
         {
             var toDate = filter.To.Date;
             var fromDate = filter.From.Date;

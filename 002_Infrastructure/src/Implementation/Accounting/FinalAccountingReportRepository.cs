@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using CashFlowItemDto = DomainServices.Dto.Accounting.CashFlowLineDto;
 
 namespace Infrastructure.Implementation.Accounting
 {
