@@ -91,7 +91,6 @@ public partial class AppDbContext : IdentityDbContext<ApplicationUser>
     public DbSet<AiChatHistory> AiChatHistory { get; set; }
 
     // The same tables under the other names the code reads them by.
-    public DbSet<Lot> Lots => Set<Lot>();
     public DbSet<Lot_MixingRatio> Lot_MixingRatio => Set<Lot_MixingRatio>();
     public DbSet<Lot_PackingMaterials> Lot_PackingMaterials => Set<Lot_PackingMaterials>();
     public DbSet<ManufacturingItemResult> ManufacturingItemResult => Set<ManufacturingItemResult>();
