@@ -77,7 +77,7 @@ namespace Infrastructure.Implementation.SparePart
 
         public async Task<List<DomainServices.Dto.General.IDsListDto>> GetIDsList(SalesInvoiceSparePartType Type)
         {
-            return await _context.SalesInvoiceSparePart.Where(x=>x.Type == Type).OrderBy(x=>x.ID).Select(x => new DomainServices.Dto.General.IDsListDto()
+            return await _context.SalesInvoiceSparePart.Where(x=>x.Type == Type).OrderBy(x=>x.No).Select(x => new DomainServices.Dto.General.IDsListDto()
             {
                 ID = x.ID,
                 No = x.No,
@@ -112,7 +112,7 @@ namespace Infrastructure.Implementation.SparePart
                 // A lookup runs for each line, and an untracked match is loaded again each time,
                 // so two lines of one part that has no stock row yet stage two separate new rows.
                 var stock = await _context.SparePartStock
-                    .FirstOrDefaultAsync(x => x.SparePartID == line.SparePartID && x.WarehouseID == WarehouseID);
+                    .FirstOrDefaultAsync(x => x.SparePartID == line.SparePartID && x.ProductionDate == line.ProductionDate && x.WarehouseID == WarehouseID);
                 if (stock != null)
                 {
                     // Nothing stops the count from going below zero when subtracting.
@@ -125,6 +125,7 @@ namespace Infrastructure.Implementation.SparePart
                     var newStock = new SparePartStock
                     {
                         SparePartID = line.SparePartID,
+                        ProductionDate = line.ProductionDate,
                         WarehouseID = WarehouseID,
                         Count = line.Count
                     };
