@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DomainServices.Dto.Spinning;
 
 namespace ReportBuilder
 {

@@ -9,7 +9,7 @@ namespace ReportBuilder
     /// Right-to-left grid report that builds one header cell and one data cell per entry of the
     /// column list when it is printed.
     /// </summary>
-    public class StanderGrid_Report : DevExpress.XtraReports.UI.XtraReport
+    public partial class StanderGrid_Report : DevExpress.XtraReports.UI.XtraReport
     {
 
         #region Properities
