@@ -49,7 +49,7 @@ namespace Infrastructure.Implementation.Accounting
 
             // 3. Batch Fetch Invoice Lines
             // Group by ScreenType to determine where to look for lines
-            var allInvoiceLines = await FetchAllInvoiceLines(invoiceGroups);
+            var allInvoiceLines = await GetInvoiceLinesCacheAsync(invoiceGroups);
 
             // 4. Flatten into Result
             foreach (var header in headers)
