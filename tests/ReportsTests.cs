@@ -70,6 +70,29 @@ public class ReportsTests : IDisposable
     }
 
     [Fact]
+    public void StandardReport_BlanksASectionNameThatRepeatsThePreviousRow()
+    {
+        var rows = new List<ConsumptionReportDTO>
+        {
+            new() { SectionName = "Spinning", MachineName = "M1", Total = 10m },
+            new() { SectionName = "Spinning", MachineName = "M2", Total = 20m },
+            new() { SectionName = "Carding", MachineName = "M3", Total = 30m },
+        };
+        var columns = new List<ReportColumns>
+        {
+            new() { Name = "SectionName", Caption = "Section", MinimumWidth = 50 },
+            new() { Name = "MachineName", Caption = "Machine", MinimumWidth = 50 },
+        };
+
+        new Builder().StansardReportExport(Pdf("sections"), rows, columns, "Consumption");
+
+        var values = ReportsPdf.Read(Pdf("sections")).Values.ToList();
+        Assert.Single(values, v => v == "Spinning");
+        Assert.Single(values, v => v == "Carding");
+        Assert.Contains("M2", values);
+    }
+
+    [Fact]
     public void ItemAtMinimum_MarksNegativeRowsRedAndOthersGreen()
     {
         var rows = new List<ItemAtMinimumDTO2>
