@@ -15,7 +15,10 @@ namespace DomainServices.Interface
             None, // no filter just give all categories
             NoCategoryChild, // just fetch categories that have no child categories      
             NoChild, // fetch categories that no child categories or category childs                     
-            JustParent // just fetch all parent categories no caregories no category childs and not include parent                      
+            JustParent, // just fetch all parent categories no caregories no category childs and not include parent                      
+            HasChild = NoCategoryChild,
+            HasNoSparePart = NoChild,
+            Parent = JustParent
         }
 
         /// <summary>

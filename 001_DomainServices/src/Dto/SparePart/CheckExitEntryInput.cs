@@ -9,7 +9,7 @@ namespace DomainServices.Dto.SparePart
     public class CheckExitEntryInput
     {
         public Guid SparePartID { get; set; }
-        public DateOnly? ProductionDate { get; set; }
+        public DateTime? ProductionDate { get; set; }
         public decimal Count { get; set; }
     }
 

@@ -10,7 +10,7 @@ namespace DomainServices.Dto.SparePart
     {
         public Guid SparePartID { get; set; }
         public string SparePartName { get; set; }
-        public DateOnly? ProductionDate { get; set; }
+        public DateTime? ProductionDate { get; set; }
         public Guid WarehouseID { get; set; }
         public decimal EntryCount { get; set; }
         public decimal ExitCount { get; set; }

@@ -12,7 +12,7 @@ namespace DomainServices.Dto.SparePart
     {
         public Guid ID { get; set; }
         public long No { get; set; }
-        public DateOnly Date { get; set; }
+        public DateTime Date { get; set; }
         public TimeSpan Time { get; set; }
         public string? Notes { get; set; }
         public string? PurchaseOrderNO { get; set; }
@@ -60,7 +60,7 @@ namespace DomainServices.Dto.SparePart
         /// <summary>
         /// Null when the part has no production date; expiry reporting reads this value.
         /// </summary>
-        public DateOnly? ProductionDate { get; set; }
+        public DateTime? ProductionDate { get; set; }
 
         public required string SparePartName { get; set; }
         public required string SparePartSerialNumber { get; set; }

@@ -11,7 +11,7 @@ namespace DomainServices.Dto.SparePart
         /// <summary>
         /// One flattened row per entry line with the header repeated.
         /// </summary>
-        public DateOnly Date { get; set; }
+        public DateTime Date { get; set; }
         public string? Note { get; set; }
         public string? PurchaseOrderNO { get; set; }
         public decimal DiscountPercent { get; set; }
@@ -40,7 +40,7 @@ namespace DomainServices.Dto.SparePart
         /// </summary>
         public long PurchaseOrderLineNO { get; set; }
 
-        public DateOnly? ProductionDate { get; set; }
+        public DateTime? ProductionDate { get; set; }
 
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace DomainServices.Dto.SparePart
     public class ExitNoteDto
     {
         public long No { get; set; }
-        public DateOnly Date { get; set; }
+        public DateTime Date { get; set; }
         public TimeSpan Time { get; set; }
         public string? Notes { get; set; }
         public decimal Total { get; set; }
@@ -51,7 +51,7 @@ namespace DomainServices.Dto.SparePart
         /// <summary>
         /// Picks the batch to draw from when a part is tracked by production date.
         /// </summary>
-        public DateOnly? ProductionDate { get; set; }
+        public DateTime? ProductionDate { get; set; }
 
     }
 }

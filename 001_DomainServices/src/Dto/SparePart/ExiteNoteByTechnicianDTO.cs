@@ -12,8 +12,8 @@ namespace DomainServices.Dto.SparePart
         // رأس الفاتورة
         public Guid ID { get; set; }
         public long No { get; set; }
-        public DateOnly Date { get; set; }
-        public TimeOnly Time { get; set; }
+        public DateTime Date { get; set; }
+        public DateTime Time { get; set; }
         /// <summary>
         /// Status is passed as text, while the filter uses the status enum.
         /// </summary>

@@ -12,10 +12,10 @@ namespace DomainServices.Dto.SparePart
         public long No { get; set; }
 
         /// <summary> تاريخ من </summary>
-        public DateOnly FromDate { get; set; }
+        public DateTime FromDate { get; set; }
 
         /// <summary> تاريخ إلى </summary>
-        public DateOnly ToDate { get; set; }
+        public DateTime ToDate { get; set; }
 
         /// <summary> الحالة </summary>
         public ExiteNoteByTechnicianStatus? Status { get; set; }

@@ -10,14 +10,14 @@ public class ExpireDateReportDTO
     public long No { get; set; } 
     public string? Name { get; set; } 
     public int ShelfLifeMonths { get; set; } 
-    public DateOnly? ProductionDate { get; set; }
+    public DateTime? ProductionDate { get; set; }
     public decimal Count { get; set; } 
     /// <summary>
     /// Remaining time is passed as text.
     /// </summary>
     public string? RemainDate { get; set; }
     public bool IsExpired { get; set; }
-    public DateOnly ExpireDate { get; set; }
+    public DateTime ExpireDate { get; set; }
     public string? CategoryName { get; set; } 
 }
 

@@ -7,7 +7,7 @@ namespace DomainServices.Dto.SparePart
     /// </summary>
     public class LastPurchasePriceAndDateDTO
     {
-        public DateOnly Date { get; set; }
+        public DateTime Date { get; set; }
 
         public decimal Price { get; set; }
     }

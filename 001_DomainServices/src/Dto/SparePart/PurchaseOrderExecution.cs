@@ -24,4 +24,10 @@ public enum Result
     /// تم بنجاح
     /// </summary>
     Done = 2,
+    Ok = Done,
+    CountLess = CountNotExist,
+    /// <summary>
+    /// No stock row for the part, warehouse and production date (pre-save stock check).
+    /// </summary>
+    NotExsit = 3,
 }

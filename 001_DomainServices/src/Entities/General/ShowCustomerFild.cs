@@ -6,5 +6,6 @@ namespace DomainServices.Entities.General;
 public enum ShowCustomerFild
 {
     Name=0,
-    No=1
+    No=1,
+    ShowName = Name
 }

@@ -8,6 +8,7 @@ namespace DomainServices.Entities.General
         SparePart = 0,
         Spinning = 1,
         General = 2,
-        Maker = General
+        Maker = General,
+        secend = SparePart
     }
 }

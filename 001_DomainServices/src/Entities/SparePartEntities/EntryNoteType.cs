@@ -11,6 +11,10 @@ namespace DomainServices.Entities.SparePartEntities
         PurchaseReturn = 4,
         WithoutPO = FirstInventory,
         ByVendor = EntryNote,
-        WithPO = EntryNoteWithPurchaseOrder
+        WithPO = EntryNoteWithPurchaseOrder,
+        OpenningBlance = FirstInventory,
+        SparePartEntryNote = EntryNote,
+        PurchaseOrder = EntryNoteWithPurchaseOrder,
+        Return = PurchaseReturn
     }
 }

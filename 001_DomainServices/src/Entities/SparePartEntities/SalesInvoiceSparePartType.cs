@@ -6,6 +6,7 @@ namespace DomainServices.Entities.SparePartEntities
     public enum SalesInvoiceSparePartType
     {
         Sales = 1,
-        SalesReturn = 2
+        SalesReturn = 2,
+        Return = SalesReturn
     }
 }

@@ -1,13 +1,8 @@
-using DomainServices.Dto.Account;
 using DomainServices.Dto.General;
 using DomainServices.Dto.SparePart;
 using DomainServices.Entities.General;
-using DomainServices.Entities.InventoryEntities;
-using DomainServices.Entities.MarketingEntities;
 using DomainServices.Entities.SparePartEntities;
 using DomainServices.Interface;
-using DomainServices.Interface.InventoryRepository;
-using DomainServices.Interface.MchinsRepository;
 using DomainServices.Interface.SparePart;
 using Infrastructure.Utilities;
 using Microsoft.EntityFrameworkCore;

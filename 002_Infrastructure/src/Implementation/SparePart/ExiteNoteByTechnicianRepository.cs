@@ -28,7 +28,7 @@ namespace Infrastructure.Implementation.SparePart
             // other value gets the second.
             return await _context.ExiteNoteByTechnician.Where(x => x.Date >= Filter.FromDate && x.Date <= Filter.ToDate)
                 .WhereIf(Filter.No != 0, x => x.No == Filter.No)
-                .WhereIf(Filter.Status != null, x => (int)x.Status == Filter.Status)
+                .WhereIf(Filter.Status != null, x => x.Status == Filter.Status)
                 .WhereIf(Filter.SparePartID != Guid.Empty, x => x.SparePartID == Filter.SparePartID)
                 .WhereIf(Filter.TechnicianID != Guid.Empty, x => x.TechnicianID == Filter.TechnicianID)
                 .WhereIf(Filter.MachineID != Guid.Empty, x => x.MachineID == Filter.MachineID)

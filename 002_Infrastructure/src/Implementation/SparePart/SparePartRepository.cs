@@ -1,5 +1,6 @@
 using DomainServices.Dto.General;
 using DomainServices.Dto.SparePart;
+using DomainServices.Entities.General;
 using DomainServices.Entities.SparePartEntities;
 using DomainServices.Interface;
 using DomainServices.Interface.General;
@@ -151,7 +152,7 @@ namespace Infrastructure.Implementation.SparePart
         {
             var query = _context.EntryNoteLines
                 .AsNoTracking()
-                .Where(x => x.Header.Type != DomainServices.Utilities.Entryotes_Type.ExitPermission_SpareParts)
+                .Where(x => x.Header.Type != EntryNoteType.PurchaseReturn)
                 .Where(x => x.SparePartID == ID);
 
             var aggregatedQuery = query.Select(line => new
@@ -226,8 +227,8 @@ namespace Infrastructure.Implementation.SparePart
                 SparePartID = entry.SparePartID,
                 WarehouseID = entry.Header.WarehouseID,
                 MovementDate = entryNote.Date,
-                EnterCount = entry.Header.Type != DomainServices.Utilities.Entryotes_Type.ExitPermission_SpareParts ? entry.Count : null,
-                ExitCount = entry.Header.Type == DomainServices.Utilities.Entryotes_Type.ExitPermission_SpareParts ? entry.Count : null,
+                EnterCount = entry.Header.Type != EntryNoteType.PurchaseReturn ? entry.Count : null,
+                ExitCount = entry.Header.Type == EntryNoteType.PurchaseReturn ? entry.Count : null,
             });
 
             var OldBalanceList2 = _context.ExitNoteLines.AsNoTracking().Join(_context.ExitNotes.AsNoTracking(), exit => exit.HeaderID, exitNote => exitNote.ID, (exit, exitNote) => new SparePartStatmentOldBalanceDTO
@@ -244,8 +245,8 @@ namespace Infrastructure.Implementation.SparePart
                 SparePartID = line.SparePartID,
                 WarehouseID = salesinvoice.WarehouseID,
                 MovementDate = salesinvoice.Date,
-                EnterCount = null,
-                ExitCount = line.Count,
+                EnterCount = salesinvoice.Type == SalesInvoiceSparePartType.SalesReturn ? line.Count : null,
+                ExitCount = salesinvoice.Type == SalesInvoiceSparePartType.SalesReturn ? null : line.Count,
             });
             // A transfer is counted twice: here as incoming to the destination warehouse, and
             // below as outgoing from the source warehouse.
@@ -284,6 +285,132 @@ namespace Infrastructure.Implementation.SparePart
             {
                 return (decimal)0;
             }
+        }
+        /// <summary>
+        /// Movement card of one part in one warehouse: an opening row with the balance before
+        /// FromDate, then every entry, exit, sale and transfer from FromDate to ToDate in date
+        /// order, each with the running balance.
+        /// </summary>
+        public async Task<List<SparePartStatmentDTO>> GetSparePartStatment(DateTime FromDate, DateTime ToDate, Guid SpareID, Guid WarehouseID)
+        {
+            var part = await _context.SpareParts.AsNoTracking().FirstOrDefaultAsync(x => x.ID == SpareID);
+            if (part == null)
+                return new List<SparePartStatmentDTO>();
+
+            var entries = await _context.EntryNoteLines.AsNoTracking()
+                .Where(x => x.SparePartID == SpareID && x.Header.WarehouseID == WarehouseID && x.Header.Date >= FromDate && x.Header.Date <= ToDate)
+                .Select(x => new SparePartStatmentDTO
+                {
+                    Type = x.Header.Type == EntryNoteType.OpenningBlance ? ScreenType.EntryNote_FirstInventory : x.Header.Type == EntryNoteType.PurchaseOrder ? ScreenType.EntryNoteWithPurchaseOrder : x.Header.Type == EntryNoteType.PurchaseReturn ? ScreenType.PurchaseReturnSparePart : ScreenType.EntryNote,
+                    TypeName = x.Header.Type == EntryNoteType.OpenningBlance ? "مذكرة أول المدة قطع غيار" : x.Header.Type == EntryNoteType.PurchaseOrder ? "مذكرة إدخال - من طلب شراء" : x.Header.Type == EntryNoteType.PurchaseReturn ? "فاتورة مرتجع شراء" : "مذكرة إدخال",
+                    ID = x.HeaderID,
+                    WarehouseID = x.Header.WarehouseID,
+                    MovementDate = x.Header.Date,
+                    No = x.Header.No,
+                    EnterCount = x.Header.Type != EntryNoteType.PurchaseReturn ? x.Count : null,
+                    ExitCount = x.Header.Type == EntryNoteType.PurchaseReturn ? x.Count : null,
+                    Price = x.Price,
+                    Total = x.Total,
+                    PartName = "",
+                    Section = "",
+                    Machine = "",
+                    Notes = x.Notes,
+                    SortID = 1
+                }).ToListAsync();
+
+            var exits = await _context.ExitNoteLines.AsNoTracking()
+                .Where(x => x.SparePartID == SpareID && x.Header.WarehouseID == WarehouseID && x.Header.Date >= FromDate && x.Header.Date <= ToDate)
+                .Select(x => new SparePartStatmentDTO
+                {
+                    Type = ScreenType.ExitNote,
+                    TypeName = "مذكرة إخراج",
+                    ID = x.HeaderID,
+                    WarehouseID = x.Header.WarehouseID,
+                    MovementDate = x.Header.Date,
+                    No = x.Header.No,
+                    ExitCount = x.Count,
+                    Price = x.Price,
+                    Total = x.Total,
+                    PartName = "",
+                    Section = x.Section.Name ?? "",
+                    Machine = x.Machine.Name,
+                    Technician = x.Technician.Name,
+                    Notes = x.Notes,
+                    SortID = 3
+                }).ToListAsync();
+
+            var sales = await _context.salesInvoiceLineSparePart.AsNoTracking()
+                .Where(x => x.SparePartID == SpareID && x.Header.WarehouseID == WarehouseID && x.Header.Date >= FromDate && x.Header.Date <= ToDate)
+                .Select(x => new SparePartStatmentDTO
+                {
+                    Type = x.Header.Type == SalesInvoiceSparePartType.SalesReturn ? ScreenType.SalesReturnInvoiceSparePart : ScreenType.SalesInvoiceSparePart,
+                    TypeName = x.Header.Type == SalesInvoiceSparePartType.SalesReturn ? "فاتورة مرتجع مبيعات قطع غيار" : "فاتورة مبيعات قطع غيار",
+                    ID = x.HeaderID,
+                    WarehouseID = x.Header.WarehouseID,
+                    MovementDate = x.Header.Date,
+                    No = x.Header.No,
+                    EnterCount = x.Header.Type == SalesInvoiceSparePartType.SalesReturn ? x.Count : null,
+                    ExitCount = x.Header.Type == SalesInvoiceSparePartType.SalesReturn ? null : x.Count,
+                    Price = x.Price,
+                    Total = x.Total,
+                    PartName = "",
+                    Section = "",
+                    Machine = "",
+                    Notes = x.Notes,
+                    SortID = 4
+                }).ToListAsync();
+
+            // A transfer shows as incoming in the destination warehouse and outgoing in the source.
+            var transfers = await _context.TransparentInvoiceLinesSparePart.AsNoTracking()
+                .Where(x => x.SparePartID == SpareID && (x.Header.WarehouseToID == WarehouseID || x.Header.WarehouseFromID == WarehouseID) && x.Header.Date >= FromDate && x.Header.Date <= ToDate)
+                .Select(x => new SparePartStatmentDTO
+                {
+                    Type = ScreenType.TransfereInvoiceSparePart,
+                    TypeName = "مناقلة قطع غيار",
+                    ID = x.HeaderID,
+                    WarehouseID = WarehouseID,
+                    MovementDate = x.Header.Date,
+                    No = x.Header.No,
+                    EnterCount = x.Header.WarehouseToID == WarehouseID ? x.Count : null,
+                    ExitCount = x.Header.WarehouseFromID == WarehouseID ? x.Count : null,
+                    Price = x.Price,
+                    Total = x.Total,
+                    PartName = "",
+                    Section = "",
+                    Machine = "",
+                    Notes = x.Notes,
+                    SortID = 2
+                }).ToListAsync();
+
+            var Balance = await GetOldBalanceForStatment(FromDate, SpareID, WarehouseID);
+            var result = new List<SparePartStatmentDTO>
+            {
+                new SparePartStatmentDTO
+                {
+                    Type = ScreenType.Null,
+                    TypeName = "رصيد أول المدة",
+                    WarehouseID = WarehouseID,
+                    MovementDate = FromDate,
+                    Balance = Balance,
+                    PartName = "",
+                    Section = "",
+                    Machine = "",
+                    SortID = 0
+                }
+            };
+            // Within one day, entries come before transfers, exits and sales.
+            result.AddRange(entries.Concat(transfers).Concat(exits).Concat(sales)
+                .OrderBy(x => x.MovementDate).ThenBy(x => x.SortID).ThenBy(x => x.No));
+
+            foreach (var row in result)
+            {
+                row.PartID = part.ID;
+                row.PartNumber = part.No;
+                row.PartName = part.Name;
+                Balance += (row.EnterCount ?? 0) - (row.ExitCount ?? 0);
+                row.Balance = Balance;
+            }
+            return result;
         }
         public async Task<bool> CheckIsUsed(Guid ID)
         {

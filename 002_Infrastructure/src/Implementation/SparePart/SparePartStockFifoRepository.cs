@@ -1,5 +1,4 @@
 using DomainServices.Dto.SparePart;
-using DomainServices.Entities.ERPEntities;
 using DomainServices.Entities.SparePartEntities;
 using DomainServices.Interface.SparePart;
 using Infrastructure.Utilities;
@@ -94,7 +93,7 @@ namespace Infrastructure.Implementation.SparePart
 
             var salesInvoices = await _context.SalesInvoiceSparePart
                 .Include(x => x.Lines)
-                .Where(x => x.Type == SalesInvoiceType.Sales)
+                .Where(x => x.Type == SalesInvoiceSparePartType.Sales)
                 .OrderBy(x => x.Date)
                 .ToListAsync();
 
@@ -105,7 +104,7 @@ namespace Infrastructure.Implementation.SparePart
 
             var returnInvoices = await _context.SalesInvoiceSparePart
                 .Include(x => x.Lines)
-                .Where(x => x.Type == SalesInvoiceType.Return)
+                .Where(x => x.Type == SalesInvoiceSparePartType.Return)
                 .OrderBy(x => x.Date)
                 .ToListAsync();
 

@@ -140,7 +140,7 @@ namespace Infrastructure.Implementation.SparePart
             int NotFound = 0;
             foreach (var item in input)
             {
-                var Stock = await _SparePartStockRepository.GetStock(WarehouseID, item.SparePartID, item.ProductionDate);
+                var Stock = await _SparePartStockRepository.GetStock(item.SparePartID, WarehouseID, item.ProductionDate);
                 var OldCount = OldData.FirstOrDefault(x => x.SparePartID==item.SparePartID && x.ProductionDate==item.ProductionDate)?.Count ?? 0;
                 // A null stock means no row for this part, warehouse and production date, which is
                 // reported separately from a shortfall. Both cases count toward NotFound, so

@@ -1,7 +1,6 @@
 using DomainServices.Dto.SparePart;
 using DomainServices.Entities.General;
 using DomainServices.Interface.General;
-using DomainServices.Utilities;
 using Infrastructure.Utilities;
 using Microsoft.EntityFrameworkCore;
 
