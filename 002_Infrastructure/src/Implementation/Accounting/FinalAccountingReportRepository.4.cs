@@ -45,7 +45,7 @@ namespace Infrastructure.Implementation.Accounting
 
             // 期间净现金——按对方科目逐笔摊派
             var cashGLLines = await _context.JournalEntryLines
-                .AsNoTracking()
+                .AsNoTrackingWithIdentityResolution()
                 .Include(l => l.Header).ThenInclude(h => h.Lines).ThenInclude(l => l.Account)
                 .Where(l => cashAccounts.Contains(l.AccountId) && l.Header.Date >= from && l.Header.Date <= to)
                 .ToListAsync();
