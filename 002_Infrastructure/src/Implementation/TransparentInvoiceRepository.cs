@@ -53,7 +53,7 @@ public class TransparentInvoiceRepository : InvoiceBaseRepo<Transparent_invoice>
                 Notes=transparent_invoice.Notes,
                 CurrencyEqual = transparent_invoice.CurrencyEqual,
                 ExchangeRate = transparent_invoice.ExchangeRate,
-                Date=DateOnly.FromDateTime(transparent_invoice.Date),
+                Date=transparent_invoice.Date,
                 Total=transparent_invoice.Total,
                 Lines = transparent_invoice.Lines
                     .Select(line => new Transparent_invoiceLineDto
@@ -133,7 +133,7 @@ public class TransparentInvoiceRepository : InvoiceBaseRepo<Transparent_invoice>
                                 OperatingNO=x.OperatingNO,
 
                                 // general Invoice information
-                                Date=DateOnly.FromDateTime(x.Header.Date),
+                                Date=x.Header.Date,
                                 WarehouseFromName=x.Header.WarehouseFrom.Name,
                                 WarehouseToName=x.Header.WarehouseTo.Name,
                                 CurrencyName=x.Header.Currency.Name,

@@ -11,7 +11,7 @@ namespace DomainServices.Dto.Spinning
     {
         public long No { get; set; }
         public string? Note { get; set; }
-        public DateOnly Date { get; set; }
+        public DateTime Date { get; set; }
         public Guid LotID { get; set; }
         /// <summary>
         /// Either list may be null, so code that reads it has to handle a missing list as well as

@@ -12,7 +12,7 @@ namespace DomainServices.Dto.Spinning
         public long No { get; set; }
         public long LotNo { get; set; }
         public string? Note { get; set; }
-        public DateOnly Date { get; set; }
+        public DateTime Date { get; set; }
         /// <summary>
         /// Not nullable and has no initializer, so it stays null until the caller assigns a list.
         /// </summary>

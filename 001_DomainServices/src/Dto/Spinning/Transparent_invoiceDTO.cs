@@ -18,7 +18,7 @@ public class Transparent_invoiceDTO
     public string? CurrencyName { get; set; }
 
     public long No { get; set; }
-    public DateOnly Date { get; set; }
+    public DateTime Date { get; set; }
 
     public string? Notes { get; set; }
 
@@ -76,7 +76,7 @@ public class TransparentInvoiceReportDTO
     public string? CurrencyName { get; set; }
 
     public long No { get; set; }
-    public DateOnly Date { get; set; }
+    public DateTime Date { get; set; }
 
     public string? Note { get; set; }
 

@@ -67,7 +67,7 @@ namespace Infrastructure.Implementation.Spinning
                 {
                     LotID = x.LotID,
                     No = x.No,
-                    Date = DateOnly.FromDateTime(x.Date),
+                    Date = x.Date,
                     Note = x.Note,
                     PershiedWarehouseID = x.PershiedWarehouseID,
                     RawWarehouseID = x.RawWarehouseID,
@@ -132,7 +132,7 @@ namespace Infrastructure.Implementation.Spinning
                 {
                     No = x.No,
                     LotNo = x.Lot.No,
-                    Date = DateOnly.FromDateTime(x.Date),
+                    Date = x.Date,
                     Note = x.Note,
                     PershiedWarehouseName = x.PershiedWarehouse.Name,
                     RawWarehouseName = x.RawWarehouse.Name,
