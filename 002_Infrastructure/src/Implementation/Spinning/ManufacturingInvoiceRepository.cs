@@ -182,7 +182,7 @@ namespace Infrastructure.Implementation.Spinning
                     l.ProduceEndDate,
                     l.IsClosed,
                     l.WarehouseID_Input,
-                    Ratios = l.Lot_MixingRatio.Select(r => r.Percent).ToList()
+                    Ratios = l.Lot_MixingRatio.OrderByDescending(r => r.Percent).Select(r => r.Percent).ToList()
                 })
                 .ToListAsync();
 
@@ -211,7 +211,7 @@ namespace Infrastructure.Implementation.Spinning
                     LotNo = lot.No,
                     StartDate = DateOnly.FromDateTime(lot.ProduceStartDate),
                     EndDate = lot.IsClosed ? DateOnly.FromDateTime(lot.ProduceEndDate) : null,
-                    // Percents rounded and joined with "/", e.g. 60.4 and 39.6 give "60/40".
+                    // Percents, largest first, rounded and joined with "/": 60.4 and 39.6 give "60/40".
                     MixingRatio = string.Join("/", lot.Ratios.Select(p => Math.Round(p, 0).ToString())),
                     QuantityMaterialsUsed = used.FirstOrDefault(x => x.LotID == lot.ID)?.Quantity ?? 0,
                     ProductionQuantity = produced.FirstOrDefault(x => x.LotID == lot.ID)?.Quantity,
@@ -310,7 +310,8 @@ namespace Infrastructure.Implementation.Spinning
         /// </summary>
         public async Task ReverseStock(Guid ManufacturingInvoiceID)
         {
-            var lotNo = await _context.manufacturingInvoices
+            // The invoice may already be marked deleted.
+            var lotNo = await _context.manufacturingInvoices.IgnoreQueryFilters()
                 .Where(x => x.ID == ManufacturingInvoiceID)
                 .Select(x => x.Lot.No)
                 .FirstOrDefaultAsync();
