@@ -48,10 +48,27 @@ public class ItemStatmentDTO
 
     public long? LotNO { get; set; }
 
-    public long DocNo { get; set; }
+    public string? DocNo { get; set; }
 
     /// <summary>
     /// Tie-breaker for rows that share a movement date.
     /// </summary>
     public int SortID { get; set; }
+    // Filled only by the foreign GetItemStatmentFromStores.
+    public DateTime Date { get; set; }
+    public decimal PriceAfterDiscount { get; set; }
+    public Guid? LotID { get; set; }
+    public decimal UnitRate { get; set; }
+    public decimal SecondaryQty { get; set; }
+    public bool IsSecondary { get; set; }
+    public decimal Quantity { get; set; }
+    public string? FromWarehouse { get; set; }
+    public string? ToWarehouse { get; set; }
+    public decimal TotalCost { get; set; }
+    public bool IsInStockAdjustment { get; set; }
+    public Guid MainInvoiceHeaderID { get; set; }
+    public string? DocName { get; set; }
+    public int DocType { get; set; }
+    public string? ItemUnitName { get; set; }
+    public string? SecondeUnitName { get; set; }
 }

@@ -9,6 +9,10 @@ namespace DomainServices.Interface
         None,
         NoCategoryChild,
         NoChild,
-        JustParent
+        JustParent,
+        All = None,
+        NotHaveChild = NoCategoryChild,
+        NotHaveItem = NoChild,
+        Parent = JustParent
     }
 }

@@ -1,16 +1,9 @@
 using DomainServices.Dto;
-using DomainServices.Dto.Drying;
 using DomainServices.Dto.General;
 using DomainServices.Dto.Spinning;
-using DomainServices.Entities.CommercialCashierLog;
-using DomainServices.Entities.Drying;
 using DomainServices.Entities.General;
-using DomainServices.Entities.Ginning;
-using DomainServices.Entities.SparePart;
 using DomainServices.Entities.Spinning;
-using DomainServices.Entities.SynAccount;
 
-using DomainServices.Entities.Trading;
 
 using DomainServices.Interface;
 using Infrastructure.Implementation.SparePart;
@@ -89,7 +82,7 @@ namespace Infrastructure.Implementation
                                                            ItemCategoryID = itemQuality.ItemCategoryID,
                                                            ItemGroupID = itemQuality.ItemGroupID
                                                        }).ToList(),
-                                }).FirstOrDefaultAsync() ?? new ItemDto();
+                                }).FirstOrDefaultAsync() ?? new ItemDto() { Name = "" };
             result.CountBalance = OldBalance;
             // The left join on the item keeps one row even when the item has no quantity limits.
             // In that case the list holds one entry built from a null itemQuantity, not an empty

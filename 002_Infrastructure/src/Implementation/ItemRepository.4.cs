@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Infrastructure.Implementation.SparePart;
-using DomainServices.Entities.UserActivity;
-using DomainServices.Entities.SparePartEntities.Assembly;
 using DomainServices.Entities.Spinning;
 
 namespace Infrastructure.Implementation
@@ -22,15 +20,18 @@ namespace Infrastructure.Implementation
         /// </summary>
         public async Task<decimal> GetItemBalance(Guid ItemID, DateTime FromDate, Guid WarehouseID)
         {
-            List<ItemStatmentOldBalance> itemStatmentsOldBalances = await GetItemStatmentsOldBalance(ItemID, FromDate, WarehouseID);
-            return itemStatmentsOldBalances.Sum(x => x.Qty);
+            List<ItemStatmentDTO> itemStatmentsOldBalances = await GetItemStatmentsOldBalance(ItemID, FromDate, null, WarehouseID);
+            return itemStatmentsOldBalances.Sum(x => (x.EnterQuantity ?? 0) - (x.ExitQuantity ?? 0));
         }
 		public async Task<List<ItemStatmentDTO>> GetItemStatmentsOldBalance(Guid ItemID, DateTime FromDate, Guid? CenterOfShopID, Guid? WarehouseID)
 		{
-			return null;
+			// The older statement rows of the item in the warehouse; CenterOfShopID has no
+			// counterpart in this product and is not used.
+			return await ItemMovements(_context).Where(x => x.ItemID == ItemID && x.MovementDate < FromDate.Date
+				&& (WarehouseID == null || x.WarehouseID == WarehouseID)).ToListAsync();
 		}
 
-		public async Task<List<ItemData>> GetItemDatas(List<Guid> ItemsID)
+		public async Task<List<ItemData>> GetItemsData(List<Guid> ItemsID)
 		{
 			// Left as a query so it is folded into the single SQL statement below. The cast keeps
 			// the filter on the nullable ItemID column.

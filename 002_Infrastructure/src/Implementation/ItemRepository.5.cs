@@ -8,9 +8,10 @@ using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Newtonsoft.Json;
-using Service.MODEL.AdditionalClasses;
 using System.Linq.Expressions;
 
+using MainInvoicestatus = DomainServices.Entities.Spinning.MainInvoiceType_Input;
+using MainInvoiceOutPutstatus = DomainServices.Entities.Spinning.MainInvoiceType_Output;
 
 namespace Infrastructure.Implementation
 {

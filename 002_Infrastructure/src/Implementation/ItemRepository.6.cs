@@ -23,7 +23,7 @@ namespace Infrastructure.Implementation
             {
                 items = _context.Item.Include(item => item.UnitObject).WhereIf(
                         itemType != null,
-                        item => itemType.Contains(item.Type)
+                        item => itemType.Contains((int)item.Type)
                     ).WhereIf(
                         CategoryID != null,
                         item => item.CategoryID == CategoryID
@@ -38,7 +38,7 @@ namespace Infrastructure.Implementation
                         I => I.Item
                     ).WhereIf(
                         itemType != null,
-                        item => itemType.Contains(item.Type)
+                        item => itemType.Contains((int)item.Type)
                     ).WhereIf(
                             CategoryID != null,
                             item => item.CategoryID == CategoryID
@@ -80,10 +80,10 @@ namespace Infrastructure.Implementation
                 LastPurchasePrice = result.lastPrices.FirstOrDefault((x => x.ItemID == item.ID)).LastPrice,
                 Unit = item.UnitObject.Name,
                 ThreadNumber = item.ThreadNumber,
-                TypeName = item.Type == 1 ? "مواد خام" :
-                           item.Type == 2 ? "مواد تعبئة" :
-                           item.Type == 3 ? "مواد جاهزه" :
-                           item.Type == 4 ? "هالك" : ""
+                TypeName = (int)item.Type == 1 ? "مواد خام" :
+                           (int)item.Type == 2 ? "مواد تعبئة" :
+                           (int)item.Type == 3 ? "مواد جاهزه" :
+                           (int)item.Type == 4 ? "هالك" : ""
             }).WhereIf(
                             showJustItemsHaveBalance,x=>x.Count > (int)0
                         );

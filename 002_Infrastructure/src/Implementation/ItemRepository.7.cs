@@ -1,11 +1,7 @@
-using DomainServices.Dto.Office;
 using DomainServices.Dto.Spinning;
 using DomainServices.Entities.Spinning;
 using DomainServices.Interface;
-using Identity.Infrastructure;
-using Infrastructure.Data;
 using Infrastructure.Implementation.SparePart;
-using Infrastructure.Migrations;
 using Infrastructure.Utilities;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Identity;

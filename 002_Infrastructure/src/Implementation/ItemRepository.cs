@@ -1,8 +1,6 @@
 using DomainServices.Dto;
 using DomainServices.Dto.Spinning;
 using DomainServices.Entities.General;
-using DomainServices.Entities.QC;
-using DomainServices.Entities.Shipping;
 using DomainServices.Entities.Spinning;
 using DomainServices.Entities.SpinningEntities;
 using DomainServices.Interface;
@@ -17,7 +15,7 @@ using System.Threading.Tasks;
 
 namespace Infrastructure.Implementation
 {
-    public class ItemRepository : RepositoryBase<Item>, IItemRepository
+    public partial class ItemRepository : RepositoryBase<Item>, IItemRepository
     {
         private readonly ISettingRepository _SettingRepository;
         public ItemRepository(AppDbContext context, ISettingRepository settingRepository) : base(context)
@@ -40,10 +38,10 @@ namespace Infrastructure.Implementation
                 Type = (int)x.Type,
                 Typetree = "1",
                 TypeName = (int)x.Type ==
-(int)DomainServices.Entities.RowMetrial. MaterialType.RawMaterial?"مواد خام":(int)x.Type ==
-(int)DomainServices.Entities.RowMetrial. MaterialType.Packaging?"مواد تعبئة":(int)x.Type ==
-(int)DomainServices.Entities.RowMetrial. MaterialType.Rea?"مواد جاهزه":(int)x.Type ==
-(int)DomainServices.Entities.RowMetrial. MaterialType.Scrap?"هالك":""
+(int)ItemType.RawMaterials?"مواد خام":(int)x.Type ==
+(int)ItemType.PackingMaterials?"مواد تعبئة":(int)x.Type ==
+(int)ItemType.ReadyMadeMaterials?"مواد جاهزه":(int)x.Type ==
+(int)ItemType.Perished?"هالك":""
 
 
 
@@ -56,10 +54,10 @@ namespace Infrastructure.Implementation
                 Type = (int)x.Type,
                 Typetree = "0",
                 TypeName = (int)x.Type ==
-(int)DomainServices.Entities.RowMetrial.MaterialType.RawMaterial ? "مواد خام" : (int)x.Type ==
-(int)DomainServices.Entities.RowMetrial.MaterialType.Packaging ? "مواد تعبئة" : (int)x.Type ==
-(int)DomainServices.Entities.RowMetrial.MaterialType.Rea ? "مواد جاهزه" : (int)x.Type ==
-(int)DomainServices.Entities.RowMetrial.MaterialType.Scrap ? "هالك" : ""
+(int)ItemType.RawMaterials ? "مواد خام" : (int)x.Type ==
+(int)ItemType.PackingMaterials ? "مواد تعبئة" : (int)x.Type ==
+(int)ItemType.ReadyMadeMaterials ? "مواد جاهزه" : (int)x.Type ==
+(int)ItemType.Perished ? "هالك" : ""
             })).OrderBy(x => x.Typetree).ThenBy(x => x.ParentId).ToListAsync();
         }
 
@@ -83,7 +81,7 @@ namespace Infrastructure.Implementation
             try
             {
 
-                var query = _context.MainInvoiceLine_InPuts.Where(x => x.Header.Type != MainInvoiceType.Purchase_Return).Include(x => x.Header).Select(x =>
+                var query = _context.MainInvoiceLine_InPuts.Where(x => x.Header.Type != MainInvoiceType_Input.PurchaseReturn).Include(x => x.Header).Select(x =>
                     new
                     {
                         x.ItemID,
@@ -107,7 +105,7 @@ namespace Infrastructure.Implementation
             }
 
         }
-        public async Task<List<ItemSearchListDTO>> ItemSearchList(string search,
+        public async Task<List<ItemSearchListDTO>> ItemSearchListFromStoreInventory(string search,
   List<ItemType> itemType, Guid? LotID, Guid? WarehouseID, Guid? CategoryID, bool showJustItemsHaveBalance)
         {
             try
@@ -186,10 +184,11 @@ namespace Infrastructure.Implementation
         /// Results are ordered by ItemType descending, not in the order of ItemsID. Ids with no
         /// matching item are simply missing from the result.
         /// </summary>
-        public async Task<List<ItemData>> GetItemsData(List<Guid> ItemsID)
+        public async Task<List<ItemData>> GetItemsDataWithBarcodes(List<Guid> ItemsID)
         {
             var query = await _context.Item.Where(x => ItemsID.Contains(x.ID)).Select(x => new ItemData()
             {
+                ItemName = x.Name, ItemCategoryName = x.Category.Name, ItemUnit = x.Unit,
                 SellPrice = x.SellPrice,
                 SalesPriceType = x.SalesPriceType,
                 TaxeRate = x.TaxeRate,
@@ -224,7 +223,7 @@ namespace Infrastructure.Implementation
             return query;
         }
 
-        public async Task<List<ItemSearchListDTO_LotItem>> ItemSearchListInLotIntem(Guid WarehouseId, string search,
+        public async Task<List<ItemSearchListDTO_LotItem>> ItemSearchListInLotInventory(Guid WarehouseId, string search,
                 List<ItemType> itemType, bool ShowJustItemsHaveBalance)
         {
             // Filter Data By search
@@ -345,7 +344,7 @@ namespace Infrastructure.Implementation
             var FromTo = await _context.MainInvoice_InPuts.Where(x => x.Date < FromDate && ((int)x.Type == (int)MainInvoiceType.Sales || (int)x.Type == (int)MainInvoiceType.Purchase_Return || (int)x.Type == (int)MainInvoiceType.Transfer))
                 .SelectMany(x => x.mainInvoiceLine_InPuts).Where(x => x.ItemID == ItemID)
                 .Select(x => new { Quantity = x.Quantity }).ToListAsync();
-            var FormOrder = await _context.Permissions_S.Where(x => x.date.Date < FromDate && x.Src.ObjectBehavior == Entities.Sales.ObjectBehavior.Request)
+            var FormOrder = await _context.Permissions_S.Where(x => x.date.Date < FromDate && x.Src.ObjectBehavior == DomainServices.Entities.Sales.ObjectBehavior.Request)
                    .SelectMany(x => x.PermissionItems).Where(x => x.ItemID == ItemID)
                    .Select(x => new { Quantity = x.Quantity }).ToListAsync();
 
@@ -383,14 +382,14 @@ namespace Infrastructure.Implementation
 
         }
 
-        public async Task<List<ItemStatmentDTO>> GetItemStatment(ItemStatmentFilter Filter)
+        public async Task<List<ItemStatmentDTO>> GetItemStatmentFromStores(ItemStatmentFilter Filter)
         {
             // A missing item or store leaves null here. Its Name is then read inside the
             // projections, which would fail when those rows are built.
             var item = await _context.Item.AsNoTracking().SingleOrDefaultAsync(x => x.ID == Filter.ItemID);
             var store = await _context.Stores.AsNoTracking().SingleOrDefaultAsync(x => x.ID == Filter.WarehouseID);
 
-            string ItemUnitName = _context.Unit.Find(item?.UnitId)?.Name, SecondeUnitName = _context.Unit.Find(item?.SecondaryUnitId)?.Name;
+            string ItemUnitName = _context.Units.Find(item?.UnitId)?.Name, SecondeUnitName = _context.Units.Find(item?.SecondaryUnitId)?.Name;
 
             var mainInvoice = await _context.MainInvoice_InPuts.Where(x => x.Date >= Filter.FromDate && x.Date <= Filter.ToDate
                                                                                  && ((int)x.Type == (int)MainInvoiceType.Purchase || (int)x.Type == (int)MainInvoiceType.Sales_Return || (int)x.Type == (int)MainInvoiceType.Actual_Balance
@@ -409,7 +408,7 @@ namespace Infrastructure.Implementation
                                                                     ItemID = x.ItemID,
                                                                     ItemName = item.Name,
                                                                     Quantity = ((int)x.Header.Type == (int)MainInvoiceType.Input_Stock || (int)x.Header.Type == (int)MainInvoiceType.Actual_Balance) ? x.QuantityInStock - x.Quantity : x.Quantity,
-                                                                    DocNo = x.Header.No?.ToString() ?? "",
+                                                                    DocNo = x.Header.No.ToString(),
                                                                     FromWarehouse = ((int)x.Header.Type == (int)MainInvoiceType.Input_Stock || (int)x.Header.Type == (int)MainInvoiceType.Actual_Balance || (int)x.Header.Type == (int)MainInvoiceType.Transfer) ? "Pur" : (int)x.Header.Type == (int)MainInvoiceType.Sales_Return ? $"{x.Header.Client.Name}" : $"{store.Name}",
                                                                     ToWarehouse = ((int)x.Header.Type == (int)MainInvoiceType.Input_Stock || (int)x.Header.Type == (int)MainInvoiceType.Actual_Balance || (int)x.Header.Type == (int)MainInvoiceType.Transfer) ? $"{store.Name}" : (int)x.Header.Type == (int)MainInvoiceType.Sales_Return ? $"{store.Name}" : $"{x.Header.Client.Name}",
                                                                     Balance = 0,
@@ -482,7 +481,7 @@ namespace Infrastructure.Implementation
                           ItemUnitName = ItemUnitName,
                           SecondeUnitName = SecondeUnitName
                       }).ToListAsync()];
-            var FormOrder = await _context.Permissions_S.Where(x => x.date.Date >= Filter.FromDate && x.date.Date <= Filter.ToDate.Value.Date && x.Src.ObjectBehavior == Entities.Sales.ObjectBehavior.Request
+            var FormOrder = await _context.Permissions_S.Where(x => x.date.Date >= Filter.FromDate && x.date.Date <= Filter.ToDate.Value.Date && x.Src.ObjectBehavior == DomainServices.Entities.Sales.ObjectBehavior.Request
                                     && (Filter.WarehouseID == default(Guid) ? true : x.StoreID == Filter.WarehouseID))
                       .SelectMany(x => x.PermissionItems).Where(x => x.ItemID == Filter.ItemID)
                       .Select(x => new ItemStatmentDTO
@@ -497,7 +496,7 @@ namespace Infrastructure.Implementation
                           ItemName = item.Name,
                           Quantity = x.Quantity,
                           DocNo = x.Header.No.ToString(),
-                          FromWarehouse = $"{x.Header.Client?.Name}",
+                          FromWarehouse = $"{x.Header.Client.Name}",
                           ToWarehouse = $"{store.Name}",
                           Balance = 0,
                           TotalCost = 0,
@@ -526,7 +525,7 @@ namespace Infrastructure.Implementation
                          ItemName = item.Name,
                          Quantity = x.Quantity,
                          DocNo = x.Header.No.ToString(),
-                         FromWarehouse = $"{x.Header.Client?.Name}",
+                         FromWarehouse = $"{x.Header.Client.Name}",
                          ToWarehouse = $"{store.Name}",
                          Balance = 0,
                          TotalCost = 0,

@@ -2,7 +2,6 @@ using DomainServices.Dto.Spinning;
 using DomainServices.Entities.General;
 using DomainServices.Entities.Spinning;
 using DomainServices.Interface.Spinning;
-using Infrastructure.EFProvider;
 using Infrastructure.Implementation.SparePart;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
@@ -612,7 +611,7 @@ namespace Infrastructure.Implementation
         /// Lists in and out quantities per item, warehouse and operating number for finished or
         /// mixing items over a date range, together with their mixing ratios.
         /// </summary>
-        public async Task<List<ReadyMaterialStock>> GetReadyMaterialStock(ReadyMaterialStockFilter filter)
+        public async Task<List<ReadyMaterialStock>> GetReadyMaterialStockFromViews(ReadyMaterialStockFilter filter)
         {
 
             DateTime fromDate = Convert.ToDateTime(filter.FromDate).Date;

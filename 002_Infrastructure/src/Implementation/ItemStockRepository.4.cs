@@ -1,10 +1,7 @@
 using DomainServices.Dto.Spinning;
 using DomainServices.Entities.Spinning;
-using DomainServices.Interface.Identity;
 using DomainServices.Interface.Spinning;
-using Infrastructure.CustomValidatorAttribute.Spinning;
 using Infrastructure.Implementation.SparePart;
-using Infrastructure.ReportServices.Spinning;
 using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Implementation
@@ -13,7 +10,7 @@ namespace Infrastructure.Implementation
     /// Builds stock reports over ItemStock rows: current stock levels, and a per-item summary of
     /// stock mutations within a period.
     /// </summary>
-    public class ItemStockRepository : RepositoryBase<ItemStock>, IItemStockRepository
+    public partial class ItemStockRepository : RepositoryBase<ItemStock>, IItemStockRepository
     {
         /// <summary>
         /// With isAll false, only items listed as StandardItem are reported; with true, every item.
@@ -43,7 +40,7 @@ namespace Infrastructure.Implementation
                 };
             }
         }
-        public async Task<ItemStockDuringPeriodReportDTO> GetItemStockDuringPeriodReport(ItemStockDuringPeriodFilter filter)
+        public async Task<ItemStockDuringPeriodReportDTO> GetStandardItemStockDuringPeriodReport(ItemStockDuringPeriodFilter filter)
         {
             StockMutationSummaryDTO openingBalance = new StockMutationSummaryDTO
             {
@@ -87,7 +84,7 @@ namespace Infrastructure.Implementation
                     ItemId = x.ItemId,
                     PNo = items.SingleOrDefault(i => i.Id == x.ItemId)?.PartNo,
                     Description = items.SingleOrDefault(i => i.Id == x.ItemId)?.Description,
-                    Type = items.SingleOrDefault(i => i.Id == x.ItemId)?.ItemType?.Code,
+                    Type = items.SingleOrDefault(i => i.Id == x.ItemId)?.ItemType.ToString(),
                     OpeningBalance = x.Stock,
                     OnOrder = x.OnOrder,
                     InStore = x.Stock,

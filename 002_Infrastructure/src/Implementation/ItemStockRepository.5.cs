@@ -1,11 +1,5 @@
 using DomainServices.Dto.Spinning;
-using DomainServices.Dto.Weaving.Warehouse;
 using DomainServices.Entities.Spinning;
-using DomainServices.Exceptions;
-using DomainServices.Interface.Shared;
-using DomainServices.Interface.Weaving;
-using Infrastructure.Extensions;
-using Infrastructure.Implementation.General;
 using Infrastructure.Implementation.SparePart;
 using Infrastructure.Utilities;
 using Microsoft.Data.SqlClient;
@@ -14,9 +8,6 @@ using System.Data;
 using DomainServices.Interface.General;
 using DomainServices.Interface.Spinning;
 using DomainServices.Entities.General;
-using DomainServices.Entities.Weaving.Warehouse;
-using DomainServices.Entities.Weaving;
-using DomainServices.Dto.Weaving;
 using System.Linq;
 using DomainServices;
 
@@ -28,7 +19,7 @@ namespace Infrastructure.Implementation
         /// Returns finished-goods stock per category and thread count, with a subtotal row after
         /// each parent category's rows. If the warehouse holds nothing, the list is empty.
         /// </summary>
-        public async Task<List<ItemStockGroupedDTO>> GetReadyProductStock()
+        public async Task<List<ItemStockGroupedDTO>> GetItemStockGrouped()
         {
             var setting = await _context.Setting.FirstOrDefaultAsync();
             // Grouping by CategoryID as well as Name keeps two categories that share a name apart.

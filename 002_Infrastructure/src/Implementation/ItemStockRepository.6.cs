@@ -1,6 +1,4 @@
 using DomainServices.Dto.Spinning;
-using DomainServices.Entities.Cutting;
-using DomainServices.Entities.Fabric;
 using DomainServices.Entities.General;
 using DomainServices.Entities.Spinning;
 using DomainServices.Interface.Spinning;
@@ -21,7 +19,7 @@ namespace Infrastructure.Implementation
         /// Reports on-hand stock per item category against that category's minimum order level; an
         /// empty WarehouseID or CategoryID means no filter on that field.
         /// </summary>
-        public async Task<List<ItemAtMinimumDTO2>> GetMinimumItem(ItemAtMinimumFilter Filter)
+        public async Task<List<ItemAtMinimumDTO2>> ItemAtMinimum(ItemAtMinimumFilter Filter)
         {
             // The category filter matches items in the category itself or in its direct children
             // only, and each child category keeps its own group. Diff is total quantity minus

@@ -146,7 +146,7 @@ namespace Infrastructure.Implementation
             // against SQL Server.
             return averagePrices;
         }
-        public async Task<ItemStockReportDTO> GetItemStock(Guid? WarehouseID, Guid? ItemCategoryID, int status, string Search, long? OperationNo)
+        public async Task<ItemStockReportDTO> GetItemStockByWarehouseType(Guid? WarehouseID, Guid? ItemCategoryID, int status, string Search, long? OperationNo)
         {
             ItemStockReportDTO Result = new ItemStockReportDTO();
 
@@ -194,7 +194,7 @@ namespace Infrastructure.Implementation
             if (!Result.IsRawOrPAckagingWarehouse)
             {
                 grouped = rawMaterials
-                                        .GroupBy(x => (x.ItemID, x.OperatingNO));
+                                        .GroupBy(x => (x.ItemID, x.OperatingNO ?? 0));
             }
             else
             {
@@ -328,6 +328,49 @@ namespace Infrastructure.Implementation
             return Result;
 
         }
+        /// <summary>
+        /// Built like the spare-part expiry report. Item stock keeps no production date and items no
+        /// shelf life, so the stock row's creation date stands for the production date and the
+        /// shelf life is 0 months.
+        /// </summary>
+        public async Task<List<ExpireDateReportDTO>> GetExpireDateReport(ExpireDateFilter Filter)
+        {
+            var categoryListIDs = new List<Guid>();
+            if (Filter.CategoryID != Guid.Empty) categoryListIDs = await GetAllDescendants(Filter.CategoryID);
+
+            var result = await _context.ItemStock
+                     .Join(_context.ItemCategory.Include(x => x.Parent), stock => stock.Item.CategoryID, category => category.ID, (stock, category) => new { stock, category })
+                     .WhereIf(Filter.CategoryID != Guid.Empty, x => categoryListIDs.Contains(x.category.ID))
+                     .WhereIf(Filter.WarehouseID != Guid.Empty, x => x.stock.WarehouseID == Filter.WarehouseID)
+                     .Where(x => x.stock.CreatedAt != null && x.stock.Quantity != 0)
+                     .Select(x => new
+                     {
+                         x.stock.Item.ID,
+                         x.stock.Item.No,
+                         x.stock.Item.Name,
+                         CategoryName = x.category.Parent.Name + (x.category.Parent != null ? " - " : "") + x.category.Name,
+                         ProductionDate = x.stock.CreatedAt,
+                         x.stock.Quantity
+                     }).ToListAsync();
+
+            return result.Select(x => new ExpireDateReportDTO
+            {
+                ID = x.ID,
+                No = x.No,
+                Name = x.Name,
+                CategoryName = x.CategoryName,
+                ShelfLifeMonths = 0,
+                ProductionDate = DateOnly.FromDateTime(x.ProductionDate!.Value),
+                Count = x.Quantity,
+                ExpireDate = DateOnly.FromDateTime(x.ProductionDate!.Value),
+                RemainDate = "منتهي الصلاحية",
+                IsExpired = DateTime.Now >= x.ProductionDate!.Value
+            })
+            .WhereIf(Filter.ExpireStatusFilter != null, x => x.IsExpired == Filter.ExpireStatusFilter)
+            .OrderBy(x => x.No)
+            .ThenBy(x => x.ProductionDate)
+            .ToList();
+        }
         public async Task<decimal> GetItemStockCount(Guid WarehouseID, Guid ItemID)
         {
             return await _context.ItemStock.Where(c => c.ItemID == ItemID && c.WarehouseID == WarehouseID).SumAsync(x => x.Quantity);
@@ -344,7 +387,7 @@ namespace Infrastructure.Implementation
                 Count = qty
             };
         }
-        public async Task<List<ItemAtMinimumDTO2>> ItemAtMinimum(ItemAtMinimumFilter Filter)
+        public async Task<List<ItemAtMinimumDTO2>> ItemAtMinimumByReorder(ItemAtMinimumFilter Filter)
         {
             List<ItemAtMinimumDTO2> Result = new List<ItemAtMinimumDTO2>();
 
@@ -422,7 +465,7 @@ namespace Infrastructure.Implementation
 
             await _context.SaveChangesAsync();
         }
-        public async Task<ItemStockDuringPeriodReportDTO> GetItemStockDuringPeriod(ItemStockDuringPeriodFilter filter)
+        public async Task<ItemStockDuringPeriodReportDTO> GetItemStockDuringPeriodByAddingCard(ItemStockDuringPeriodFilter filter)
         {
             ItemStockDuringPeriodReportDTO Result = new ItemStockDuringPeriodReportDTO();
 
@@ -501,7 +544,7 @@ namespace Infrastructure.Implementation
             if (!Result.IsRawOrPAckagingWarehouse)
             {
                 grouped = rawMaterials
-                                        .GroupBy(x => (x.ItemID, x.OperatingNO));
+                                        .GroupBy(x => (x.ItemID, x.OperatingNO ?? 0));
             }
             else
             {
@@ -684,7 +727,7 @@ namespace Infrastructure.Implementation
                             ).Select(x => new
                             {
                                 AddingCardNumber = (long)x.Key.AddingCardNumber,
-                                OperatingNO = x.Key.OperatingNO,
+                                OperatingNO = x.Key.OperatingNO ?? 0,
                             }).ToListAsync();
             // Step 5: Fetch all relevant item stock rows in memory once
             var lookupGrouped = new HashSet<(long, long)>(
@@ -801,7 +844,7 @@ namespace Infrastructure.Implementation
         /// Each item appears once per warehouse it has stock rows in, with operating number 0. Raw
         /// rows (Type 2) come before ready rows (Type 1), and an item in both appears twice.
         /// </summary>
-        public async Task<List<ItemStockGroupedDTO>> GetItemStockGrouped()
+        public async Task<List<ItemStockGroupedDTO>> GetItemStockGroupedByWarehouse()
         {
             var setting = await _context.Setting
          .Select(x => new { x.RawMaterialsWarehouseID, x.PackingWarehouseID, x.ReadyWarehouseID })
@@ -851,8 +894,7 @@ namespace Infrastructure.Implementation
 
         /// <summary>
         /// A missing warehouse/item/operating-number row is created and saved with zero stock
-        /// before the change is applied. It always uses operating number 0, whatever operatingNo
-        /// was passed.
+        /// before the change is applied.
         /// </summary>
         public async Task UpdateStockStandard(Guid warehouseId, Guid itemId, long operatingNo, decimal quantity, decimal count, bool isMinus)
         {
@@ -870,7 +912,7 @@ namespace Infrastructure.Implementation
                     ItemID = itemId,
                     Quantity = (decimal)0,
                     Count = (decimal)0,
-                    OperatingNO = 0,
+                    OperatingNO = operatingNo,
                     MainType = DomainServices.Entities.Spinning.ItemType.Serves,
                     Price = 0,
                     StartQuantity=0,
@@ -927,7 +969,7 @@ namespace Infrastructure.Implementation
                     ItemID = itemId,
                     Quantity = (decimal)0,
                     Count = (decimal)0,
-                    OperatingNO = 0,
+                    OperatingNO = operatingNo,
                     MainType = DomainServices.Entities.Spinning.ItemType.Serves,
                     Price = 0,
                     StartQuantity = 0,
@@ -982,7 +1024,7 @@ namespace Infrastructure.Implementation
                     ItemID = itemId,
                     Quantity = (decimal)0,
                     Count = (decimal)0,
-                    OperatingNO = 0,
+                    OperatingNO = operatingNo,
                     MainType = DomainServices.Entities.Spinning.ItemType.Serves,
                     Price = 0,
                     StartQuantity = 0,

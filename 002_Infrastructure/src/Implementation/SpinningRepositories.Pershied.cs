@@ -1,8 +1,6 @@
 using DomainServices.Dto.Spinning;
 using DomainServices.Entities.Spinning;
 using DomainServices.Entities.SpinningEntities;
-using DomainServices.Entities.SpinningEntities.LOVs;
-using DomainServices.Exceptions.Abstracts;
 using DomainServices.Interface.Spinning;
 using Infrastructure.Utilities;
 using Microsoft.EntityFrameworkCore;
@@ -20,7 +18,7 @@ namespace Infrastructure.Implementation
     {
 
         #region OutPut
-        public async Task<List<ReadyMaterialStock>> ReadyMaterialStock(ReadyMaterialStockFilter filter)
+        public async Task<List<ReadyMaterialStock>> GetReadyMaterialStock(ReadyMaterialStockFilter filter)
         {
             var fromDate = filter.FromDate?.Date ?? DateTime.MinValue;
             // ToDate is inclusive of the whole day: a ToDate of the 5th becomes the 5th at
@@ -38,10 +36,10 @@ namespace Infrastructure.Implementation
                 WarehouseID = x.Header.WarehouseID,
                 OperatingNO = (x.OperatingNO ?? 0),
                 Date = x.Header.Date,
-                Qty = (x.Header.Type != 3) ? x.Quantity : -x.Quantity,
-                InQty = (x.Header.Type != 3) ? x.Quantity : 0,
-                OutQty = (x.Header.Type == 3) ? x.Quantity : 0,
-                Count = (x.Header.Type != 3) ? x.Count : -x.Count,
+                Qty = ((int)x.Header.Type != 3) ? x.Quantity : -x.Quantity,
+                InQty = ((int)x.Header.Type != 3) ? x.Quantity : 0,
+                OutQty = ((int)x.Header.Type == 3) ? x.Quantity : 0,
+                Count = ((int)x.Header.Type != 3) ? x.Count : -x.Count,
             });
 
             // In issue lines, header type 2 counts as an inflow; every other type reduces stock.
@@ -52,10 +50,10 @@ namespace Infrastructure.Implementation
                 WarehouseID = x.Header.WarehouseID,
                 OperatingNO = (x.OperatingNO ?? 0),
                 Date = x.Header.Date,
-                Qty = (x.Header.Type != 2) ? -x.Quantity : x.Quantity,
-                InQty = (x.Header.Type == 2) ? x.Quantity : 0,
-                OutQty = (x.Header.Type != 2) ? x.Quantity : 0,
-                Count = (x.Header.Type != 2) ? -x.Count : x.Count
+                Qty = ((int)x.Header.Type != 2) ? -x.Quantity : x.Quantity,
+                InQty = ((int)x.Header.Type == 2) ? x.Quantity : 0,
+                OutQty = ((int)x.Header.Type != 2) ? x.Quantity : 0,
+                Count = ((int)x.Header.Type != 2) ? -x.Count : x.Count
             });
 
             // A transfer appears twice: as an inflow to the destination warehouse here and as an

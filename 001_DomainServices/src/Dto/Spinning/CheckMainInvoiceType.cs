@@ -7,5 +7,7 @@ public enum CheckMainInvoiceType
     PurchaseReturn = 0,
     Sales = 1,
     Exit = 2,
-    Transparent = 3
+    Transparent = 3,
+    PosSales = Exit,
+    SalesReturns = Transparent
 }

@@ -16,4 +16,12 @@ public class ItemAtMinimumDTO2
     public int MinimumOrder { get; set; }
 
     public decimal Diff { get; set; }
+    // Filled only by the foreign ItemAtMinimumByReorder.
+    public Guid ItemID { get; set; }
+    public string? ItemName { get; set; }
+    public decimal Remaining { get; set; }
+    public string? Warehouse { get; set; }
+    public long No { get; set; }
+    public decimal MinLimit { get; set; }
+    public decimal ReorderLevel { get; set; }
 }

@@ -9,4 +9,6 @@ public class ItemAtMinimumFilter
 {
     public Guid WarehouseID { get; set; }
     public Guid CategoryID { get; set; }
+    // Read only by the foreign ItemAtMinimumByReorder.
+    public int WarehouseTypeID { get; set; }
 }

@@ -47,6 +47,25 @@ namespace DomainServices.Dto.Spinning
         /// total.
         /// </summary>
         public ICollection<ItemManufacturingDetailsDto> ItemManufacturingDetails { get; set; }
+        // Filled only by the foreign GetOneItemWithDetailsAsync.
+        public bool IsLocked { get; set; }
+        public bool IsMuslinCloth { get; set; }
+        public bool IsStopDealing { get; set; }
+        public string? NameEn { get; set; }
+        public Guid AccountID { get; set; }
+        public long AccountNO { get; set; }
+        public string? AccountName { get; set; }
+        public string? CategoryName { get; set; }
+        public string? UnitName { get; set; }
+        public string? Hint { get; set; }
+        public decimal CountBalance { get; set; }
+        public List<ItemQualityDto>? ItemQualityList { get; set; }
+        public List<ItemQuantityDTO>? ItemQuantityList { get; set; }
+        public List<ItemFieldDTO>? ItemFieldList { get; set; }
+        public List<ItemExportDTO>? ItemExportList { get; set; }
+        public List<ItemFileDTO>? ItemFileList { get; set; }
+        public List<ItemPurchaseRequestDTO>? ItemPurchaseRequestList { get; set; }
+        public List<ItemBarCodesDTO>? ItemBarCodesList { get; set; }
 
     }
 

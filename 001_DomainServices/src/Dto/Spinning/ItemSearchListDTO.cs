@@ -21,6 +21,9 @@ namespace DomainServices.Dto.Spinning
         public decimal? LastPurchasePrice { get; set; }
         public string ThreadNumber { get; set; }
 
+        // Filled only by the foreign ItemSearchListFromStoreInventory.
+        public DomainServices.Entities.Spinning.ItemType Type { get; set; }
+        public decimal Balance { get; set; }
         public ItemSearchListDTO()
         {
 

@@ -17,5 +17,13 @@ namespace DomainServices.Dto.Spinning
         public Guid CategoryID { get; set; }
         public decimal? Count { get; set; }
         public decimal? PurchasePrice { get; set; }
+        // Filled only by the foreign ItemSearchListInLotInventory.
+        public Guid ItemID { get; set; }
+        public decimal CurrentMinSellPrice { get; set; }
+        public decimal SellPrice { get; set; }
+        public DomainServices.Entities.Spinning.ItemType Type { get; set; }
+        public Guid LotId { get; set; }
+        public string? LotName { get; set; }
+        public decimal Balance { get; set; }
     }
 }

@@ -16,5 +16,20 @@ namespace DomainServices.Dto.Spinning
         /// status defaults to 3 when the caller does not set it.
         /// </summary>
         public int status { get; set; } = 3;
+        // Read only by the foreign period reports (GetItemStockDuringPeriodByAddingCard,
+        // GetItemStockDuringPeriodReport, GetStandardItemStockDuringPeriodReport).
+        public long? OperationNo { get; set; }
+        public long FromPage { get; set; }
+        public long ToPage { get; set; }
+        public DateTime ExpireDateFrom { get; set; }
+        public DateTime ExpireDateTo { get; set; }
+        public decimal ToQuantity { get; set; }
+        public decimal ToCount { get; set; }
+        public Infrastructure.Utilities.UnitType ToUnitType { get; set; }
+        public List<Guid>? CategoriesIDs { get; set; }
+        public List<Guid>? ItemsIDs { get; set; }
+        public List<Guid>? WarehousesIDs { get; set; }
+        public decimal OpenProduct { get; set; }
+        public decimal OpenOrderIn { get; set; }
     }
 }

@@ -28,5 +28,12 @@ namespace DomainServices.Dto.Spinning
         public string? Changes { get; set; }
 
         public string? ComparisonResult { get; set; } // تقييم الحفظ
+        // Filled only by the foreign GetItemStockForensicHistory.
+        public string? Username { get; set; }
+        public decimal QuantityChange { get; set; }
+        public decimal CurrentStockAfter { get; set; }
+        public decimal Remains { get; set; }
+        public Guid ItemID { get; set; }
+        public long? OperatingNO { get; set; }
     }
 }

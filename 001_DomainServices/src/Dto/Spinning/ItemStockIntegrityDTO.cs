@@ -38,5 +38,8 @@ namespace DomainServices.Dto.Spinning
 
         // السبب المشتبه فيه (اختياري)
         public string SuspectedReason { get; set; }
+        // Filled only by the foreign GetItemStockIntegrityReport.
+        public decimal LegacyQuantity { get; set; }
+        public decimal ViewQuantity { get; set; }
     }
 }

@@ -18,5 +18,8 @@ namespace DomainServices.Dto.Spinning
         public bool GroupByLot { get; set; } = false;
         public Guid? LotID { get; set; }
         public DateTime? FromDate { get; set; }
+        // Read only by the foreign GetItemStockIntegrityReport.
+        public Guid? RawMaterialsWarehouseID { get; set; }
+        public Guid? PackingWarehouseID { get; set; }
     }
 }

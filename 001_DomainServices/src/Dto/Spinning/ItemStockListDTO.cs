@@ -18,6 +18,10 @@ namespace DomainServices.Dto.Spinning
         public decimal TotalCount { get; set; }
         public decimal Price { get; set; }
         public decimal TotalAmount { get; set; }
+        // Names GetReport uses for No, TotalQuantity and TotalCount.
+        public long ItemNo { get => No; set => No = value; }
+        public decimal StockQuantity { get => TotalQuantity; set => TotalQuantity = value; }
+        public decimal StockCount { get => TotalCount; set => TotalCount = value; }
 
     }
 

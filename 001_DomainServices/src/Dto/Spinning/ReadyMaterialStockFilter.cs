@@ -15,6 +15,9 @@ namespace DomainServices.Dto.Spinning
         public DateTime? FromDate { get; set; }
         public DateTime? ToDate { get; set; }
         public long? LotNo { get; set; }
+        // Read only by the foreign GetReadyMaterialStockFromViews.
+        public List<Guid>? ItemCategoryIDs { get; set; }
+        public long? OperatingNO { get; set; }
 
 
     }

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations.Schema;
 using DomainServices.Entities.Accounting;
 using DomainServices.Entities.SparePartEntities;
 using DomainServices.Entities.Spinning;
@@ -119,4 +120,11 @@ public class Setting : BaseEntity
     /// Flag recording whether initial data has been seeded.
     /// </summary>
     public bool IsDataSeeded { get; set; }
+
+    // Not columns of this product's Setting: read only by the foreign parts of
+    // ItemStockRepository and ItemRepository.
+    [NotMapped] public Guid? ReadyWarehouseID { get => ReadyProductWarehouseID; set => ReadyProductWarehouseID = value; }
+    [NotMapped] public int Focus_OperatingNO { get; set; }
+    [NotMapped] public string? Key { get; set; }
+    [NotMapped] public string? Value { get; set; }
 }

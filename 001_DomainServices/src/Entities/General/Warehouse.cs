@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations.Schema;
 using DomainServices.Entities.SparePartEntities;
 
 namespace DomainServices.Entities.General;
@@ -9,4 +10,9 @@ public class Warehouse : BaseEntity
 {
     public string Name { get; set; }
     public AppType AppType { get; set; }
+
+    // Not columns of this product's Warehouse: read only by the foreign parts of
+    // ItemStockRepository.
+    [NotMapped] public Spinning.CurrencyType Currency { get; set; }
+    [NotMapped] public int WarehouseType { get; set; }
 }

@@ -48,6 +48,42 @@ namespace DomainServices.Entities.Spinning
 
         public ItemType Type { get; set; }
 
+        // Not columns of this product's Item: read only by the foreign parts of ItemRepository
+        // and ItemStockRepository.
+        [NotMapped] public decimal SellPrice { get; set; }
+        [NotMapped] public int SalesPriceType { get; set; }
+        [NotMapped] public decimal TaxeRate { get; set; }
+        [NotMapped] public int UnitCategory { get; set; }
+        [NotMapped] public Guid? SecondaryUnitId { get; set; }
+        [NotMapped] public decimal SecondarSalesPricey { get; set; }
+        [NotMapped] public decimal SecondarTaxeRate { get; set; }
+        [NotMapped] public int SecondarSalesPriceType { get; set; }
+        [NotMapped] public int MaxExpirationDate { get; set; }
+        [NotMapped] public int MinExpirationDate { get; set; }
+        [NotMapped] public decimal SecondarUnitRate { get; set; }
+        [NotMapped] public bool IsItemWithoutExpiryDate { get; set; }
+        [NotMapped] public string? Note { get; set; }
+        [NotMapped] public ICollection<ItemBarcode>? ItemBarcodes { get; set; }
+        [NotMapped] public decimal CurrentMinSellPrice { get; set; }
+        [NotMapped] public ICollection<StoreInventory>? StoreInventories { get; set; }
+        [NotMapped] public bool IsActive { get; set; }
+        [NotMapped] public ItemCategory ItemCategory { get => Category; set => Category = value; }
+        [NotMapped] public Guid ItemCategoryID { get => CategoryID; set => CategoryID = value; }
+        [NotMapped] public decimal UnitFactor { get; set; }
+        [NotMapped] public Guid? UnitId { get => UnitID; set => UnitID = value; }
+        [NotMapped] public Guid AccountID { get; set; }
+        [NotMapped] public bool IsLocked { get; set; }
+        [NotMapped] public bool IsMuslinCloth { get; set; }
+        [NotMapped] public bool IsStopDealing { get; set; }
+        [NotMapped] public string? NameEn { get; set; }
+        [NotMapped] public string? Hint { get; set; }
+        [NotMapped] public string? Comment { get; set; }
+        [NotMapped] public string? Description { get; set; }
+        [NotMapped] public ICollection<ItemUserTransaction>? UserTransactions { get; set; }
+        [NotMapped] public Guid Id { get => ID; set => ID = value; }
+        [NotMapped] public string? PartNo { get; set; }
+        [NotMapped] public ItemType ItemType { get => Type; set => Type = value; }
+
         public ItemCategory Category { get; set; }
         /// <summary>
         /// For a finished item, the share from each raw category; nothing here makes the percents
@@ -85,6 +121,13 @@ namespace DomainServices.Entities.Spinning
         public ItemCategory Parent { get; set; }
 
         public int MinimumOrder { get; set; } // الحد الأدنى للطلب
+
+        // Not columns of this product's ItemCategory: read only by the foreign parts of
+        // ItemStockRepository.
+        [NotMapped] public string? CategoryName { get; set; }
+        [NotMapped] public ItemType? CategoryType { get; set; }
+        [NotMapped] public ICollection<ItemCategoryTypeRef>? MainCategoryTypes { get; set; }
+        [NotMapped] public Guid? ParentCategory { get; set; }
     }
     public class ItemManufacturingDetails : BaseEntity
     {
@@ -117,5 +160,17 @@ namespace DomainServices.Entities.Spinning
         public Item Item { get; set; }
         public Warehouse Warehouse { get; set; }
         public long? OperatingNO { get; set; }
+
+        // Not columns of this product's ItemStock: read only by the foreign parts of
+        // ItemStockRepository.
+        [NotMapped] public decimal Price { get; set; }
+        [NotMapped] public ItemType MainType { get; set; }
+        [NotMapped] public decimal StartQuantity { get; set; }
+        [NotMapped] public decimal StartCount { get; set; }
+        [NotMapped] public long? AddingCardNumber { get; set; }
+        [NotMapped] public AddingType AddingType { get; set; }
+        [NotMapped] public DateTime? ExpireDate { get; set; }
+        [NotMapped] public ItemCard? ItemCard { get; set; }
+        [NotMapped] public Guid? MainItemAddingID { get; set; }
     }
 }

@@ -27,5 +27,22 @@ public enum ItemType
     /// هالك
     /// </summary>
     [Description("هالك")]
-    Perished =4
+    Perished =4,
+
+    // Other names the repositories use for the same four types.
+    Raw = RawMaterials,
+    RawItems = RawMaterials,
+    RowMaterial = RawMaterials,
+    Use = RawMaterials,
+    Packing = PackingMaterials,
+    packaging = PackingMaterials,
+    Product = PackingMaterials,
+    Spare = PackingMaterials,
+    Operating = ReadyMadeMaterials,
+    finalProduct = ReadyMadeMaterials,
+    Serves = ReadyMadeMaterials,
+    FinishedMaterial = ReadyMadeMaterials,
+    TakeOffList = Perished,
+    scrap = Perished,
+    oily = Perished
 }

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations.Schema;
 using DomainServices.Entities.General;
 using DomainServices.Entities.SpinningEntities;
 using DomainServices.Entities.SparePartEntities;
@@ -65,6 +66,14 @@ namespace DomainServices.Entities.Spinning
         /// التفاصيل
         /// </summary>
         public ICollection<MainInvoiceLine_InPut> Lines { get; set; }
+
+        // Not columns of this product's input invoice: read only by the foreign parts of
+        // ItemRepository.
+        [NotMapped] public ICollection<MainInvoiceLine_InPut> mainInvoiceLine_InPuts { get => Lines; set => Lines = value; }
+        [NotMapped] public Guid StoreID { get => WarehouseID; set => WarehouseID = value; }
+        [NotMapped] public Guid? ToStoreID { get; set; }
+        [NotMapped] public Warehouse? ToStore { get; set; }
+        [NotMapped] public ForeignNamed? Client { get; set; }
     }
     /// <summary>
     /// Output counterpart; its lines must be MainInvoiceLine_OutPut.

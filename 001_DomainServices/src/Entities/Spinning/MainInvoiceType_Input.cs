@@ -8,6 +8,11 @@ namespace DomainServices.Entities.Spinning
         FirstInventory = 1,
         Purchases = 2,
         PurchaseReturn = 3,
-        Entry=4
+        Entry=4,
+        // Names used by ItemRepository.ItemStatusAsync (as MainInvoicestatus).
+        ReceiptFromLocalSupplier = FirstInventory,
+        ReceiptFromExternalSupplier = Purchases,
+        ReturnFormProductionUnits = PurchaseReturn,
+        ReturnFormCustomer = Entry
     }
 }

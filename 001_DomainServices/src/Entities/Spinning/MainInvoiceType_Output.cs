@@ -6,5 +6,8 @@ public enum MainInvoiceType_Output
 {
     Sales=1,
     SalesReturn=2,
-    Exit=3
+    Exit=3,
+    // Names used by ItemRepository.ItemStatusAsync (as MainInvoiceOutPutstatus).
+    ReturnToProductionUnits = SalesReturn,
+    DeliveryToProductionUnits = Exit
 }

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations.Schema;
 using DomainServices.Entities.Spinning;
 using DomainServices.Entities.SparePartEntities;
 
@@ -46,6 +47,14 @@ namespace DomainServices.Entities.SpinningEntities
     public class MainInvoiceLine_InPut : MainInvoiceLine
     {
         public MainInvoice_InPut Header { get; set; }
+
+        // Not columns of this product's input line: read only by the foreign parts of
+        // ItemRepository.
+        [NotMapped] public decimal QuantityInStock { get; set; }
+        [NotMapped] public Guid? LotID { get; set; }
+        [NotMapped] public decimal UnitRate { get; set; }
+        [NotMapped] public decimal SecondaryQty { get; set; }
+        [NotMapped] public bool IsSecondary { get; set; }
     }
     /// <summary>
     /// Line that belongs to an output invoice; Header must be a MainInvoice_Output.

@@ -9,5 +9,9 @@ namespace DomainServices.Interface.General
         /// The result selects FIFO costing for spare parts.
         /// </summary>
         Task<bool> UseFifoInSparePart();
+        /// <summary>
+        /// The settings record; null when there is none.
+        /// </summary>
+        Task<Setting> GetSetting();
     }
 }

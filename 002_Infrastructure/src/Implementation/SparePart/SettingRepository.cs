@@ -25,5 +25,7 @@ namespace Infrastructure.Implementation.SparePart
             }
             return inv.UseFifoInSparePart;
         }
+
+        public async Task<Setting> GetSetting() => await GetFirstAsync();
     }
 }

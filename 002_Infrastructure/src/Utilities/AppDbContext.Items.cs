@@ -1,0 +1,73 @@
+using DomainServices.Dto.Spinning;
+using DomainServices.Entities.General;
+using DomainServices.Entities.Spinning;
+using Microsoft.EntityFrameworkCore;
+
+namespace Infrastructure.Utilities;
+
+// Sets read only by the foreign parts of ItemRepository and ItemStockRepository. Their element
+// types are [NotMapped] and stay out of the model: this product's database has no such tables or
+// views. Stores and ItemCategories are this product's own sets under the names that code uses.
+public partial class AppDbContext
+{
+    public DbSet<Warehouse> Stores => Set<Warehouse>();
+    public DbSet<ItemCategory> ItemCategories => Set<ItemCategory>();
+    public DbSet<StoreInventory> StoreInventory => Set<StoreInventory>();
+    public DbSet<LotInventory> LotInventories => Set<LotInventory>();
+    public DbSet<StockAdjustment> StockAdjustments => Set<StockAdjustment>();
+    public DbSet<StockOptimization> stockOptimizations => Set<StockOptimization>();
+    public DbSet<Permission_S> Permissions_S => Set<Permission_S>();
+    public DbSet<RequestListForManfucturingOrder> RequestListForManfucturingOrders => Set<RequestListForManfucturingOrder>();
+    public DbSet<StockRecord> StockRecord => Set<StockRecord>();
+    public DbSet<ItemUnit> ItemUnit => Set<ItemUnit>();
+    public DbSet<AccTreeView> AccTreeView => Set<AccTreeView>();
+    public DbSet<ItemQuality> ItemQuality => Set<ItemQuality>();
+    public DbSet<ItemQuantity> ItemQuantity => Set<ItemQuantity>();
+    public DbSet<ItemField> ItemField => Set<ItemField>();
+    public DbSet<ItemExport> ItemExport => Set<ItemExport>();
+    public DbSet<ItemFiles> ItemFiles => Set<ItemFiles>();
+    public DbSet<ItemPurchaseRequest> ItemPurchaseRequest => Set<ItemPurchaseRequest>();
+    public DbSet<ItemBarCodes> ItemBarCodes => Set<ItemBarCodes>();
+    public DbSet<ExchangeCurrency> ExchangeCurrency => Set<ExchangeCurrency>();
+    public DbSet<ReorderItem> ReorderItem => Set<ReorderItem>();
+    public DbSet<VItemStock> VItemStock => Set<VItemStock>();
+    public DbSet<VItemStockMovementRatio> VItemStockMovementRatio => Set<VItemStockMovementRatio>();
+    public DbSet<VUserTransactionDetail> VUserTransactionDetail => Set<VUserTransactionDetail>();
+    public DbSet<UserTransactionItemTransRatio> UserTransactionItemTransRatio => Set<UserTransactionItemTransRatio>();
+    public DbSet<VUserCredentials> VUserCredentials => Set<VUserCredentials>();
+    public DbSet<Mixings_ItemMixingRatio> Mixings_ItemMixingRatio => Set<Mixings_ItemMixingRatio>();
+
+    /// <summary>
+    /// Quantities of one item moved under each lot's number (the operating number) within the
+    /// dates: entries from input invoices, sales returns and transfers in; exits from other output
+    /// invoices, returns to vendors and transfers out. RemainQuantity is entered minus exited.
+    /// </summary>
+    public async Task<List<AllocationRawItemsToLotsDTO>> AllocationRawItemsToLotsDTO(AllocationRawItemsToLotsFilter filter)
+    {
+        var from = filter.FromDate.Date;
+        var to = filter.ToDate.Date.AddDays(1);
+        var moves = MainInvoiceLine_InPuts.Where(x => x.Header.Date >= from && x.Header.Date < to)
+                .Select(x => new { x.ItemID, x.OperatingNO, Enter = x.Header.Type != MainInvoiceType_Input.PurchaseReturn ? x.Quantity : 0, Exit = x.Header.Type == MainInvoiceType_Input.PurchaseReturn ? x.Quantity : 0 })
+            .Concat(MainInvoiceLine_OutPuts.Where(x => x.Header.Date >= from && x.Header.Date < to)
+                .Select(x => new { x.ItemID, x.OperatingNO, Enter = x.Header.Type == MainInvoiceType_Output.SalesReturn ? x.Quantity : 0, Exit = x.Header.Type != MainInvoiceType_Output.SalesReturn ? x.Quantity : 0 }))
+            .Concat(Transparent_InvoiceLines.Where(x => x.Header.Date >= from && x.Header.Date < to)
+                .Select(x => new { x.ItemID, x.OperatingNO, Enter = x.Quantity, Exit = x.Quantity }))
+            .Where(x => x.ItemID == filter.ItemID && x.OperatingNO != null);
+
+        return await moves.GroupBy(x => new { x.ItemID, x.OperatingNO })
+            .Select(g => new { g.Key.ItemID, g.Key.OperatingNO, Enter = g.Sum(x => x.Enter), Exit = g.Sum(x => x.Exit) })
+            .Join(Lot, m => (long)m.OperatingNO, lot => lot.No, (m, lot) => new { m, lot })
+            .Join(Item, x => x.m.ItemID, item => item.ID, (x, item) => new AllocationRawItemsToLotsDTO
+            {
+                CategoryName = item.Category.Name,
+                ItemID = item.ID,
+                ItemNo = item.No,
+                ItemName = item.Name,
+                LotID = x.lot.ID,
+                LotNo = x.lot.No,
+                EnterQuantity = x.m.Enter,
+                ExitQuantity = x.m.Exit,
+                RemainQuantity = x.m.Enter - x.m.Exit
+            }).OrderBy(x => x.LotNo).ToListAsync();
+    }
+}
