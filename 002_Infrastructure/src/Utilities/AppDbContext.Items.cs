@@ -7,11 +7,9 @@ namespace Infrastructure.Utilities;
 
 // Sets read only by the foreign parts of ItemRepository and ItemStockRepository. Their element
 // types are [NotMapped] and stay out of the model: this product's database has no such tables or
-// views. Stores and ItemCategories are this product's own sets under the names that code uses.
+// views.
 public partial class AppDbContext
 {
-    public DbSet<Warehouse> Stores => Set<Warehouse>();
-    public DbSet<ItemCategory> ItemCategories => Set<ItemCategory>();
     public DbSet<StoreInventory> StoreInventory => Set<StoreInventory>();
     public DbSet<LotInventory> LotInventories => Set<LotInventory>();
     public DbSet<StockAdjustment> StockAdjustments => Set<StockAdjustment>();

@@ -149,6 +149,8 @@ namespace DomainServices.Entities.Spinning
         public LotsShift? Shift { get; set; }
         public int MachineId { get; set; }
         public bool IsDeleted { get; set; }
+        // Read by the foreign ItemRepository.ItemSearchListFromStoreInventory.
+        public Guid ProductID { get; set; }
     }
 
     [NotMapped]
