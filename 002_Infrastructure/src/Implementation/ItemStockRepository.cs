@@ -360,9 +360,9 @@ namespace Infrastructure.Implementation
                 Name = x.Name,
                 CategoryName = x.CategoryName,
                 ShelfLifeMonths = 0,
-                ProductionDate = DateOnly.FromDateTime(x.ProductionDate!.Value),
+                ProductionDate = x.ProductionDate!.Value,
                 Count = x.Quantity,
-                ExpireDate = DateOnly.FromDateTime(x.ProductionDate!.Value),
+                ExpireDate = x.ProductionDate!.Value,
                 RemainDate = "منتهي الصلاحية",
                 IsExpired = DateTime.Now >= x.ProductionDate!.Value
             })
