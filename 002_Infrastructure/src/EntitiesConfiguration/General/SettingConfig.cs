@@ -50,6 +50,8 @@ namespace Infrastructure.EntitiesConfiguration.General
             // EndDate is kept.
             builder.Property(x => x.StartDate).HasColumnType("Date");
             builder.Property(x => x.EndDate).HasColumnType("Date");
+            // A setting row may be saved before a unit of measurement is chosen.
+            builder.Property(x => x.UnitsMeasurement).IsRequired(false);
 
             builder.HasOne<ItemCategory>(x => x.MainCategoryReels)
             .WithMany()
