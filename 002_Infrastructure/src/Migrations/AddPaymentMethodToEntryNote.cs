@@ -11,5 +11,16 @@ namespace Infrastructure.Migrations
     [Migration("20260215140852_AddPaymentMethodToEntryNote")]
     public partial class AddPaymentMethodToEntryNote : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<int>(name: "PaymentMethod", table: "EntryNotes", nullable: false, defaultValue: 0);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropColumn(name: "PaymentMethod", table: "EntryNotes");
+        }
     }
 }

@@ -12,5 +12,16 @@ namespace Infrastructure.Migrations
     /// <inheritdoc />
     public partial class Add_NO_Vendor : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<string>(name: "NO", table: "Vendor", maxLength: 50, nullable: true);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropColumn(name: "NO", table: "Vendor");
+        }
     }
 }

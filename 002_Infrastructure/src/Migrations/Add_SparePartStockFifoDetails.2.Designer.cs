@@ -9,8 +9,6 @@ using Newtonsoft.Json;
 
 namespace Infrastructure.Migrations
 {
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20250911005612_Add_SparePartStockFifoDetails")]
     public partial class Add_SparePartStockFifoDetails : Migration
     {
         public Add_SparePartStockFifoDetails() { }

@@ -7,6 +7,132 @@ namespace Infrastructure.Migrations
     /// <inheritdoc />
     public partial class Init_Accounting_Module : Migration
     {
+        private static readonly string[] CostTables = { "EntryNoteLines", "ExitNoteLines", "MainInvoiceLine_InPuts", "MainInvoiceLine_OutPuts", "salesInvoiceLineSparePart",
+            "TransparentInvoiceLinesSparePart" };
+
+        private static readonly string[] SettingAccounts = { "DefaultChecksPayableAccountId", "DefaultChecksReceivableAccountId", "DefaultChecksUnderCollectionAccountId",
+            "SP_DefaultCOGSAccountId", "SP_DefaultCashAccountId", "SP_DefaultConsumptionAccountId", "SP_DefaultDiscountAccountId", "SP_DefaultInventoryAccountId",
+            "SP_DefaultPurchaseAccountId", "SP_DefaultSalesAccountId", "SP_DefaultTaxAccountId", "SP_DefaultTransferAccountId", "SP_DefaultVisaAccountId",
+            "Spinning_DefaultCOGSAccountId", "Spinning_DefaultCashAccountId", "Spinning_DefaultConsumptionAccountId", "Spinning_DefaultDiscountAccountId",
+            "Spinning_DefaultInventoryAccountId", "Spinning_DefaultPurchaseAccountId", "Spinning_DefaultSalesAccountId", "Spinning_DefaultTaxAccountId",
+            "Spinning_DefaultTransferAccountId", "Spinning_DefaultVisaAccountId" };
+
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.CreateTable(name: "Accounts", columns: table => new
+            {
+                ID = table.Column<Guid>(), No = table.Column<long>(), Name = table.Column<string>(), ParentAccountId = table.Column<Guid>(nullable: true),
+                CurrencyId = table.Column<Guid>(nullable: true), IsSub = table.Column<bool>(), Level = table.Column<int>(), CurrentBalance = table.Column<decimal>(),
+                IsFinal = table.Column<bool>(), UseJustCurrency = table.Column<bool>(), Type = table.Column<int>(), FinalAccountType = table.Column<int>(),
+                SubAccountType = table.Column<int>(), RelatedId = table.Column<Guid>(nullable: true), RowVersion = table.Column<byte[]>(type: "rowversion", rowVersion: true),
+                IsDeleted = table.Column<bool>(), DeleteTime = table.Column<DateTime>(), CreatedAt = table.Column<DateTime>(nullable: true)
+            }, constraints: table =>
+            {
+                table.PrimaryKey("PK_Accounts", x => x.ID); table.ForeignKey("FK_Accounts_Accounts_ParentAccountId", x => x.ParentAccountId, "Accounts", "ID");
+                table.ForeignKey("FK_Accounts_Currency_CurrencyId", x => x.CurrencyId, "Currency", "ID");
+            });
+            migrationBuilder.CreateTable(name: "Checks", columns: table => new
+            {
+                ID = table.Column<Guid>(), CheckNumber = table.Column<string>(), Amount = table.Column<decimal>(), CurrencyId = table.Column<Guid>(),
+                BankAccountId = table.Column<Guid>(nullable: true), DueDate = table.Column<DateTime>(), IssueDate = table.Column<DateTime>(),
+                TargetAccountId = table.Column<Guid>(nullable: true), Status = table.Column<int>(), Description = table.Column<string>(nullable: true), Type = table.Column<int>(),
+                ExchangeRate = table.Column<decimal>(), RowVersion = table.Column<byte[]>(type: "rowversion", rowVersion: true), IsDeleted = table.Column<bool>(),
+                DeleteTime = table.Column<DateTime>(), CreatedAt = table.Column<DateTime>(nullable: true)
+            }, constraints: table =>
+            {
+                table.PrimaryKey("PK_Checks", x => x.ID); table.ForeignKey("FK_Checks_Accounts_BankAccountId", x => x.BankAccountId, "Accounts", "ID");
+                table.ForeignKey("FK_Checks_Accounts_TargetAccountId", x => x.TargetAccountId, "Accounts", "ID");
+                table.ForeignKey("FK_Checks_Currency_CurrencyId", x => x.CurrencyId, "Currency", "ID", onDelete: ReferentialAction.Cascade);
+            });
+            migrationBuilder.CreateTable(name: "JournalEntries", columns: table => new
+            {
+                ID = table.Column<Guid>(), No = table.Column<long>(), Date = table.Column<DateTime>(), Description = table.Column<string>(),
+                ReferenceNumber = table.Column<string>(nullable: true), JournalEntryType = table.Column<int>(), Status = table.Column<int>(),
+                CurrencyId = table.Column<Guid>(nullable: true), ExchangeRate = table.Column<decimal>(precision: 18, scale: 6), CashAccountId = table.Column<Guid>(nullable: true),
+                RowVersion = table.Column<byte[]>(type: "rowversion", rowVersion: true), IsDeleted = table.Column<bool>(), DeleteTime = table.Column<DateTime>(),
+                CreatedAt = table.Column<DateTime>(nullable: true)
+            }, constraints: table =>
+            {
+                table.PrimaryKey("PK_JournalEntries", x => x.ID); table.ForeignKey("FK_JournalEntries_Accounts_CashAccountId", x => x.CashAccountId, "Accounts", "ID");
+                table.ForeignKey("FK_JournalEntries_Currency_CurrencyId", x => x.CurrencyId, "Currency", "ID");
+            });
+            migrationBuilder.CreateTable(name: "JournalEntryLines", columns: table => new
+            {
+                ID = table.Column<Guid>(), HeaderId = table.Column<Guid>(), AccountId = table.Column<Guid>(), Debit = table.Column<decimal>(), Credit = table.Column<decimal>(),
+                ForeignDebit = table.Column<decimal>(), ForeignCredit = table.Column<decimal>(), CurrencyId = table.Column<Guid>(nullable: true),
+                ExchangeRate = table.Column<decimal>(precision: 18, scale: 6), OppositeAccountId = table.Column<Guid>(nullable: true), Description = table.Column<string>(nullable: true),
+                IsCleared = table.Column<bool>(), ReconciliationDate = table.Column<DateTime>(nullable: true), LineType = table.Column<int>(), LineIndex = table.Column<int>(),
+                IsDeleted = table.Column<bool>(), DeleteTime = table.Column<DateTime>(), CreatedAt = table.Column<DateTime>(nullable: true)
+            }, constraints: table =>
+            {
+                table.PrimaryKey("PK_JournalEntryLines", x => x.ID); table.ForeignKey("FK_JournalEntryLines_Accounts_AccountId", x => x.AccountId, "Accounts", "ID");
+                table.ForeignKey("FK_JournalEntryLines_Currency_CurrencyId", x => x.CurrencyId, "Currency", "ID");
+                table.ForeignKey("FK_JournalEntryLines_JournalEntries_HeaderId", x => x.HeaderId, "JournalEntries", "ID", onDelete: ReferentialAction.Cascade);
+            });
+            migrationBuilder.CreateTable(name: "AccountReconciliations", columns: table => new
+            {
+                ID = table.Column<Guid>(), No = table.Column<long>(), ReconciliationDate = table.Column<DateTime>(), AccountId = table.Column<Guid>(),
+                LastJournalEntryLineId = table.Column<Guid>(), BookBalance = table.Column<decimal>(), AgreedBalance = table.Column<decimal>(), IsLocked = table.Column<bool>(),
+                Note = table.Column<string>(), IsDeleted = table.Column<bool>(), DeleteTime = table.Column<DateTime>(), CreatedAt = table.Column<DateTime>(nullable: true)
+            }, constraints: table =>
+            {
+                table.PrimaryKey("PK_AccountReconciliations", x => x.ID);
+                table.ForeignKey("FK_AccountReconciliations_Accounts_AccountId", x => x.AccountId, "Accounts", "ID", onDelete: ReferentialAction.Cascade);
+                table.ForeignKey("FK_AccountReconciliations_JournalEntryLines_LastJournalEntryLineId", x => x.LastJournalEntryLineId, "JournalEntryLines", "ID");
+            });
+            migrationBuilder.CreateIndex("IX_AccountReconciliations_AccountId", "AccountReconciliations", "AccountId");
+            migrationBuilder.CreateIndex("IX_AccountReconciliations_LastJournalEntryLineId", "AccountReconciliations", "LastJournalEntryLineId");
+            migrationBuilder.CreateIndex("IX_Accounts_CurrencyId", "Accounts", "CurrencyId");
+            migrationBuilder.CreateIndex("IX_Accounts_No", "Accounts", "No", unique: true);
+            migrationBuilder.CreateIndex("IX_Accounts_ParentAccountId", "Accounts", "ParentAccountId");
+            migrationBuilder.CreateIndex("IX_Checks_BankAccountId", "Checks", "BankAccountId");
+            migrationBuilder.CreateIndex("IX_Checks_CurrencyId", "Checks", "CurrencyId");
+            migrationBuilder.CreateIndex("IX_Checks_TargetAccountId", "Checks", "TargetAccountId");
+            migrationBuilder.CreateIndex("IX_JournalEntries_CashAccountId", "JournalEntries", "CashAccountId");
+            migrationBuilder.CreateIndex("IX_JournalEntries_CurrencyId", "JournalEntries", "CurrencyId");
+            migrationBuilder.CreateIndex("IX_JournalEntries_Date", "JournalEntries", "Date");
+            migrationBuilder.CreateIndex(name: "IX_JournalEntries_JournalEntryType_No", table: "JournalEntries", columns: new[] { "JournalEntryType", "No" }, unique: true);
+            migrationBuilder.CreateIndex("IX_JournalEntryLines_AccountId", "JournalEntryLines", "AccountId");
+            migrationBuilder.CreateIndex("IX_JournalEntryLines_CurrencyId", "JournalEntryLines", "CurrencyId");
+            migrationBuilder.CreateIndex("IX_JournalEntryLines_HeaderId", "JournalEntryLines", "HeaderId");
+
+            // Vendors and customers get their own ledger account; spare-part exits get a currency.
+            migrationBuilder.AddColumn<Guid>(name: "AccountId", table: "Vendor", nullable: true);
+            migrationBuilder.CreateIndex("IX_Vendor_AccountId", "Vendor", "AccountId");
+            migrationBuilder.AddForeignKey(name: "FK_Vendor_Accounts_AccountId", table: "Vendor", column: "AccountId", principalTable: "Accounts", principalColumn: "ID");
+            migrationBuilder.AddColumn<Guid>(name: "CurrencyID", table: "ExitNotes", nullable: true);
+            migrationBuilder.AddColumn<decimal>(name: "CurrencyEqual", table: "ExitNotes", nullable: false, defaultValue: 0m);
+            migrationBuilder.AddColumn<decimal>(name: "ExchangeRate", table: "ExitNotes", nullable: false, defaultValue: 0m);
+            migrationBuilder.CreateIndex("IX_ExitNotes_CurrencyID", "ExitNotes", "CurrencyID");
+            migrationBuilder.AddForeignKey(name: "FK_ExitNotes_Currency_CurrencyID", table: "ExitNotes", column: "CurrencyID", principalTable: "Currency", principalColumn: "ID");
+
+            // Cost of each line, for the cost-of-goods entries.
+            foreach (var table in CostTables)
+            {
+                migrationBuilder.AddColumn<decimal>(name: "CostPrice", table: table, nullable: false, defaultValue: 0m);
+                migrationBuilder.AddColumn<decimal>(name: "CostTotal", table: table, nullable: false, defaultValue: 0m);
+            }
+
+            // Default accounts and inventory system of each module.
+            foreach (var column in SettingAccounts)
+                migrationBuilder.AddColumn<Guid>(name: column, table: "Setting", nullable: true);
+            migrationBuilder.AddColumn<int>(name: "SP_InventorySystem", table: "Setting", nullable: true);
+            migrationBuilder.AddColumn<int>(name: "Spinning_InventorySystem", table: "Setting", nullable: true);
+
+            foreach (var column in new[] { "DiscountAmount", "DiscountPercent", "DiscountTotal", "NetAfterTax", "NetAmount", "TaxPercent" })
+                migrationBuilder.AddColumn<decimal>(name: column, table: "SalesInvoiceSparePart", nullable: false, defaultValue: 0m);
+            foreach (var table in new[] { "SalesInvoiceSparePart", "MainInvoice_InPuts", "MainInvoice_OutPuts" })
+                migrationBuilder.AddColumn<int>(name: "PaymentMethod", table: table, nullable: false, defaultValue: 0);
+
+            migrationBuilder.UpdateData(
+                table: "AspNetUsers",
+                keyColumn: "Id",
+                keyValue: "4eb21c70-ac7b-499a-b1e8-83a428cd1560",
+                columns: new[] { "ConcurrencyStamp", "PasswordHash", "SecurityStamp" },
+                values: new object[] { "96d29559-2d34-4429-8666-e75facc41d2a", "AQAAKRGRJPjsUWQDMYuaiU2vetnvZ6+VBVtVxpjROTRXnFcQI/QbhTJmz9MecQXcHXarfk+FqhP5bE6uXk==", "c50687c8-ecc6-4207-b057-22c58e6be090" });
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

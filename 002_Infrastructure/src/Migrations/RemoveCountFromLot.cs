@@ -11,5 +11,16 @@ namespace Infrastructure.Migrations
     [Migration("20251016120614_RemoveCountFromLot")]
     public partial class RemoveCountFromLot : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropColumn(name: "Count", table: "Lot");
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<decimal>(name: "Count", table: "Lot", nullable: false, defaultValue: 0m);
+        }
     }
 }

@@ -19,5 +19,17 @@ namespace Infrastructure.Migrations
         public Remove_PrimaryKey_From_AuditLog()
         {
         }
+
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropPrimaryKey(name: "PK_AuditLog", table: "AuditLog");
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddPrimaryKey(name: "PK_AuditLog", table: "AuditLog", column: "ID");
+        }
     }
 }

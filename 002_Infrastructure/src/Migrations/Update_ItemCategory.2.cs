@@ -6,8 +6,6 @@ using Infrastructure.Utilities;
 
 namespace Infrastructure.Migrations
 {
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20250821120400_Update_ItemCategory")]
     public partial class Update_ItemCategory : Migration
     {
         /// <summary>
