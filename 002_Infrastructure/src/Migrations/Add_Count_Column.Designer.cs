@@ -21,7 +21,7 @@ namespace Infrastructure.Migrations
             // Lines, lots and settlements record a count (bags, reels) beside the quantity; existing rows
             // get 0.
             foreach (var table in CountTables)
-                migrationBuilder.AddColumn<decimal>(name: "Count", table: table, nullable: false, defaultValue: 0m);
+                migrationBuilder.AddColumn<decimal>(name: "Count", table: table, precision: 18, scale: 5, nullable: false, defaultValue: 0m);
         }
 
         /// <inheritdoc />

@@ -14,7 +14,8 @@ namespace Infrastructure.Migrations
             migrationBuilder.CreateTable(name: "ManufacturingStockTransaction", columns: table => new
             {
                 ID = table.Column<Guid>(), ManufacturingInvoiceID = table.Column<Guid>(), ItemID = table.Column<Guid>(), WarehouseID = table.Column<Guid>(),
-                InputQuantity = table.Column<decimal>(), OutputQuantity = table.Column<decimal>(), Price = table.Column<decimal>(), TotalAmount = table.Column<decimal>(),
+                InputQuantity = table.Column<decimal>(precision: 18, scale: 5), OutputQuantity = table.Column<decimal>(precision: 18, scale: 5), Price = table.Column<decimal>(precision: 18, scale: 5),
+                TotalAmount = table.Column<decimal>(),
                 Count = table.Column<decimal>(nullable: true), IsDeleted = table.Column<bool>(), DeleteTime = table.Column<DateTime>(), CreatedAt = table.Column<DateTime>(nullable: true)
             }, constraints: table =>
             {

@@ -15,7 +15,9 @@ namespace Infrastructure.Migrations
         protected override void Up(MigrationBuilder migrationBuilder)
         {
             // Each lot keeps its own copy of the packaging settings (see Update_Setting_Add_LotSetting).
-            foreach (var column in new[] { "BagWeight", "ReelWeight", "ReelsCountInSack", "SackCapacity" })
+            foreach (var column in new[] { "BagWeight", "ReelWeight" })
+                migrationBuilder.AddColumn<decimal>(name: column, table: "Lot", precision: 18, scale: 5, nullable: false, defaultValue: 0m);
+            foreach (var column in new[] { "ReelsCountInSack", "SackCapacity" })
                 migrationBuilder.AddColumn<decimal>(name: column, table: "Lot", nullable: false, defaultValue: 0m);
         }
 

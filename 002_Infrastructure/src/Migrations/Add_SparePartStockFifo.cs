@@ -23,7 +23,7 @@ public partial class Add_SparePartStockFifo : Migration
         migrationBuilder.CreateTable(name: "SparePartStockFifo", columns: table => new
         {
             ID = table.Column<Guid>(), SparePartID = table.Column<Guid>(), WarehouseID = table.Column<Guid>(), ProductionDate = table.Column<DateTime>(nullable: true),
-            InvoiceDate = table.Column<DateTime>(), Count = table.Column<decimal>(), Price = table.Column<decimal>(), Total = table.Column<decimal>(),
+            InvoiceDate = table.Column<DateTime>(), Count = table.Column<decimal>(precision: 18, scale: 5), Price = table.Column<decimal>(precision: 18, scale: 5), Total = table.Column<decimal>(),
             CreatedAt = table.Column<DateTime>(nullable: true), DeleteTime = table.Column<DateTime>(), IsDeleted = table.Column<bool>()
         }, constraints: table =>
         {

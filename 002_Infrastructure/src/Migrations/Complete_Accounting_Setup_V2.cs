@@ -35,6 +35,8 @@ namespace Infrastructure.Migrations
             migrationBuilder.InsertData(
                 table: "Accounts",
                 columns: new[] { "ID", "CreatedAt", "CurrencyId", "CurrentBalance", "DeleteTime", "FinalAccountType", "IsDeleted", "IsFinal", "IsSub", "Level", "Name", "No", "ParentAccountId", "RelatedId", "SubAccountType", "Type", "UseJustCurrency" },
+                columnTypes: new[] { "uniqueidentifier", "datetime2", "uniqueidentifier", "decimal(18,2)", "datetime2", "int", "bit", "bit", "bit", "int", "nvarchar(max)", "bigint",
+                    "uniqueidentifier", "uniqueidentifier", "int", "int", "bit" },
                 values: new object[,]
                 {
                     { new Guid("00002206-0000-0000-0000-000000002206"), new DateTime(2026, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified), null, 0m, new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified), 3, false, false, true, 3, "ضريبة القيمة المضافة", 2206L, new Guid("00000022-0000-0000-0000-000000000022"), null, 1, 2, false },

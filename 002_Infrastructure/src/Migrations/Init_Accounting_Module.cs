@@ -17,6 +17,40 @@ namespace Infrastructure.Migrations
             "Spinning_DefaultInventoryAccountId", "Spinning_DefaultPurchaseAccountId", "Spinning_DefaultSalesAccountId", "Spinning_DefaultTaxAccountId",
             "Spinning_DefaultTransferAccountId", "Spinning_DefaultVisaAccountId" };
 
+        // The chart of accounts of SeedData/AccountList.json (parents first), except the four
+        // accounts Complete_Accounting_Setup_V2 adds.
+        private static readonly object[][] SeedAccounts =
+        {
+            new object[] { new Guid("00000001-0000-0000-0000-000000000001"), 1L, "الأصول", null, 1, false, false, 1, 3, 1 },
+            new object[] { new Guid("00000002-0000-0000-0000-000000000002"), 2L, "الخصوم", null, 1, false, false, 2, 3, 1 },
+            new object[] { new Guid("00000003-0000-0000-0000-000000000003"), 3L, "المصروفات", null, 1, false, false, 5, 1, 1 },
+            new object[] { new Guid("00000004-0000-0000-0000-000000000004"), 4L, "الإيرادات", null, 1, false, false, 4, 1, 1 },
+            new object[] { new Guid("00000012-0000-0000-0000-000000000012"), 12L, "الأصول المتداولة", new Guid("00000001-0000-0000-0000-000000000001"), 2, false, false, 1, 3, 1 },
+            new object[] { new Guid("00000022-0000-0000-0000-000000000022"), 22L, "الخصوم المتداولة", new Guid("00000002-0000-0000-0000-000000000002"), 2, false, false, 2, 3, 1 },
+            new object[] { new Guid("00000302-0000-0000-0000-000000000302"), 302L, "المشتريات", new Guid("00000003-0000-0000-0000-000000000003"), 2, false, false, 5, 1, 1 },
+            new object[] { new Guid("00000304-0000-0000-0000-000000000304"), 304L, "تكلفة المبيعات والاستهلاك", new Guid("00000003-0000-0000-0000-000000000003"), 2, false, false, 5, 1, 1 },
+            new object[] { new Guid("00000401-0000-0000-0000-000000000401"), 401L, "المبيعات", new Guid("00000004-0000-0000-0000-000000000004"), 2, false, false, 4, 1, 1 },
+            new object[] { new Guid("00001201-0000-0000-0000-000000001201"), 1201L, "النقدية والبنوك", new Guid("00000012-0000-0000-0000-000000000012"), 3, false, false, 1, 3, 1 },
+            new object[] { new Guid("00001202-0000-0000-0000-000000001202"), 1202L, "العملاء", new Guid("00000012-0000-0000-0000-000000000012"), 3, false, false, 1, 3, 1 },
+            new object[] { new Guid("00001203-0000-0000-0000-000000001203"), 1203L, "حسابات العملاء التفصيلية", new Guid("00000012-0000-0000-0000-000000000012"), 3, true, false, 1, 3, 1 },
+            new object[] { new Guid("00001208-0000-0000-0000-000000001208"), 1208L, "شيكات تحت التحصيل", new Guid("00000012-0000-0000-0000-000000000012"), 3, true, false, 1, 3, 1 },
+            new object[] { new Guid("00001209-0000-0000-0000-000000001209"), 1209L, "المخزون", new Guid("00000012-0000-0000-0000-000000000012"), 3, false, false, 1, 3, 1 },
+            new object[] { new Guid("00001210-0000-0000-0000-000000001210"), 1210L, "شيكات لم يحن وقت تحصيلها", new Guid("00000012-0000-0000-0000-000000000012"), 3, true, false, 1, 3, 1 },
+            new object[] { new Guid("00002203-0000-0000-0000-000000002203"), 2203L, "حسابات الموردين التفصيلية", new Guid("00000022-0000-0000-0000-000000000022"), 3, true, false, 2, 3, 1 },
+            new object[] { new Guid("00002204-0000-0000-0000-000000002204"), 2204L, "شيكات تحت الدفع", new Guid("00000022-0000-0000-0000-000000000022"), 3, true, false, 2, 3, 1 },
+            new object[] { new Guid("00030201-0000-0000-0000-000000030201"), 30201L, "مشتريات", new Guid("00000302-0000-0000-0000-000000000302"), 3, true, false, 5, 1, 1 },
+            new object[] { new Guid("00030207-0000-0000-0000-000000030207"), 30207L, "مردود مشتريات", new Guid("00000302-0000-0000-0000-000000000302"), 3, true, false, 5, 1, 1 },
+            new object[] { new Guid("00030401-0000-0000-0000-000000030401"), 30401L, "تكلفة بضاعة مباعة", new Guid("00000304-0000-0000-0000-000000000304"), 3, true, false, 5, 1, 1 },
+            new object[] { new Guid("00030402-0000-0000-0000-000000030402"), 30402L, "استهلاك قطع غيار", new Guid("00000304-0000-0000-0000-000000000304"), 3, true, false, 5, 2, 1 },
+            new object[] { new Guid("00040101-0000-0000-0000-000000040101"), 40101L, "مبيعات", new Guid("00000401-0000-0000-0000-000000000401"), 3, true, false, 4, 1, 1 },
+            new object[] { new Guid("00040102-0000-0000-0000-000000040102"), 40102L, "مردود مبيعات", new Guid("00000401-0000-0000-0000-000000000401"), 3, true, false, 4, 1, 1 },
+            new object[] { new Guid("00120101-0000-0000-0000-000000120101"), 120101L, "نقدية (الصندوق)", new Guid("00001201-0000-0000-0000-000000001201"), 4, true, false, 6, 3, 1 },
+            new object[] { new Guid("00120103-0000-0000-0000-000000120103"), 120103L, "البنك", new Guid("00001201-0000-0000-0000-000000001201"), 4, true, false, 7, 3, 1 },
+            new object[] { new Guid("00120201-0000-0000-0000-000000120201"), 120201L, "حساب العميل", new Guid("00001202-0000-0000-0000-000000001202"), 4, true, false, 1, 3, 1 },
+            new object[] { new Guid("00120901-0000-0000-0000-000000120901"), 120901L, "المخزون قطع الغيار", new Guid("00001209-0000-0000-0000-000000001209"), 4, true, false, 1, 3, 1 },
+            new object[] { new Guid("00120902-0000-0000-0000-000000120902"), 120902L, "المخزون تصنيع", new Guid("00001209-0000-0000-0000-000000001209"), 4, true, false, 1, 3, 1 }
+        };
+
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
@@ -49,7 +83,7 @@ namespace Infrastructure.Migrations
             {
                 ID = table.Column<Guid>(), No = table.Column<long>(), Date = table.Column<DateTime>(), Description = table.Column<string>(),
                 ReferenceNumber = table.Column<string>(nullable: true), JournalEntryType = table.Column<int>(), Status = table.Column<int>(),
-                CurrencyId = table.Column<Guid>(nullable: true), ExchangeRate = table.Column<decimal>(precision: 18, scale: 6), CashAccountId = table.Column<Guid>(nullable: true),
+                CurrencyId = table.Column<Guid>(nullable: true), ExchangeRate = table.Column<decimal>(), CashAccountId = table.Column<Guid>(nullable: true),
                 RowVersion = table.Column<byte[]>(type: "rowversion", rowVersion: true), IsDeleted = table.Column<bool>(), DeleteTime = table.Column<DateTime>(),
                 CreatedAt = table.Column<DateTime>(nullable: true)
             }, constraints: table =>
@@ -61,7 +95,7 @@ namespace Infrastructure.Migrations
             {
                 ID = table.Column<Guid>(), HeaderId = table.Column<Guid>(), AccountId = table.Column<Guid>(), Debit = table.Column<decimal>(), Credit = table.Column<decimal>(),
                 ForeignDebit = table.Column<decimal>(), ForeignCredit = table.Column<decimal>(), CurrencyId = table.Column<Guid>(nullable: true),
-                ExchangeRate = table.Column<decimal>(precision: 18, scale: 6), OppositeAccountId = table.Column<Guid>(nullable: true), Description = table.Column<string>(nullable: true),
+                ExchangeRate = table.Column<decimal>(), OppositeAccountId = table.Column<Guid>(nullable: true), Description = table.Column<string>(nullable: true),
                 IsCleared = table.Column<bool>(), ReconciliationDate = table.Column<DateTime>(nullable: true), LineType = table.Column<int>(), LineIndex = table.Column<int>(),
                 IsDeleted = table.Column<bool>(), DeleteTime = table.Column<DateTime>(), CreatedAt = table.Column<DateTime>(nullable: true)
             }, constraints: table =>
@@ -96,6 +130,11 @@ namespace Infrastructure.Migrations
             migrationBuilder.CreateIndex("IX_JournalEntryLines_AccountId", "JournalEntryLines", "AccountId");
             migrationBuilder.CreateIndex("IX_JournalEntryLines_CurrencyId", "JournalEntryLines", "CurrencyId");
             migrationBuilder.CreateIndex("IX_JournalEntryLines_HeaderId", "JournalEntryLines", "HeaderId");
+            foreach (var account in SeedAccounts)
+                migrationBuilder.InsertData("Accounts",
+                    new[] { "ID", "No", "Name", "ParentAccountId", "Level", "IsSub", "IsFinal", "Type", "FinalAccountType", "SubAccountType", "CurrentBalance", "UseJustCurrency", "CreatedAt", "DeleteTime", "IsDeleted" },
+                    new[] { "uniqueidentifier", "bigint", "nvarchar(max)", "uniqueidentifier", "int", "bit", "bit", "int", "int", "int", "decimal(18,2)", "bit", "datetime2", "datetime2", "bit" },
+                    account.Concat(new object[] { 0m, false, new DateTime(2026, 1, 1), new DateTime(1, 1, 1), false }).ToArray());
 
             // Vendors and customers get their own ledger account; spare-part exits get a currency.
             migrationBuilder.AddColumn<Guid>(name: "AccountId", table: "Vendor", nullable: true);

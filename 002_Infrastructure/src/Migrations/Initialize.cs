@@ -11,9 +11,9 @@ namespace Infrastructure.Migrations
     [Migration("20250501000000_Initialize")]
     public partial class Initialize : Migration
     {
-        /// <inheritdoc />
         // The base schema: the tables of the Update_UserPermession model that no later migration
         // creates, in the shape they had before the later migrations changed them.
+        /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
             migrationBuilder.CreateTable(name: "AspNetRoles", columns: table => new
@@ -556,11 +556,12 @@ namespace Infrastructure.Migrations
                 table.PrimaryKey("PK_manufacturingInvoiceLines", x => x.ID); table.ForeignKey("FK_manufacturingInvoiceLines_Item_ItemID", x => x.ItemID, "Item", "ID");
                 table.ForeignKey("FK_manufacturingInvoiceLines_manufacturingInvoices_HeaderID", x => x.HeaderID, "manufacturingInvoices", "ID", onDelete: ReferentialAction.Cascade);
             });
-            migrationBuilder.InsertData(table: "AspNetRoles", columns: new[] { "Id", "ConcurrencyStamp", "Name", "NormalizedName" }, 
+            migrationBuilder.InsertData(table: "AspNetRoles", columns: new[] { "Id", "ConcurrencyStamp", "Name", "NormalizedName" }, columnTypes: new[] { "nvarchar(450)", "nvarchar(max)", "nvarchar(256)", "nvarchar(256)" }, 
                 values: new object[,] { { "138e57a2-32c2-442b-8ad7-18498b4a3590", null, "User", "User" }, { "7a22200d-18c2-4f5a-9281-cb792d1f0e71", null, "Admin", "Admin" } });
             migrationBuilder.InsertData(table: "AspNetUsers", columns: new[] { "Id", "AccessFailedCount", "ConcurrencyStamp", "EmailConfirmed", "LockoutEnabled", "NormalizedUserName", "PasswordHash", "PhoneNumberConfirmed", "SecurityStamp", "TwoFactorEnabled", "UserName" },
+                columnTypes: new[] { "nvarchar(450)", "int", "nvarchar(max)", "bit", "bit", "nvarchar(256)", "nvarchar(max)", "bit", "nvarchar(max)", "bit", "nvarchar(256)" },
                 values: new object[] { "4eb21c70-ac7b-499a-b1e8-83a428cd1560", 0, "8e8ee846-ce19-4bda-9270-a41e2f6618fb", false, false, "Admin", "PASSWORD_HASH_PLACEHOLDER", false, "251f060e-77ca-4868-8e65-5d2ade73aded", false, "Admin" });
-            migrationBuilder.InsertData(table: "AspNetUserRoles", columns: new[] { "RoleId", "UserId" }, values: new object[] { "7a22200d-18c2-4f5a-9281-cb792d1f0e71", "4eb21c70-ac7b-499a-b1e8-83a428cd1560" });
+            migrationBuilder.InsertData(table: "AspNetUserRoles", columns: new[] { "RoleId", "UserId" }, columnTypes: new[] { "nvarchar(450)", "nvarchar(450)" }, values: new object[] { "7a22200d-18c2-4f5a-9281-cb792d1f0e71", "4eb21c70-ac7b-499a-b1e8-83a428cd1560" });
             migrationBuilder.CreateIndex("IX_AspNetRoleClaims_RoleId", "AspNetRoleClaims", "RoleId");
             migrationBuilder.CreateIndex("RoleNameIndex", "AspNetRoles", "NormalizedName", unique: true, filter: "[NormalizedName] IS NOT NULL");
             migrationBuilder.CreateIndex("IX_AspNetUserClaims_UserId", "AspNetUserClaims", "UserId");

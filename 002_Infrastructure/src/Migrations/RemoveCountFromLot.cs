@@ -20,7 +20,7 @@ namespace Infrastructure.Migrations
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.AddColumn<decimal>(name: "Count", table: "Lot", nullable: false, defaultValue: 0m);
+            migrationBuilder.AddColumn<decimal>(name: "Count", table: "Lot", precision: 18, scale: 5, nullable: false, defaultValue: 0m);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Infrastructure.Migrations
                 .Annotation("SqlServer:TemporalHistoryTableName", "ItemStockHistory")
                 .Annotation("SqlServer:TemporalPeriodEndColumnName", "PeriodEnd")
                 .Annotation("SqlServer:TemporalPeriodStartColumnName", "PeriodStart");
-            migrationBuilder.AddColumn<decimal>(name: "Count", table: "ItemStock", nullable: false, defaultValue: 0m)
+            migrationBuilder.AddColumn<decimal>(name: "Count", table: "ItemStock", precision: 18, scale: 5, nullable: false, defaultValue: 0m)
                 .Annotation("SqlServer:IsTemporal", true)
                 .Annotation("SqlServer:TemporalHistoryTableName", "ItemStockHistory")
                 .Annotation("SqlServer:TemporalPeriodEndColumnName", "PeriodEnd")

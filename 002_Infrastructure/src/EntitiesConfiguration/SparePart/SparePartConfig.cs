@@ -13,7 +13,6 @@ namespace Infrastructure.EntitiesConfiguration.SparePart
             builder.Property(x => x.Barcode).HasMaxLength(50);
             builder.Property(x => x.SerialNumber).HasMaxLength(100);
             builder.Property(x => x.Specifications).HasMaxLength(200);
-            builder.Property(x => x.Unit).HasMaxLength(50);
 
             builder.HasOne(x => x.Category).WithMany().HasForeignKey(x => x.CategoryID).OnDelete(DeleteBehavior.Restrict);
         }

@@ -7,13 +7,13 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace Infrastructure.Migrations
 {
     /// <summary>
-    /// The model columns and table no earlier migration adds, and the stored procedures the
+    /// The model's columns and table that no earlier migration gives, and the stored procedures the
     /// repositories call: Report.Usp_Get_LastPriQce_forItems (ItemStockRepository),
     /// sp_GetPagedLotReport (LotRepository) and getAccountHierarchy (FinalAccountingReportRepository).
     /// </summary>
     [DbContext(typeof(AppDbContext))]
-    [Migration("20260414000000_Add_Settings_Columns_And_Report_Procedures")]
-    public partial class Add_Settings_Columns_And_Report_Procedures : Migration
+    [Migration("20260414000000_Align_Model_And_Add_Report_Procedures")]
+    public partial class Align_Model_And_Add_Report_Procedures : Migration
     {
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
@@ -21,6 +21,15 @@ namespace Infrastructure.Migrations
             migrationBuilder.AddColumn<bool>(name: "AllowNegativeExit", table: "UserSetting", nullable: false, defaultValue: false);
             migrationBuilder.AddColumn<bool>(name: "IsDataSeeded", table: "Setting", nullable: false, defaultValue: false);
             migrationBuilder.AddColumn<bool>(name: "IsDailyReportEnabled", table: "WhatsAppSetting", nullable: false, defaultValue: false);
+            // Lot_MixingRatio takes the shape of its entity: a percent and the soft-delete columns.
+            migrationBuilder.RenameColumn(name: "Ratio", table: "Lot_MixingRatio", newName: "Percent");
+            migrationBuilder.DropColumn(name: "Active", table: "Lot_MixingRatio");
+            migrationBuilder.DropColumn(name: "UpdatedAt", table: "Lot_MixingRatio");
+            migrationBuilder.AlterColumn<DateTime>(name: "CreatedAt", table: "Lot_MixingRatio", nullable: true, oldClrType: typeof(DateTime));
+            migrationBuilder.AddColumn<DateTime>(name: "DeleteTime", table: "Lot_MixingRatio", nullable: false, defaultValue: new DateTime(1, 1, 1));
+            migrationBuilder.AddColumn<bool>(name: "IsDeleted", table: "Lot_MixingRatio", nullable: false, defaultValue: false);
+            migrationBuilder.AlterColumn<string>(name: "UnitsMeasurement", table: "Setting", nullable: false, defaultValue: "", oldClrType: typeof(string), oldNullable: true);
+            migrationBuilder.AlterColumn<string>(name: "SerialNumber", table: "SpareParts", maxLength: 100, nullable: true, oldClrType: typeof(string), oldMaxLength: 100);
             migrationBuilder.CreateTable(name: "AiChatHistory", columns: table => new
             {
                 Id = table.Column<Guid>(), UserId = table.Column<Guid>(), Role = table.Column<string>(), Content = table.Column<string>(), CreatedAt = table.Column<DateTime>()
@@ -73,6 +82,14 @@ SELECT ID AS Id FROM tree OPTION (MAXRECURSION 0)");
             migrationBuilder.DropColumn(name: "IsDailyReportEnabled", table: "WhatsAppSetting");
             migrationBuilder.DropColumn(name: "IsDataSeeded", table: "Setting");
             migrationBuilder.DropColumn(name: "AllowNegativeExit", table: "UserSetting");
+            migrationBuilder.AlterColumn<string>(name: "SerialNumber", table: "SpareParts", maxLength: 100, nullable: false, defaultValue: "", oldClrType: typeof(string), oldMaxLength: 100, oldNullable: true);
+            migrationBuilder.AlterColumn<string>(name: "UnitsMeasurement", table: "Setting", nullable: true, oldClrType: typeof(string));
+            migrationBuilder.DropColumn(name: "IsDeleted", table: "Lot_MixingRatio");
+            migrationBuilder.DropColumn(name: "DeleteTime", table: "Lot_MixingRatio");
+            migrationBuilder.AlterColumn<DateTime>(name: "CreatedAt", table: "Lot_MixingRatio", nullable: false, defaultValue: new DateTime(1, 1, 1), oldClrType: typeof(DateTime), oldNullable: true);
+            migrationBuilder.AddColumn<DateTime>(name: "UpdatedAt", table: "Lot_MixingRatio", nullable: true);
+            migrationBuilder.AddColumn<bool>(name: "Active", table: "Lot_MixingRatio", nullable: false, defaultValue: false);
+            migrationBuilder.RenameColumn(name: "Percent", table: "Lot_MixingRatio", newName: "Ratio");
         }
     }
 }
