@@ -28,7 +28,6 @@ namespace Infrastructure.Migrations
             migrationBuilder.AlterColumn<DateTime>(name: "CreatedAt", table: "Lot_MixingRatio", nullable: true, oldClrType: typeof(DateTime));
             migrationBuilder.AddColumn<DateTime>(name: "DeleteTime", table: "Lot_MixingRatio", nullable: false, defaultValue: new DateTime(1, 1, 1));
             migrationBuilder.AddColumn<bool>(name: "IsDeleted", table: "Lot_MixingRatio", nullable: false, defaultValue: false);
-            migrationBuilder.AlterColumn<string>(name: "UnitsMeasurement", table: "Setting", nullable: false, defaultValue: "", oldClrType: typeof(string), oldNullable: true);
             migrationBuilder.AlterColumn<string>(name: "SerialNumber", table: "SpareParts", maxLength: 100, nullable: true, oldClrType: typeof(string), oldMaxLength: 100);
             migrationBuilder.CreateTable(name: "AiChatHistory", columns: table => new
             {
@@ -83,7 +82,6 @@ SELECT ID AS Id FROM tree OPTION (MAXRECURSION 0)");
             migrationBuilder.DropColumn(name: "IsDataSeeded", table: "Setting");
             migrationBuilder.DropColumn(name: "AllowNegativeExit", table: "UserSetting");
             migrationBuilder.AlterColumn<string>(name: "SerialNumber", table: "SpareParts", maxLength: 100, nullable: false, defaultValue: "", oldClrType: typeof(string), oldMaxLength: 100, oldNullable: true);
-            migrationBuilder.AlterColumn<string>(name: "UnitsMeasurement", table: "Setting", nullable: true, oldClrType: typeof(string));
             migrationBuilder.DropColumn(name: "IsDeleted", table: "Lot_MixingRatio");
             migrationBuilder.DropColumn(name: "DeleteTime", table: "Lot_MixingRatio");
             migrationBuilder.AlterColumn<DateTime>(name: "CreatedAt", table: "Lot_MixingRatio", nullable: false, defaultValue: new DateTime(1, 1, 1), oldClrType: typeof(DateTime), oldNullable: true);
