@@ -143,29 +143,37 @@ public class AccountingTests : IClassFixture<DbFixture>
             Total = 500, DiscountTotal = 20, NetAmount = 480, NetAfterTax = 480,
             MainAccountID = vendor.ID, InventoryAccountID = stock.ID, DiscountAccountID = discount.ID
         };
-        db.MainInvoice_InPuts.Add(invoice);
+        var category = new ItemCategory { Name = "Sync cotton", Type = ItemType.RawMaterials };
+        var item = new Item { Name = "Cotton", No = 77, Category = category, Type = ItemType.RawMaterials, UnitObject = new Unit { Name = "kg" } };
+        var line = new MainInvoiceLine_InPut { Header = invoice, Item = item, Quantity = 4, Price = 125, PriceAfterDiscount = 120, Total = 500 };
+        db.MainInvoiceLine_InPuts.Add(line);
         await db.SaveChangesAsync();
 
-        await journal.SyncPurchaseInvoice(invoice, new List<MainInvoiceLine_InPut>());
+        await journal.SyncPurchaseInvoice(invoice, new[] { line });
         var entry = await journal.GetEntryById(invoice.ID);
         Assert.Equal(JournalEntryType.Purchase, entry.JournalEntryType);
         Assert.Equal(500, entry.Lines.Sum(l => l.Debit));
         Assert.Equal(500, entry.Lines.Sum(l => l.Credit));
         Assert.Equal((500, -20, -480), (await Balance(db, stock), await Balance(db, discount), await Balance(db, vendor)));
+        // The detailed statement lists the invoice's lines under its entry.
+        var detailed = (await Get<IFinalAccountingReportRepository>(scope).GetDetailedAccountStatement(new AccountStatementDetailedFilterDto
+            { AccountId = vendor.ID, From = new DateTime(2032, 1, 1), To = new DateTime(2032, 12, 31), HideOpeningBalance = true })).ToList();
+        Assert.Equal((false, true), (detailed[0].IsDetailRow, detailed[1].IsDetailRow));
+        Assert.Equal(("77 - Cotton", "kg", 4m, 480m), (detailed[1].ItemName, detailed[1].Unit, detailed[1].Quantity.Value, detailed[1].Total.Value));
 
         // Edited and synced again: the same entry, with the new figures only.
         invoice.DiscountTotal = 0; invoice.NetAmount = 600; invoice.NetAfterTax = 600;
-        await journal.SyncPurchaseInvoice(invoice, new List<MainInvoiceLine_InPut>());
+        await journal.SyncPurchaseInvoice(invoice, new[] { line });
         Assert.Equal(1, await db.JournalEntries.CountAsync(e => e.ID == invoice.ID));
         Assert.Equal(2, await db.JournalEntryLines.CountAsync(l => l.HeaderId == invoice.ID));
         Assert.Equal((600, 0, -600), (await Balance(db, stock), await Balance(db, discount), await Balance(db, vendor)));
 
         // A return flips the sides; a deleted invoice has no entry.
         invoice.Type = MainInvoiceType_Input.PurchaseReturn;
-        await journal.SyncPurchaseInvoice(invoice, new List<MainInvoiceLine_InPut>());
+        await journal.SyncPurchaseInvoice(invoice, new[] { line });
         Assert.Equal(600, await Balance(db, vendor));
         invoice.Delete();
-        await journal.SyncPurchaseInvoice(invoice, new List<MainInvoiceLine_InPut>());
+        await journal.SyncPurchaseInvoice(invoice, new[] { line });
         Assert.Null(await journal.GetEntryById(invoice.ID));
         Assert.Equal(0, await Balance(db, vendor));
     }
@@ -335,5 +343,27 @@ public class AccountingTests : IClassFixture<DbFixture>
         Assert.Equal(400, sheet.Liabilities.Single(a => a.AccountNo == loan.No).Amount);
         Assert.Equal(250, sheet.Equity.Single(a => a.AccountName == "صافي ربح / خسارة الفترة").Amount);
         Assert.True(sheet.IsBalanced);
+    }
+
+    [Fact]
+    public async Task Cash_flow_sorts_cash_movements_by_the_opposite_account()
+    {
+        using var scope = _fixture.CreateScope();
+        var db = Get<AppDbContext>(scope);
+        var journal = Get<IJournalRepository>(scope);
+        var reports = Get<IFinalAccountingReportRepository>(scope);
+        var cash = await NewAccount(db, "Cash F", AccountType.Cash, FinalAccountType.Main);
+        var capital = await NewAccount(db, "Capital F", AccountType.OwnersEquity, FinalAccountType.BalanceSheet);
+        var sales = await NewAccount(db, "Sales F", AccountType.Revenue, FinalAccountType.Revenue);
+        var machine = await NewAccount(db, "Machine F", AccountType.FixedAssets, FinalAccountType.BalanceSheet);
+        await journal.CreateEntry(Entry(new DateTime(2039, 12, 1), "before", (cash, 50, 0), (capital, 0, 50)));
+        await journal.CreateEntry(Entry(new DateTime(2040, 1, 2), "capital", (cash, 1000, 0), (capital, 0, 1000)));
+        await journal.CreateEntry(Entry(new DateTime(2040, 2, 2), "sale", (cash, 300, 0), (sales, 0, 300)));
+        await journal.CreateEntry(Entry(new DateTime(2040, 3, 2), "machine", (machine, 400, 0), (cash, 0, 400)));
+
+        var flow = await reports.GetCashFlowStatement(new DateTime(2040, 1, 1), new DateTime(2040, 12, 31));
+        Assert.Equal((300m, -400m, 1000m), (flow.CashFromOperations, flow.NetCashFromInvesting, flow.NetCashFromFinancing));
+        Assert.Equal((50m, 900m, 950m), (flow.CashAtBeginning, flow.NetChangeInCash, flow.CashAtEnd));
+        Assert.Equal("Machine F", flow.InvestingActivities.Single().AccountName);
     }
 }
