@@ -1,0 +1,113 @@
+using DomainServices.Dto.Spinning;
+using DomainServices.Entities.Spinning;
+using DomainServices.Entities.SpinningEntities;
+using DomainServices.Interface;
+using DomainServices.Interface.Spinning;
+using Infrastructure.Utilities;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Tests.Support;
+using Xunit;
+using static Tests.LotsData;
+
+namespace Tests;
+
+/// <summary>
+/// Production lots through ILotRepository as the start registers it, on PostgreSQL.
+/// </summary>
+public class LotsTests : IClassFixture<DbFixture>
+{
+    private readonly DbFixture _fx;
+    public LotsTests(DbFixture fx) => _fx = fx;
+
+    [Fact]
+    public async Task A_lot_is_numbered_loaded_with_its_details_and_listed_for_invoices_while_open()
+    {
+        using var scope = _fx.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<AppDbContext>();
+        var repo = scope.ServiceProvider.GetRequiredService<ILotRepository>();
+        var d = await Create(db);
+
+        Assert.Equal(d.Lot.No + 1, await repo.GetNewNo());
+        var loaded = await repo.GetOneLotWithDetailsAsync(d.Lot.ID);
+        Assert.Equal((d.Lot.No, d.Raw.ID, 1000m), (loaded.No, loaded.WarehouseID_Input, loaded.Quantity));
+        Assert.Equal(new[] { d.Poly.FullName, d.Cotton.FullName }, loaded.LotItems.OrderBy(x => x.MixingRatio).Select(x => x.ItemName));
+        Assert.Equal(new[] { 40m, 60m }, loaded.Lot_MixingRatio.Select(x => x.Percent).OrderBy(x => x));
+        Assert.Contains(await repo.GetIDsList(), x => x.ID == d.Lot.ID && x.No == d.Lot.No);
+        Assert.Contains(await repo.GetLotIdListForInvoice(), x => x.LotID == d.Lot.ID && x.LotNo == d.Lot.No.ToString());
+
+        d.Lot.IsClosed = true;
+        await db.SaveChangesAsync();
+        Assert.DoesNotContain(await repo.GetLotIdListForInvoice(), x => x.LotID == d.Lot.ID);
+    }
+
+    [Fact]
+    public async Task Checks_before_production_give_each_items_mix_and_report_a_short_production()
+    {
+        using var scope = _fx.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<AppDbContext>();
+        var repo = scope.ServiceProvider.GetRequiredService<ILotRepository>();
+        var d = await Create(db);
+        db.Add(new ManufacturingItemResult { HeaderID = d.Lot.ID, ItemID = d.Yarn.ID, Quantity = 500 });
+        await db.SaveChangesAsync();
+
+        var mixes = await repo.CheckManufacturingItems(new List<Guid> { d.Yarn.ID, d.OtherYarn.ID });
+        var yarn = mixes.Single(x => x.ItemName == d.Yarn.FullName);
+        Assert.Equal(60, yarn.Detials.Single(x => x.ItemCategoryID == d.CottonCategory.ID).Percent);
+        Assert.Equal(50, mixes.Single(x => x.ItemName == d.OtherYarn.FullName).Detials.Single(x => x.ItemCategoryID == d.CottonCategory.ID).Percent);
+
+        var request = new List<ManufacturingItemInputIDsDto> { new() { ItemID = d.Yarn.ID, TotalQuantity = 600 }, new() { ItemID = d.Poly.ID, TotalQuantity = 1 } };
+        Assert.Single(await repo.CheckQuantityManufacturingItemsInputLotID(d.Lot.ID, request));
+        request[0].TotalQuantity = 500;
+        Assert.Empty(await repo.CheckQuantityManufacturingItemsInputLotID(d.Lot.ID, request));
+    }
+
+    [Fact]
+    public async Task The_lot_print_report_names_the_warehouses_and_gives_percents_as_fractions()
+    {
+        using var scope = _fx.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<AppDbContext>();
+        var repo = scope.ServiceProvider.GetRequiredService<ILotRepository>();
+        var d = await Create(db);
+
+        var report = Assert.Single(await repo.GetDetailsReportAsync(d.Lot.ID));
+
+        Assert.Equal((d.Raw.Name, d.Ready.Name, d.Pack.Name), (report.Warehouse_InputName, report.Warehouse_OutputName, report.Warehouse_PackingMaterialsName));
+        Assert.Equal(0.05m, report.ExpectedPerishedPercent);
+        Assert.Equal(0.6m, report.LotItems.Single(x => x.ItemName == d.Cotton.FullName).MixingRatio);
+        Assert.Equal(new[] { 0.4m, 0.6m }, report.Lot_MixingRatio.Select(x => x.Percent).OrderBy(x => x));
+        Assert.Empty(await repo.GetDetailsReportAsync(Guid.NewGuid()));
+    }
+
+    [Fact]
+    public async Task Lot_details_weigh_the_raw_items_given_to_production_against_what_was_produced()
+    {
+        using var scope = _fx.CreateScope();
+        var sp = scope.ServiceProvider;
+        var db = sp.GetRequiredService<AppDbContext>();
+        var repo = sp.GetRequiredService<ILotRepository>();
+        var d = await Create(db);
+        var setting = await db.Setting.FirstAsync();
+        setting.ProductionLineWarehouseID = d.Raw.ID;
+        setting.PerishedWarehouseID = d.Perished.ID;
+        db.Add(new ManufacturingItemResult { HeaderID = d.Lot.ID, ItemID = d.Yarn.ID, Quantity = 1000 });
+        var input = sp.GetRequiredService<IMainInvoiceInPutRepository>();
+        await input.AddAsync(new MainInvoice_InPut
+        {
+            Type = MainInvoiceType_Input.Purchases, No = await input.GetNewNo(MainInvoiceType_Input.Purchases), Date = DateTime.Today,
+            WarehouseID = d.Raw.ID, CurrencyID = d.Currency.ID, VendorID = d.Customer.ID,
+            Lines = new List<MainInvoiceLine_InPut> { new() { ItemID = d.Cotton.ID, Quantity = 600, OperatingNO = d.Lot.No }, new() { ItemID = d.Poly.ID, Quantity = 400, OperatingNO = d.Lot.No } }
+        });
+        var manufacturing = sp.GetRequiredService<IManufacturingInvoiceRepository>();
+        await manufacturing.AddAsync(new ManufacturingInvoice { No = await manufacturing.GetNewNo(), LotID = d.Lot.ID, Date = DateTime.Today,
+            manufacturingInvoiceLines = new List<ManufacturingInvoiceLine> { new() { ItemID = d.Yarn.ID, Quantity = 900 } } });
+
+        var report = await repo.LotDetailsReport(d.Lot.ID);
+
+        Assert.Equal(new[] { 400m, 600m }, report.LotItems.Select(x => x.Quantity).OrderBy(x => x));
+        Assert.Equal(900, report.ManufacturingItemResults.Single().Quantity);
+        // Waste per raw item: given minus produced × its ratio (600 − 540, 400 − 360).
+        Assert.Equal(new[] { 40m, 60m }, report.Pershied.Select(x => x.Quantity).OrderBy(x => x));
+        Assert.Equal((0.1m, 100m), (report.FinalResult[1].Percent, report.FinalResult[1].Quantity));
+    }
+}
