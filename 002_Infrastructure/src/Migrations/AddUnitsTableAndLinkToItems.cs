@@ -22,8 +22,6 @@ namespace Infrastructure.Migrations
             {
                 table.PrimaryKey("PK_Units", x => x.ID);
             });
-            // The unit text stays beside the link, so it is no longer required.
-            migrationBuilder.AlterColumn<string>(name: "Unit", table: "Item", maxLength: 50, nullable: true, oldClrType: typeof(string), oldMaxLength: 50);
             migrationBuilder.AddColumn<Guid>(name: "UnitID", table: "Item", nullable: true);
             migrationBuilder.CreateIndex("IX_Item_UnitID", "Item", "UnitID");
             migrationBuilder.AddForeignKey(name: "FK_Item_Units_UnitID", table: "Item", column: "UnitID", principalTable: "Units", principalColumn: "ID");
@@ -35,7 +33,6 @@ namespace Infrastructure.Migrations
             migrationBuilder.DropForeignKey(name: "FK_Item_Units_UnitID", table: "Item");
             migrationBuilder.DropIndex(name: "IX_Item_UnitID", table: "Item");
             migrationBuilder.DropColumn(name: "UnitID", table: "Item");
-            migrationBuilder.AlterColumn<string>(name: "Unit", table: "Item", maxLength: 50, nullable: false, defaultValue: "", oldClrType: typeof(string), oldMaxLength: 50, oldNullable: true);
             migrationBuilder.DropTable("Units");
         }
     }
