@@ -299,11 +299,9 @@ namespace Infrastructure.Implementation.Accounting
             var posted = amounts.Where(a => a.Amount != 0).Select(a => (a.Account, Amount: isReturn ? -a.Amount : a.Amount)).ToList();
             var complete = !isDeleted && posted.Count >= 2 && posted.All(a => a.Account.HasValue);
 
-            var existing = await _context.JournalEntries.Include(e => e.Lines).FirstOrDefaultAsync(e => e.ID == document.ID);
-            var oldAccounts = existing?.Lines.Select(l => l.AccountId).ToList() ?? new List<Guid>();
             if (!complete)
             {
-                if (existing != null) await DeleteEntry(existing.ID);
+                await DeleteEntry(document.ID);
                 return;
             }
 
@@ -332,17 +330,10 @@ namespace Infrastructure.Implementation.Accounting
                 Lines = lines
             };
 
-            if (existing == null)
-            {
+            if (await _context.JournalEntries.AnyAsync(e => e.ID == document.ID))
+                await UpdateEntry(document.ID, entry);
+            else
                 await CreateEntry(entry);
-                return;
-            }
-            if (existing.JournalEntryType != type)
-                existing.No = await GetNewNo(type);
-            CopyHeader(entry, existing);
-            ReplaceLines(existing, lines);
-            await _context.SaveChangesAsync();
-            await RecalculateAccountBalances(oldAccounts.Concat(lines.Select(l => l.AccountId)));
         }
 
         private static void CopyHeader(JournalEntry from, JournalEntry to)
