@@ -511,7 +511,7 @@ namespace Infrastructure.Implementation.SparePart
         /// Sums every stock row matching part, warehouse and production date. The table read
         /// depends on the FIFO setting, so callers never need to know which one is active.
         /// ProductionDate is compared with ==, so a null date matches only rows whose date is also
-        /// null. The sum runs synchronously on the query.
+        /// null. The sum runs synchronously on the query; with no matching row the result is null.
         /// </summary>
         public async Task<decimal?> GetStock(Guid SparePartID, Guid WarehouseID, DateTime? ProductionDate)
         { 
@@ -523,7 +523,7 @@ namespace Infrastructure.Implementation.SparePart
                     .Where(x => x.SparePartID == SparePartID && 
                     x.ProductionDate == ProductionDate && 
                     x.WarehouseID == WarehouseID)
-                    .Sum(x => x.Count);
+                    .GroupBy(x => x.WarehouseID).Select(g => (decimal?)g.Sum(x => x.Count)).FirstOrDefault();
  
                  return count;
 
@@ -533,7 +533,7 @@ namespace Infrastructure.Implementation.SparePart
                 var count = _context.SparePartStockFifo.Where(x => x.SparePartID == SparePartID && 
                 x.ProductionDate == ProductionDate && 
                 x.WarehouseID == WarehouseID)
-                    .Sum(x => x.Count);
+                    .GroupBy(x => x.WarehouseID).Select(g => (decimal?)g.Sum(x => x.Count)).FirstOrDefault();
 
                 return count;
             }
