@@ -23,7 +23,7 @@ namespace Infrastructure.Implementation
             {
                 items = _context.Item.Include(item => item.UnitObject).WhereIf(
                         itemType != null,
-                        item => itemType.Contains((int)item.Type)
+                        item => Enumerable.Contains(itemType, (int)item.Type)
                     ).WhereIf(
                         CategoryID != null,
                         item => item.CategoryID == CategoryID
@@ -38,7 +38,7 @@ namespace Infrastructure.Implementation
                         I => I.Item
                     ).WhereIf(
                         itemType != null,
-                        item => itemType.Contains((int)item.Type)
+                        item => Enumerable.Contains(itemType, (int)item.Type)
                     ).WhereIf(
                             CategoryID != null,
                             item => item.CategoryID == CategoryID
