@@ -109,6 +109,10 @@ public class SparePartsTests : IClassFixture<DbFixture>
         var last = await notes.GetLastPurchasePriceAndDate(d.P1.ID);
         Assert.Equal((D.AddDays(2), 15m), (last.Date, last.Price));
         Assert.Equal(13m, sp.GetRequiredService<ISparePartRepository>().GetLastPriceSparePart(d.P1.ID));
+
+        await notes.ReNumberEntryNote();
+        var nos = (await notes.GetIDsList(EntryNoteType.EntryNote)).Select(x => x.No).ToList();
+        Assert.Equal(Enumerable.Range(1, nos.Count).Select(x => (long)x), nos);
     }
 
     [Fact]
@@ -172,21 +176,23 @@ public class SparePartsTests : IClassFixture<DbFixture>
         using var scope = _fixture.CreateScope();
         var sp = scope.ServiceProvider;
         var d = await SpData.Make(sp, "TR", 14);
-        await d.Entry(sp, d.Wh, D, EntryNoteType.EntryNote, SpData.In(d.P1, 6, 10), SpData.In(d.P2, 2, 4));
+        var pd = new DateTime(2025, 6, 1);
+        await d.Entry(sp, d.Wh, D, EntryNoteType.EntryNote, SpData.In(d.P1, 6, 10, pd), SpData.In(d.P2, 2, 4));
         var repo = (Infrastructure.Implementation.SparePart.TransparentInvoiceSparePartRepository)sp.GetRequiredService<ITransparentInvoiceSparePartRepository>();
 
-        var ok = await repo.CheckStock<TransparentInvoiceLineSparePart>(Guid.Empty, d.Wh.ID, new() { new() { SparePartID = d.P1.ID, Count = 6 }, new() { SparePartID = d.P2.ID, Count = 2 } });
+        var ok = await repo.CheckStock<TransparentInvoiceLineSparePart>(Guid.Empty, d.Wh.ID, new() { new() { SparePartID = d.P1.ID, Count = 6, ProductionDate = pd }, new() { SparePartID = d.P2.ID, Count = 2 } });
         Assert.True(ok.Result, ok.Message);
         Assert.False((await repo.CheckStock<TransparentInvoiceLineSparePart>(Guid.Empty, d.Wh.ID, new() { new() { SparePartID = d.P2.ID, Count = 3 } })).Result);
 
-        var lines = new List<TransparentInvoiceLineSparePart> { new() { SparePartID = d.P1.ID, Count = 4, Price = 10, Total = 40 }, new() { SparePartID = d.P2.ID, Count = 2, Price = 4, Total = 8 } };
+        var lines = new List<TransparentInvoiceLineSparePart> { new() { SparePartID = d.P1.ID, Count = 4, Price = 10, Total = 40, ProductionDate = pd }, new() { SparePartID = d.P2.ID, Count = 2, Price = 4, Total = 8 } };
         var invoice = new TransparentInvoiceSparePart { No = await repo.GetNewNo(), Date = D.AddDays(1), WarehouseFromID = d.Wh.ID, WarehouseToID = d.Wh2.ID, CurrencyID = d.Currency.ID, CurrencyEqual = 1, Lines = lines };
         await repo.UpdateStock(d.Wh.ID, lines, true);
         await repo.UpdateStock(d.Wh2.ID, lines, false);
         await repo.AddAsync(invoice);
 
         var stock = sp.GetRequiredService<ISparePartStockRepository>();
-        Assert.Equal((2m, 4m, 0m, 2m), (await stock.GetStock(d.P1.ID, d.Wh.ID, null), await stock.GetStock(d.P1.ID, d.Wh2.ID, null),
+        // Stock rows stay keyed by production date on both sides.
+        Assert.Equal((2m, 4m, 0m, 2m), (await stock.GetStock(d.P1.ID, d.Wh.ID, pd), await stock.GetStock(d.P1.ID, d.Wh2.ID, pd),
             await stock.GetStock(d.P2.ID, d.Wh.ID, null), await stock.GetStock(d.P2.ID, d.Wh2.ID, null)));
         var dto = await repo.GetOneTransparentInvoiceWithDetailsAsync(invoice.ID);
         Assert.Equal((d.Wh.Name, d.Wh2.Name, 2), (dto.WarehouseFromName, dto.WarehouseToName, dto.Lines.Count));

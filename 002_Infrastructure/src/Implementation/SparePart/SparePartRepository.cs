@@ -414,7 +414,7 @@ namespace Infrastructure.Implementation.SparePart
         }
         public async Task<bool> CheckIsUsed(Guid ID)
         {
-            // A part counts as used only when one of the stock tables refers to it.
+            // A part counts as used when a table other than the stock tables refers to it.
             return await IsRecordUsed(ID, new List<System.Type> {
                 typeof(SparePartStock),
                 typeof(SparePartStockFifo),

@@ -78,13 +78,13 @@ namespace Infrastructure.Implementation.SparePart
             foreach (var line in Lines)
             {
                 var stock = await _context.SparePartStock
-                    .FirstOrDefaultAsync(x => x.SparePartID == line.SparePartID && x.WarehouseID == WarehouseID);
+                    .FirstOrDefaultAsync(x => x.SparePartID == line.SparePartID && x.ProductionDate == line.ProductionDate && x.WarehouseID == WarehouseID);
 
                 if (stock != null)
                 {
-                    // The stock row is looked up by part and warehouse only, without production
-                    // date, so the count is changed on the first matching row. Subtracting can
-                    // take the count below zero, since nothing here checks it.
+                    // The stock row is looked up by part, production date and warehouse, like the
+                    // other spare-part notes. Subtracting can take the count below zero, since
+                    // nothing here checks it.
                     stock.Count += IsMinus ? -line.Count : line.Count;
                     stockUpdates.Add(stock);
                 }
@@ -93,6 +93,7 @@ namespace Infrastructure.Implementation.SparePart
                     var newStock = new SparePartStock
                     {
                         SparePartID = line.SparePartID,
+                        ProductionDate = line.ProductionDate,
                         WarehouseID = WarehouseID,
                         Count = line.Count
                     };
