@@ -161,11 +161,17 @@ public class SparePartsTests : IClassFixture<DbFixture>
         await d.Exit(sp, d.Wh, D.AddDays(11), d.Out(d.P1, 2));
         await d.Entry(sp, d.Wh, D.AddDays(12), EntryNoteType.PurchaseReturn, SpData.In(d.P1, 1, 5));
         await d.Entry(sp, d.Wh2, D.AddDays(11), EntryNoteType.EntryNote, SpData.In(d.P1, 50, 5));
+        // A sale before the period lowers the opening balance; a sales return in it raises the balance.
+        var db = sp.GetRequiredService<AppDbContext>();
+        foreach (var (date, type, count) in new[] { (D.AddDays(2), SalesInvoiceSparePartType.Sales, 1m), (D.AddDays(13), SalesInvoiceSparePartType.SalesReturn, 2m) })
+            db.SalesInvoiceSparePart.Add(new SalesInvoiceSparePart { No = 1, Date = date, Type = type, WarehouseID = d.Wh.ID, CurrencyID = d.Currency.ID, VendorID = d.Vendor.ID,
+                Lines = new List<SalesInvoiceLineSparePart> { new() { SparePartID = d.P1.ID, Count = count, Price = 9, Total = 9 * count } } });
+        await db.SaveChangesAsync();
 
         var rows = await sp.GetRequiredService<ISparePartRepository>().GetSparePartStatment(D.AddDays(5), D.AddDays(30), d.P1.ID, d.Wh.ID);
-        Assert.Equal(new (decimal?, decimal?, decimal)[] { (null, null, 7), (6, null, 13), (null, 2, 11), (null, 1, 10) },
+        Assert.Equal(new (decimal?, decimal?, decimal)[] { (null, null, 6), (6, null, 12), (null, 2, 10), (null, 1, 9), (2, null, 11) },
             rows.Select(x => (x.EnterCount, x.ExitCount, x.Balance)));
-        Assert.Equal(new[] { ScreenType.Null, ScreenType.EntryNote, ScreenType.ExitNote, ScreenType.PurchaseReturnSparePart }, rows.Select(x => x.Type));
+        Assert.Equal(new[] { ScreenType.Null, ScreenType.EntryNote, ScreenType.ExitNote, ScreenType.PurchaseReturnSparePart, ScreenType.SalesReturnInvoiceSparePart }, rows.Select(x => x.Type));
         Assert.All(rows, r => Assert.Equal(d.P1.Name, r.PartName));
         Assert.Equal(d.Machine.Name, rows[2].Machine);
     }

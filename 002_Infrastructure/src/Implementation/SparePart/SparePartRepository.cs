@@ -220,7 +220,7 @@ namespace Infrastructure.Implementation.SparePart
         }
         private async Task<decimal> GetOldBalanceForStatment(DateTime FromDate, Guid SpareID, Guid WarehouseID) // رصيد أول المدة
         {
-            // For entry notes, the direction comes from the header type. An exit permission counts
+            // For entry notes, the direction comes from the header type. A purchase return counts
             // as outgoing and every other type counts as incoming.
             var OldBalanceList1 = _context.EntryNoteLines.AsNoTracking().Include(x => x.Header).Join(_context.EntryNotes.AsNoTracking(), entry => entry.HeaderID, entryNote => entryNote.ID, (entry, entryNote) => new SparePartStatmentOldBalanceDTO
             {
