@@ -311,6 +311,21 @@ public class ItemsTests : IClassFixture<DbFixture>
     }
 
     [Fact]
+    public async Task Integrity_report_lists_where_registered_stock_and_movements_differ()
+    {
+        var w = await MakeMovements();
+        var repo = Repo<IItemStockRepository>();
+        await repo.UpdateStockStandard(w.W1.ID, w.A.ID, 7, 5, 0, false);
+        await repo.UpdateStockStandard(w.W2.ID, w.A.ID, 7, 1, 0, false);
+
+        var rows = (await repo.GetItemStockIntegrityReport(new ItemStockIntegrityFilter { CategoryID = w.Cat.ID, MatchStatus = 2 })).Where(x => x.ItemID == w.A.ID).ToList();
+        var row = Assert.Single(rows); // W1 holds 10 - 3 - 2 = 5 as registered; W2 got 2 but registered 1
+        Assert.Equal((w.W2.ID, 1m, 2m, -1m), (row.WarehouseID, row.PhysicalStock, row.MovementStock, row.Difference));
+        Assert.Contains(await repo.GetItemStockIntegrityReport(new ItemStockIntegrityFilter { CategoryID = w.Cat.ID, MatchStatus = 1, GroupByLot = true }),
+            x => x.ItemID == w.A.ID && x.WarehouseID == w.W1.ID && x.OperatingNO == 7);
+    }
+
+    [Fact]
     public async Task Ready_material_stock_sums_in_and_out_per_warehouse_and_lot()
     {
         var w = await MakeMovements();

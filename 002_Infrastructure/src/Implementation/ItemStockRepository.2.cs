@@ -409,7 +409,7 @@ namespace Infrastructure.Implementation
         /// Compares registered stock (VItemStock) with stock calculated from movements
         /// (VItemStockMovementRatio). It returns only the keys where the two differ.
         /// </summary>
-        public async Task<List<ItemStockIntegrityDTO>> GetItemStockIntegrityReport(ItemStockIntegrityFilter filter)
+        public async Task<List<ItemStockIntegrityDTO>> GetItemStockIntegrityReportFromViews(ItemStockIntegrityFilter filter)
         {
             // 1. Resolve dynamic warehouse IDs if not provided
             Guid? rawWarehouseId = filter.RawMaterialsWarehouseID;

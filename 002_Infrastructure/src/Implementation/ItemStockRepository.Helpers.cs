@@ -96,6 +96,58 @@ namespace Infrastructure.Implementation
         }
 
         /// <summary>
+        /// Compares the registered stock (ItemStock) with the stock worked out from the item
+        /// movements of this product's invoices, per warehouse and item, and per operating number
+        /// when GroupByLot is set. MatchStatus 1 keeps matching rows, 2 the differing ones, 0 all.
+        /// </summary>
+        public async Task<List<ItemStockIntegrityDTO>> GetItemStockIntegrityReport(ItemStockIntegrityFilter filter)
+        {
+            long? lotNo = filter.LotID == null ? null : await _context.Lot.Where(x => x.ID == filter.LotID).Select(x => (long?)x.No).FirstOrDefaultAsync();
+            var physical = await _context.ItemStock.AsNoTracking()
+                .WhereIf(filter.WarehouseID != null, x => x.WarehouseID == filter.WarehouseID)
+                .WhereIf(lotNo != null, x => x.OperatingNO == lotNo)
+                .GroupBy(x => new { x.WarehouseID, x.ItemID, OperatingNO = filter.GroupByLot ? x.OperatingNO : null })
+                .Select(g => new { g.Key.WarehouseID, g.Key.ItemID, g.Key.OperatingNO, Quantity = g.Sum(x => x.Quantity) })
+                .ToListAsync();
+            var movement = await ItemRepository.ItemMovements(_context)
+                .WhereIf(filter.WarehouseID != null, x => x.WarehouseID == filter.WarehouseID)
+                .WhereIf(lotNo != null, x => x.LotNO == lotNo)
+                .GroupBy(x => new { x.WarehouseID, x.ItemID, OperatingNO = filter.GroupByLot ? x.LotNO : null })
+                .Select(g => new { g.Key.WarehouseID, g.Key.ItemID, g.Key.OperatingNO, Quantity = g.Sum(x => (x.EnterQuantity ?? 0) - (x.ExitQuantity ?? 0)) })
+                .ToListAsync();
+
+            var items = await _context.Item.AsNoTracking().Include(x => x.Category).ToDictionaryAsync(x => x.ID);
+            var warehouses = await _context.Warehouse.AsNoTracking().ToDictionaryAsync(x => x.ID, x => x.Name);
+            var rows = new List<ItemStockIntegrityDTO>();
+            foreach (var key in physical.Select(x => (x.WarehouseID, x.ItemID, x.OperatingNO)).Union(movement.Select(x => (x.WarehouseID, x.ItemID, x.OperatingNO))))
+            {
+                if (!items.TryGetValue(key.ItemID, out var item) || !warehouses.TryGetValue(key.WarehouseID, out var warehouseName)) continue;
+                if (filter.CategoryID != null && item.CategoryID != filter.CategoryID) continue;
+                if (!string.IsNullOrEmpty(filter.Search) && !item.Name.Contains(filter.Search) && !item.No.ToString().Contains(filter.Search)) continue;
+                var physicalStock = physical.FirstOrDefault(x => (x.WarehouseID, x.ItemID, x.OperatingNO) == key)?.Quantity ?? 0;
+                var movementStock = movement.FirstOrDefault(x => (x.WarehouseID, x.ItemID, x.OperatingNO) == key)?.Quantity ?? 0;
+                var matches = physicalStock == movementStock;
+                if ((filter.MatchStatus == 1 && !matches) || (filter.MatchStatus == 2 && matches)) continue;
+                rows.Add(new ItemStockIntegrityDTO
+                {
+                    ItemID = item.ID,
+                    WarehouseID = key.WarehouseID,
+                    WarehouseName = warehouseName,
+                    ItemNo = item.No.ToString(),
+                    ItemName = item.Name,
+                    CategoryName = item.Category?.Name,
+                    OperatingNO = key.OperatingNO,
+                    PhysicalStock = physicalStock,
+                    MovementStock = movementStock,
+                    Difference = physicalStock - movementStock,
+                    MatchStatus = matches ? "مطابق" : "غير مطابق",
+                    SuspectedReason = matches ? "" : physicalStock > movementStock ? "رصيد مسجل بدون حركة" : "حركة لم تسجل في الرصيد"
+                });
+            }
+            return rows.OrderBy(x => x.ItemName).ThenBy(x => x.WarehouseName).ThenBy(x => x.OperatingNO).ToList();
+        }
+
+        /// <summary>
         /// Gives a stock row the next adding card number: one past the highest number already
         /// given to the rows of that table. The table name and settings are those the caller
         /// numbers by.
