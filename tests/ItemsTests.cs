@@ -121,6 +121,10 @@ public class ItemsTests : IClassFixture<DbFixture>
         Assert.Contains(tree, t => t.ID == w.Cat.ID && t.Typetree == "0");
         Assert.Equal(w.B.No + 1, await repo.GetNo(w.Cat.ID));
         Assert.Equal(2, (await repo.GetItemListByCategory(w.Cat.ID)).Count);
+        await Save(new ItemManufacturingDetails { ItemID = w.A.ID, ItemCategoryID = w.Cat.ID, Percent = 60 });
+        var one = await repo.GetOneItemWithDetailsAsync(w.A.ID);
+        Assert.Equal((w.A.Name, w.Cat.Name, 60m, w.Cat.Name), (one.Name, one.CategoryName, Assert.Single(one.ItemManufacturingDetails).Percent, one.ItemManufacturingDetails.Single().ItemCategoryName));
+        Assert.Null(await repo.GetOneItemWithDetailsAsync(Guid.NewGuid()));
 
         await repo.RenumberForAllCategory();
         using var scope = _fx.CreateScope();

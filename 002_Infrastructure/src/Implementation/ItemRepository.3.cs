@@ -19,7 +19,7 @@ namespace Infrastructure.Implementation
 {
     public partial class ItemRepository : RepositoryBase<Item>, IItemRepository
     {
-        public async Task<ItemDto> GetOneItemWithDetailsAsync(Guid id)
+        public async Task<ItemDto> GetOneItemWithDetailsFromStockRecords(Guid id)
         {
             // With no settings row the focus number stays 0, so every movement with a positive
             // OperatingNO is counted.

@@ -19,6 +19,45 @@ namespace Infrastructure.Implementation
             => GetItemSearchListWithLot(WarehouseId, itemType, search, ShowJustItemsHaveBalance);
 
         /// <summary>
+        /// One item with its mixing shares per raw category, for editing; null when there is no
+        /// such item.
+        /// </summary>
+        public async Task<ItemDto?> GetOneItemWithDetailsAsync(Guid id)
+        {
+            return await _context.Item.AsNoTracking().Where(x => x.ID == id).Select(x => new ItemDto
+            {
+                ID = x.ID,
+                No = x.No,
+                Name = x.Name,
+                Code = x.Code,
+                LotNo = x.LotNo,
+                VendorLotNo = x.VendorLotNo,
+                countryOfOrigin = x.countryOfOrigin,
+                TechnicalSpecifications = x.TechnicalSpecifications,
+                imageUrl = x.ImageURL,
+                PdfFileURL = x.PdfFileURL,
+                Color = x.Color,
+                UnitID = x.UnitID,
+                Unit = x.Unit,
+                Weight = x.Weight,
+                MaxingRatio = x.MaxingRatio,
+                ThreadNumber = x.ThreadNumber,
+                ManufacturingCompany = x.ManufacturingCompany,
+                MinimumOrder = x.MinimumOrder,
+                Type = x.Type,
+                CategoryID = x.CategoryID,
+                CategoryName = x.Category.Name,
+                UnitName = x.UnitObject.Name,
+                ItemManufacturingDetails = x.ItemManufacturingDetails.Select(d => new ItemManufacturingDetailsDto
+                {
+                    Percent = d.Percent,
+                    ItemCategoryID = d.ItemCategoryID,
+                    ItemCategoryName = d.ItemCategory.Name
+                }).ToList()
+            }).FirstOrDefaultAsync();
+        }
+
+        /// <summary>
         /// Movement card of one item: the balance before FromDate, then every movement from
         /// FromDate to ToDate in date order with the running balance. A Guid.Empty warehouse
         /// covers all warehouses; OperationNo, when given, keeps one operating number.
