@@ -110,4 +110,47 @@ public class LotsTests : IClassFixture<DbFixture>
         Assert.Equal(new[] { 40m, 60m }, report.Pershied.Select(x => x.Quantity).OrderBy(x => x));
         Assert.Equal((0.1m, 100m), (report.FinalResult[1].Percent, report.FinalResult[1].Quantity));
     }
+
+    [Fact]
+    public async Task Perished_lots_weigh_each_raw_item_given_against_its_share_of_production_and_the_settled_waste()
+    {
+        using var scope = _fx.CreateScope();
+        var sp = scope.ServiceProvider;
+        var db = sp.GetRequiredService<AppDbContext>();
+        var repo = sp.GetRequiredService<ILotRepository>();
+        var d = await Create(db);
+        d.Lot.LotItems.Single(x => x.ItemID == d.Cotton.ID).PershiedPercent = 5;
+        var scrap = new Item { No = d.OtherYarn.No + 1, Name = "Scrap", Type = ItemType.Perished, Category = new ItemCategory { Name = "Scrap " + d.Lot.No, Type = ItemType.Perished } };
+        db.Add(scrap);
+        await db.SaveChangesAsync();
+        var input = sp.GetRequiredService<IMainInvoiceInPutRepository>();
+        await input.AddAsync(new MainInvoice_InPut
+        {
+            Type = MainInvoiceType_Input.Purchases, No = await input.GetNewNo(MainInvoiceType_Input.Purchases), Date = DateTime.Today,
+            WarehouseID = d.Raw.ID, CurrencyID = d.Currency.ID, VendorID = d.Customer.ID,
+            Lines = new List<MainInvoiceLine_InPut> { new() { ItemID = d.Cotton.ID, Quantity = 600, OperatingNO = d.Lot.No }, new() { ItemID = d.Poly.ID, Quantity = 400, OperatingNO = d.Lot.No } }
+        });
+        var manufacturing = sp.GetRequiredService<IManufacturingInvoiceRepository>();
+        await manufacturing.AddAsync(new ManufacturingInvoice { No = await manufacturing.GetNewNo(), LotID = d.Lot.ID, Date = DateTime.Today,
+            manufacturingInvoiceLines = new List<ManufacturingInvoiceLine> { new() { ItemID = d.Yarn.ID, Quantity = 900 } } });
+        var settlement = sp.GetRequiredService<IPershiedSettlementInvoiceRepository>();
+        await settlement.AddAsync(new PershiedSettlementInvoice { No = await settlement.GetNewNo(), LotID = d.Lot.ID, Date = DateTime.Today, RawWarehouseID = d.Raw.ID, PershiedWarehouseID = d.Perished.ID,
+            RawMaterials = new List<PershiedRawMaterials> { new() { ItemID = d.Cotton.ID, Quantity = 30 } },
+            PershiedMaterials = new List<PershiedMaterials> { new() { ItemID = scrap.ID, Quantity = 30 } } });
+
+        var rows = await repo.GetLotsPershied(new LotsPershiedDTOFilter { FromDate = DateTime.Today, ToDate = DateTime.Today, LotId = d.Lot.ID });
+
+        var cotton = rows.Single(x => x.ItemName == d.Cotton.Name);
+        var poly = rows.Single(x => x.ItemName == d.Poly.Name);
+        Assert.Equal((d.Lot.No, d.CottonCategory.Name, "60/40", 0.05m), (cotton.LotNo.Value, cotton.CategoryName, cotton.MixingRatio, cotton.ExpectedPerishedPercent.Value));
+        // Cotton: 600 given, 540 of the 900 produced (60 %), 60 lost, 30 expected (5 %), 30 settled; the excess 30 at price 2.
+        Assert.Equal((600m, 540m, 60m, 0.1m, 30m, 30m, 60m), (cotton.TotalInputs.Value, cotton.ActualProductionQuantity.Value, cotton.ActualPershiedQuantity.Value,
+            cotton.ActualPershiedPercent.Value, cotton.ExpectedPerishedweight.Value, cotton.ActualPershiedIput.Value, cotton.Amount_loss_excess_in_Pershied.Value));
+        Assert.Equal((400m, 360m, 40m, 0m, 120m, 0.4m), (poly.TotalInputs.Value, poly.ActualProductionQuantity.Value, poly.ActualPershiedQuantity.Value,
+            poly.ActualPershiedIput.Value, poly.Amount_loss_excess_in_Pershied.Value, poly.PershiedPercent.Value));
+        // The mix: 100 of 1000 lost, 30 booked as perished.
+        Assert.Equal((0.1m, 30m, 0.03m), (poly.ActualPershiedPercent_Mixed.Value, poly.ExistingPerished.Value, poly.InputMixedPershiedPercent.Value));
+        Assert.Empty(await repo.GetLotsPershied(new LotsPershiedDTOFilter { ToDate = DateTime.Today.AddDays(-1), LotId = d.Lot.ID }));
+        Assert.Contains(await repo.GetLotsPershied(new LotsPershiedDTOFilter { FromDate = DateTime.Today }), x => x.LotID == d.Lot.ID);
+    }
 }

@@ -54,7 +54,66 @@ namespace Infrastructure.Implementation
         // The connection the context was configured with (the tenant's database).
         private string _connectionString => _context.Database.GetConnectionString();
 
-        private Task<List<LotsPershiedDTO>> GetLotsPershied(Infrastructure.Utilities.AppDbContext context, LotsPershiedDTOFilter filter) => GetLotsAndPricePershieldData(filter);
+        // The waste report: one row per lot and raw item, for the lots with a manufacturing invoice
+        // in the period (only filter.LotId when given; an unset ToDate leaves the period open).
+        // As in GetLotDetails: what entered the lot's input warehouse under its number, less what
+        // its invoices produced by the item's mixing ratio, is the actual waste; percents are
+        // fractions, and a zero base gives null.
+        private async Task<List<LotsPershiedDTO>> GetLotsPershied(Infrastructure.Utilities.AppDbContext context, LotsPershiedDTOFilter filter)
+        {
+            var to = filter.ToDate == DateTime.MinValue ? DateTime.MaxValue : filter.ToDate.Date.AddDays(1);
+            var lots = await context.Lot.AsNoTracking()
+                .Where(l => (filter.LotId == Guid.Empty || l.ID == filter.LotId)
+                    && context.manufacturingInvoices.Any(i => i.LotID == l.ID && i.Date >= filter.FromDate.Date && i.Date < to))
+                .Include(l => l.LotItems).ThenInclude(x => x.Item).ThenInclude(x => x.Category)
+                .Include(l => l.Lot_MixingRatio)
+                .OrderBy(l => l.No).ToListAsync();
+
+            var result = new List<LotsPershiedDTO>();
+            foreach (var lot in lots)
+            {
+                var inputs = await _itemRepository.GetItemBalanceByLot(false, lot.WarehouseID_Input, true).Where(x => x.LotNO == (long?)lot.No).ToListAsync();
+                var produced = await context.manufacturingInvoiceLines.Where(x => x.Header.LotID == lot.ID).SumAsync(x => x.Quantity);
+                // Waste booked for the lot by its settlement invoices: perished items put into the
+                // perished warehouse, and the raw items they were taken from.
+                var booked = await context.PershiedSettlement_PershiedMaterials.Where(x => x.Header.LotID == lot.ID).SumAsync(x => x.Quantity);
+                var settled = await context.PershiedSettlement_RawMaterials.Where(x => x.Header.LotID == lot.ID)
+                    .GroupBy(x => x.ItemID).Select(g => new { ItemID = g.Key, Quantity = g.Sum(x => x.Quantity) }).ToListAsync();
+                var totalInputs = inputs.Sum(x => x.EnterCount ?? 0);
+                var totalPerished = totalInputs - produced;
+
+                foreach (var item in lot.LotItems)
+                {
+                    var input = inputs.FirstOrDefault(x => x.ItemID == item.ItemID)?.EnterCount ?? 0;
+                    var production = produced * item.MixingRatio / 100;
+                    var expected = input * item.PershiedPercent / 100;
+                    result.Add(new LotsPershiedDTO
+                    {
+                        LotID = lot.ID,
+                        LotNo = lot.No,
+                        CategoryName = item.Item.Category.Name,
+                        ItemName = item.Item.Name,
+                        TotalInputs = input,
+                        Lot_PershiedPercent = item.PershiedPercent / 100,
+                        ExpectedPerishedweight = expected,
+                        ActualProductionQuantity = production,
+                        ExistingPerished = booked,
+                        // Percents, largest first, rounded and joined with "/": 60.4 and 39.6 give "60/40".
+                        MixingRatio = string.Join("/", lot.Lot_MixingRatio.OrderByDescending(r => r.Percent).Select(r => Math.Round(r.Percent, 0).ToString())),
+                        ExpectedPerishedPercent = lot.ExpectedPerishedPercent / 100,
+                        ActualPershiedPercent_Mixed = totalInputs > 0 ? totalPerished / totalInputs : null,
+                        ActualPershiedQuantity = input - production,
+                        ActualPershiedPercent = input > 0 ? (input - production) / input : null,
+                        ActualPershiedIput = settled.FirstOrDefault(x => x.ItemID == item.ItemID)?.Quantity ?? 0,
+                        // Waste above the expected, valued at the item's lot price (negative: below it).
+                        Amount_loss_excess_in_Pershied = (input - production - expected) * item.Price,
+                        PershiedPercent = totalPerished != 0 ? (input - production) / totalPerished : null,
+                        InputMixedPershiedPercent = totalInputs > 0 ? booked / totalInputs : null,
+                    });
+                }
+            }
+            return result;
+        }
 
         public async Task<List<LotsPershiedDTO>> GetLotsAndPricePershieldData(LotsPershiedDTOFilter filter)
         {
