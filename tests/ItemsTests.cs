@@ -8,8 +8,10 @@ using DomainServices.Entities.SpinningEntities;
 using DomainServices.Interface;
 using DomainServices.Interface.Spinning;
 using Infrastructure.Utilities;
+using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using System.Security.Claims;
 using Tests.Support;
 using Xunit;
 
@@ -327,6 +329,34 @@ public class ItemsTests : IClassFixture<DbFixture>
         Assert.Equal((w.W2.ID, 1m, 2m, -1m), (row.WarehouseID, row.PhysicalStock, row.MovementStock, row.Difference));
         Assert.Contains(await repo.GetItemStockIntegrityReport(new ItemStockIntegrityFilter { CategoryID = w.Cat.ID, MatchStatus = 1, GroupByLot = true }),
             x => x.ItemID == w.A.ID && x.WarehouseID == w.W1.ID && x.OperatingNO == 7);
+    }
+
+    [Fact]
+    public async Task Stock_settlement_sets_the_price_of_rows_without_stock_to_zero()
+    {
+        var w = await MakeWorld();
+        await Save(new ItemStock { ItemID = w.A.ID, WarehouseID = w.W1.ID, Quantity = 0, AVGCost = 5, OperatingNO = 7 },
+                   new ItemStock { ItemID = w.B.ID, WarehouseID = w.W1.ID, Quantity = 4, AVGCost = 2, OperatingNO = 7 });
+        await Repo<IItemStockRepository>().SetItemStockSettlement();
+
+        using var scope = _fx.CreateScope();
+        var stock = scope.ServiceProvider.GetRequiredService<AppDbContext>().ItemStock;
+        Assert.Equal((0m, 2m), ((await stock.SingleAsync(x => x.ItemID == w.A.ID)).AVGCost, (await stock.SingleAsync(x => x.ItemID == w.B.ID)).AVGCost));
+    }
+
+    [Fact]
+    public async Task Forensic_history_runs_the_balance_on_from_an_opening_row_with_the_user_who_saved_each_movement()
+    {
+        var aspUserID = Guid.NewGuid();
+        await Save(new User { Name = "Keeper", AspUserID = aspUserID });
+        // The audit interceptor records this user on the documents MakeMovements saves.
+        Repo<IHttpContextAccessor>().HttpContext = new DefaultHttpContext { User = new ClaimsPrincipal(new ClaimsIdentity(new[] { new Claim(ClaimTypes.NameIdentifier, aspUserID.ToString()) }, "test")) };
+        var w = await MakeMovements();
+
+        var rows = await Repo<IItemStockRepository>().GetItemStockForensicHistory(w.A.ID, w.W1.ID, 7, Day2);
+        // Opening 10 (day 1), then 3 out and 2 transferred out.
+        Assert.Equal(new[] { ("Opening", 0m, 10m, "System"), ("Stock out", -3m, 7m, "Keeper"), ("Stock out", -2m, 5m, "Keeper") },
+            rows.Select(x => (x.ActionType, x.QuantityChange, x.CurrentStockAfter, x.Username)));
     }
 
     [Fact]

@@ -542,14 +542,14 @@ namespace Infrastructure.Implementation
 
             // by default start from the last 5 days
             DateTime start = (fromDate ?? DateTime.Now.AddDays(-5)).Date;
-            // Transactions are matched by the operating number written as text.
-            string idStr = operatingNo.ToString();
+            // The item movements of this product's documents (ItemRepository.ItemMovements).
+            var movements = ItemRepository.ItemMovements(_context)
+                .Where(a => a.ItemID == itemId && a.WarehouseID == warehouseId && a.LotNO == operatingNo);
 
             // The opening balance nets every movement before the start day, with ins added and
             // outs subtracted.
-            decimal currentStock = await _context.VItemStockMovementRatio
-                .Where(a => a.ItemID == itemId && a.WarehouseID == warehouseId && a.OperatingNO == operatingNo && a.OperationDate < start)
-                .SumAsync(a => (decimal?)(a.IsIn ? a.Qty : -a.Qty)) ?? 0m;
+            decimal currentStock = await movements.Where(a => a.MovementDate < start)
+                .SumAsync(a => (decimal?)((a.EnterQuantity ?? 0) - (a.ExitQuantity ?? 0))) ?? 0m;
 
             // The opening row has no change of its own. It only carries the balance before the
             // first listed movement.
@@ -566,26 +566,29 @@ namespace Infrastructure.Implementation
             });
 
             // Movements that share the same OperationDate are merged into one net change.
-            var periods = await _context.VItemStockMovementRatio
-                .Where(a => a.ItemID == itemId && a.WarehouseID == warehouseId && a.OperatingNO == operatingNo && a.OperationDate >= start)
-                .GroupBy(a => a.OperationDate)
+            var periods = await movements.Where(a => a.MovementDate >= start)
+                .GroupBy(a => a.MovementDate)
                 .Select(g => new
                 {
-                    Quantity = g.Sum(x => x.IsIn ? x.Qty : -x.Qty),
+                    Quantity = g.Sum(x => (x.EnterQuantity ?? 0) - (x.ExitQuantity ?? 0)),
                     PeriodStart = g.Key.Value
                 })
                 .OrderBy(p => p.PeriodStart)
                 .ToListAsync();
 
-            var transactions = await _context.UserTransactionItemTransRatio
-                .Where(a => a.UserTransactionNO == idStr && a.Timestamp >= start)
+            // The audit rows of the documents behind the movements, oldest first.
+            var documents = await movements.Where(a => a.MovementDate >= start).Select(a => new { a.ID, a.MovementDate }).ToListAsync();
+            var documentIds = documents.Select(d => (Guid?)d.ID).ToList();
+            var transactions = await _context.UserTransactions
+                .Where(a => documentIds.Contains(a.EntryID))
+                .OrderBy(a => a.Timestamp)
                 .ToListAsync();
 
             foreach (var current in periods)
             {
-                // The user is taken from the first transaction within 2 minutes of the movement
-                // time, otherwise "System". Each matched row runs a separate credentials query.
-                var transaction = transactions.FirstOrDefault(a => Math.Abs((a.Timestamp - current.PeriodStart).TotalMinutes) <= 2);
+                // The user is taken from the first audit row of a document moved at that time,
+                // otherwise "System". Each matched row runs a separate user query.
+                var transaction = transactions.FirstOrDefault(a => documents.Any(d => d.ID == a.EntryID && d.MovementDate == current.PeriodStart));
                 // Example: opening 10, then +5 and -3, gives balances of 15 and then 12.
                 currentStock += current.Quantity;
 
@@ -595,7 +598,7 @@ namespace Infrastructure.Implementation
                     ActionType = current.Quantity >= 0 ? "Stock in" : "Stock out",
                     Username = transaction == null
                         ? "System"
-                        : (await _context.VUserCredentials.FirstOrDefaultAsync(a => a.UserID == transaction.UserId))?.NameEN ?? "System",
+                        : (await _context.User.FirstOrDefaultAsync(a => a.AspUserID == transaction.UserId))?.Name ?? "System",
                     QuantityChange = current.Quantity,
                     CurrentStockAfter = currentStock,
                     Remains = 0,

@@ -440,11 +440,21 @@ namespace Infrastructure.Implementation
             return Result;
         }
         /// <summary>
+        /// If item stock is 0 then set price = 0: stock rows with no quantity get a zero average
+        /// cost, saved once.
+        /// </summary>
+        public async Task SetItemStockSettlement()
+        {
+            foreach (var stock in await _context.ItemStock.Where(x => x.Quantity == 0).ToListAsync())
+                stock.AVGCost = 0;
+            await _context.SaveChangesAsync();
+        }
+        /// <summary>
         /// This gives entry numbers to stock rows that have none, outside the raw materials and
         /// packaging warehouses. Changes are saved once after all rows, so numbers are assigned in
         /// memory first.
         /// </summary>
-        public async Task SetItemStockSettlement()
+        public async Task SetItemStockSettlementByAddingCard()
         {
             var settings = await _context.Setting.FirstOrDefaultAsync();
             var warehouse = await _context.Warehouse.Where(x => x.ID != settings.RawMaterialsWarehouseID && x.ID != settings.PackingWarehouseID).Select(x => x.ID).ToListAsync();
