@@ -31,8 +31,6 @@ public partial class AppDbContext
     public DbSet<VItemStock> VItemStock => Set<VItemStock>();
     public DbSet<VItemStockMovementRatio> VItemStockMovementRatio => Set<VItemStockMovementRatio>();
     public DbSet<VUserTransactionDetail> VUserTransactionDetail => Set<VUserTransactionDetail>();
-    public DbSet<UserTransactionItemTransRatio> UserTransactionItemTransRatio => Set<UserTransactionItemTransRatio>();
-    public DbSet<VUserCredentials> VUserCredentials => Set<VUserCredentials>();
     public DbSet<Mixings_ItemMixingRatio> Mixings_ItemMixingRatio => Set<Mixings_ItemMixingRatio>();
 
     /// <summary>
