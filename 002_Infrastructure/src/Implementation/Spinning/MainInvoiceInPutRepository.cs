@@ -104,11 +104,14 @@ namespace Infrastructure.Implementation.Spinning
         /// Each line moves its Quantity and Count under its operating number (0 when it has none);
         /// IsMinus true takes them out of the warehouse, false puts them in.
         /// </summary>
-        public async Task UpdateStock(Guid WarehouseID, IEnumerable<MainInvoiceLine_InPut> Lines, bool IsMinus)
+        public Task UpdateStock(Guid WarehouseID, IEnumerable<MainInvoiceLine_InPut> Lines, bool IsMinus)
+            => UpdateStock(_itemStockRepository, WarehouseID, Lines, IsMinus);
+
+        internal static async Task UpdateStock(IItemStockRepository itemStockRepository, Guid WarehouseID, IEnumerable<MainInvoiceLine> Lines, bool IsMinus)
         {
             foreach (var line in Lines)
             {
-                await _itemStockRepository.UpdateStockStandard(WarehouseID,
+                await itemStockRepository.UpdateStockStandard(WarehouseID,
                     line.ItemID,
                     line.OperatingNO.GetValueOrDefault(),
                     line.Quantity,

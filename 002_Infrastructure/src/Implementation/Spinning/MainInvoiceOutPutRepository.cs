@@ -103,18 +103,8 @@ namespace Infrastructure.Implementation.Spinning
         /// Each line moves its Quantity and Count under its operating number (0 when it has none);
         /// IsMinus true takes them out of the warehouse, false puts them back.
         /// </summary>
-        public async Task UpdateStock(Guid WarehouseID, IEnumerable<MainInvoiceLine_OutPut> Lines, bool IsMinus)
-        {
-            foreach (var line in Lines)
-            {
-                await _itemStockRepository.UpdateStockStandard(WarehouseID,
-                    line.ItemID,
-                    line.OperatingNO.GetValueOrDefault(),
-                    line.Quantity,
-                    line.Count,
-                    IsMinus);
-            }
-        }
+        public Task UpdateStock(Guid WarehouseID, IEnumerable<MainInvoiceLine_OutPut> Lines, bool IsMinus)
+            => MainInvoiceInPutRepository.UpdateStock(_itemStockRepository, WarehouseID, Lines, IsMinus);
 
         /// <summary>
         /// The customers' movement: sales, sales returns and exits per customer in the date range.
