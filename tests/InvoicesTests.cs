@@ -37,7 +37,7 @@ public class InvoicesTests : IClassFixture<DbFixture>
     };
 
     /// <summary>Buys the lot's raw items into its input warehouse under the lot's number and produces <paramref name="produced"/> of Yarn.</summary>
-    private static async Task<ManufacturingInvoice> Produce(IServiceProvider sp, LotsData d, decimal produced)
+    internal static async Task<ManufacturingInvoice> Produce(IServiceProvider sp, LotsData d, decimal produced)
     {
         var input = sp.GetRequiredService<IMainInvoiceInPutRepository>();
         var purchase = Input(d, MainInvoiceType_Input.Purchases, await input.GetNewNo(MainInvoiceType_Input.Purchases), d.Raw, (d.Cotton, 600, d.Lot.No), (d.Poly, 400, d.Lot.No));

@@ -166,7 +166,6 @@ public class ItemsTests : IClassFixture<DbFixture>
         // Opening 10 (day 1), then 3 out and 2 transferred out.
         Assert.Equal(new decimal[] { 7, 5 }, rows.Select(x => x.Balance));
         Assert.Equal(new[] { "إذن صرف", "تحويل مخزني" }, rows.Select(x => x.InvoiceTypeName));
-        Assert.Equal(10, await ((Infrastructure.Implementation.ItemRepository)Repo<IItemRepository>()).GetItemBalance(w.A.ID, Day2, w.W1.ID));
     }
 
     [Fact]

@@ -91,16 +91,7 @@ public class LotsTests : IClassFixture<DbFixture>
         setting.ProductionLineWarehouseID = d.Raw.ID;
         setting.PerishedWarehouseID = d.Perished.ID;
         db.Add(new ManufacturingItemResult { HeaderID = d.Lot.ID, ItemID = d.Yarn.ID, Quantity = 1000 });
-        var input = sp.GetRequiredService<IMainInvoiceInPutRepository>();
-        await input.AddAsync(new MainInvoice_InPut
-        {
-            Type = MainInvoiceType_Input.Purchases, No = await input.GetNewNo(MainInvoiceType_Input.Purchases), Date = DateTime.Today,
-            WarehouseID = d.Raw.ID, CurrencyID = d.Currency.ID, VendorID = d.Customer.ID,
-            Lines = new List<MainInvoiceLine_InPut> { new() { ItemID = d.Cotton.ID, Quantity = 600, OperatingNO = d.Lot.No }, new() { ItemID = d.Poly.ID, Quantity = 400, OperatingNO = d.Lot.No } }
-        });
-        var manufacturing = sp.GetRequiredService<IManufacturingInvoiceRepository>();
-        await manufacturing.AddAsync(new ManufacturingInvoice { No = await manufacturing.GetNewNo(), LotID = d.Lot.ID, Date = DateTime.Today,
-            manufacturingInvoiceLines = new List<ManufacturingInvoiceLine> { new() { ItemID = d.Yarn.ID, Quantity = 900 } } });
+        await InvoicesTests.Produce(sp, d, 900);
 
         var report = await repo.LotDetailsReport(d.Lot.ID);
 
@@ -123,16 +114,7 @@ public class LotsTests : IClassFixture<DbFixture>
         var scrap = new Item { No = d.OtherYarn.No + 1, Name = "Scrap", Type = ItemType.Perished, Category = new ItemCategory { Name = "Scrap " + d.Lot.No, Type = ItemType.Perished } };
         db.Add(scrap);
         await db.SaveChangesAsync();
-        var input = sp.GetRequiredService<IMainInvoiceInPutRepository>();
-        await input.AddAsync(new MainInvoice_InPut
-        {
-            Type = MainInvoiceType_Input.Purchases, No = await input.GetNewNo(MainInvoiceType_Input.Purchases), Date = DateTime.Today,
-            WarehouseID = d.Raw.ID, CurrencyID = d.Currency.ID, VendorID = d.Customer.ID,
-            Lines = new List<MainInvoiceLine_InPut> { new() { ItemID = d.Cotton.ID, Quantity = 600, OperatingNO = d.Lot.No }, new() { ItemID = d.Poly.ID, Quantity = 400, OperatingNO = d.Lot.No } }
-        });
-        var manufacturing = sp.GetRequiredService<IManufacturingInvoiceRepository>();
-        await manufacturing.AddAsync(new ManufacturingInvoice { No = await manufacturing.GetNewNo(), LotID = d.Lot.ID, Date = DateTime.Today,
-            manufacturingInvoiceLines = new List<ManufacturingInvoiceLine> { new() { ItemID = d.Yarn.ID, Quantity = 900 } } });
+        await InvoicesTests.Produce(sp, d, 900);
         var settlement = sp.GetRequiredService<IPershiedSettlementInvoiceRepository>();
         await settlement.AddAsync(new PershiedSettlementInvoice { No = await settlement.GetNewNo(), LotID = d.Lot.ID, Date = DateTime.Today, RawWarehouseID = d.Raw.ID, PershiedWarehouseID = d.Perished.ID,
             RawMaterials = new List<PershiedRawMaterials> { new() { ItemID = d.Cotton.ID, Quantity = 30 } },
