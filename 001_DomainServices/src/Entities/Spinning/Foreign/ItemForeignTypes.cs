@@ -204,8 +204,6 @@ namespace DomainServices.Entities.Spinning
         public decimal Quantity { get; set; }
         public decimal Count { get; set; }
     }
-    [NotMapped] public class UserTransactionItemTransRatio { public string? UserTransactionNO { get; set; } public DateTime Timestamp { get; set; } public Guid UserId { get; set; } }
-    [NotMapped] public class VUserCredentials { public Guid UserID { get; set; } public string? NameEN { get; set; } }
     [NotMapped] public class Mixings_ItemMixingRatio { public Guid ItemID { get; set; } public List<decimal> Ratios { get; set; } }
     [NotMapped] public class StandardItem { public Guid ItemId { get; set; } }
     [NotMapped] public class StandardItemStock { public Guid ItemId { get; set; } public decimal OnHandQuantity { get; set; } public decimal OnOrderedQuantity { get; set; } public decimal ReservedQuantity { get; set; } }
