@@ -1,17 +1,10 @@
 namespace DomainServices.Dto.SparePart
 {
     /// <summary>
-    /// One line of a spare-part transfer invoice as loaded for editing.
+    /// One line of a spare-part transfer invoice as loaded for editing: the same fields as a
+    /// sales invoice line.
     /// </summary>
-    public class TransparentInvoiceLineSparPartDto
+    public class TransparentInvoiceLineSparPartDto : SalesInvoiceLineSparPartDto
     {
-        public Guid SparePartID { get; set; }
-        public string SparePartName { get; set; }
-        public string Unit { get; set; }
-        public decimal Count { get; set; }
-        public decimal Price { get; set; }
-        public decimal Total { get; set; }
-        public string? Notes { get; set; }
-        public DateTime? ProductionDate { get; set; }
     }
 }
