@@ -38,9 +38,9 @@ namespace Infrastructure.Implementation.SparePart
             return await _context.SaveChangesAsync() > 0;
         }
 
-        public async Task<T> GetByID(Guid id)
+        public Task<T> GetByID(Guid id)
         {
-            return await _context.Set<T>().FirstOrDefaultAsync(x => x.ID == id);
+            return GetByIDAsync(id);
         }
 
         public async Task<bool> CheckIdExist(Guid id)
@@ -78,9 +78,9 @@ namespace Infrastructure.Implementation.SparePart
             return await _context.Set<T>().ToListAsync();
         }
 
-        public async Task<T> GetFirstAsync()
+        public Task<T> GetFirstAsync()
         {
-            return await _context.Set<T>().FirstOrDefaultAsync();
+            return GetFirstAsync(null);
         }
 
         public async Task<T> GetFirstAsync(Expression<Func<T, bool>>? predicate = null)
