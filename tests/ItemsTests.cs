@@ -166,6 +166,7 @@ public class ItemsTests : IClassFixture<DbFixture>
         // Opening 10 (day 1), then 3 out and 2 transferred out.
         Assert.Equal(new decimal[] { 7, 5 }, rows.Select(x => x.Balance));
         Assert.Equal(new[] { "إذن صرف", "تحويل مخزني" }, rows.Select(x => x.InvoiceTypeName));
+        Assert.Equal(new[] { ScreenType.frm_ExitInvoiceSpinning, ScreenType.frm_TransparentInvoice }, rows.Select(x => x.Type));
     }
 
     [Fact]

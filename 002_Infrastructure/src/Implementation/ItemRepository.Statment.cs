@@ -78,6 +78,7 @@ namespace Infrastructure.Implementation
                 Balance += (row.EnterQuantity ?? 0) - (row.ExitQuantity ?? 0);
                 row.Balance = Math.Round(Balance, 2);
                 row.InvoiceTypeName = ItemMovementName(row);
+                row.Type = ItemMovementScreen(row);
             }
             var PageSize = 1000;
             return rows.Skip((Math.Max(Filter.PageIndex, 1) - 1) * PageSize).Take(PageSize).ToList();
@@ -166,6 +167,29 @@ namespace Infrastructure.Implementation
             3 or 4 => "تحويل مخزني",
             5 => "فاتورة تصنيع",
             _ => "تسوية الهالك"
+        };
+
+        /// <summary>
+        /// Screen of the document behind a movement row.
+        /// </summary>
+        internal static ScreenType ItemMovementScreen(ItemStatmentDTO row) => row.SortID switch
+        {
+            1 => ((MainInvoiceType_Input)row.InvoiceType) switch
+            {
+                MainInvoiceType_Input.FirstInventory => ScreenType.frm_MainInvoice_FirstInventory,
+                MainInvoiceType_Input.Purchases => ScreenType.frm_MainInvoice_Purchases,
+                MainInvoiceType_Input.PurchaseReturn => ScreenType.frm_PurchaseReturnInvoiceSpinning,
+                _ => ScreenType.frm_EntryInvoiceSpinning
+            },
+            2 => ((MainInvoiceType_Output)row.InvoiceType) switch
+            {
+                MainInvoiceType_Output.Sales => ScreenType.frm_SalesInvoiceSpinning,
+                MainInvoiceType_Output.SalesReturn => ScreenType.frm_SalesReturnInvoiceSpinning,
+                _ => ScreenType.frm_ExitInvoiceSpinning
+            },
+            3 or 4 => ScreenType.frm_TransparentInvoice,
+            5 => ScreenType.frm_ManufacturingInvoice,
+            _ => ScreenType.frm_PershiedSettlementInvoice
         };
     }
 }

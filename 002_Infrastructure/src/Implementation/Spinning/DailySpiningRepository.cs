@@ -52,7 +52,7 @@ namespace Infrastructure.Implementation.Spinning
                     OperationType = row.EnterQuantity > 0 ? "وارد" : "صادر",
                     ID = row.ID,
                     WarehouseID = row.WarehouseID,
-                    Type = ItemMovementScreen(row),
+                    Type = ItemRepository.ItemMovementScreen(row),
                     No = row.No,
                     ItemID = row.ItemID,
                     ItemName = row.ItemName,
@@ -185,25 +185,5 @@ namespace Infrastructure.Implementation.Spinning
                 CountPercent = totalCount == 0 ? 0 : Math.Round(x.Count / totalCount * 100, 2)
             }).OrderBy(x => x.No).ToList();
         }
-
-        private static ScreenType ItemMovementScreen(DomainServices.Dto.ItemStatmentDTO row) => row.SortID switch
-        {
-            1 => ((MainInvoiceType_Input)row.InvoiceType) switch
-            {
-                MainInvoiceType_Input.FirstInventory => ScreenType.frm_MainInvoice_FirstInventory,
-                MainInvoiceType_Input.Purchases => ScreenType.frm_MainInvoice_Purchases,
-                MainInvoiceType_Input.PurchaseReturn => ScreenType.frm_PurchaseReturnInvoiceSpinning,
-                _ => ScreenType.frm_EntryInvoiceSpinning
-            },
-            2 => ((MainInvoiceType_Output)row.InvoiceType) switch
-            {
-                MainInvoiceType_Output.Sales => ScreenType.frm_SalesInvoiceSpinning,
-                MainInvoiceType_Output.SalesReturn => ScreenType.frm_SalesReturnInvoiceSpinning,
-                _ => ScreenType.frm_ExitInvoiceSpinning
-            },
-            3 or 4 => ScreenType.frm_TransparentInvoice,
-            5 => ScreenType.frm_ManufacturingInvoice,
-            _ => ScreenType.frm_PershiedSettlementInvoice
-        };
     }
 }
