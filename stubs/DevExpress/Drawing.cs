@@ -26,9 +26,7 @@ namespace DevExpress.Drawing
 
     public class DXFontAdditionalProperty
     {
-        public DXFontAdditionalProperty(string name, object value) { Name = name; Value = value; }
-        public string Name { get; }
-        public object Value { get; }
+        public DXFontAdditionalProperty(string name, object value) { }
     }
 
     public class DXFont
@@ -39,7 +37,6 @@ namespace DevExpress.Drawing
         {
             Name = name;
             Size = size;
-            Style = style;
         }
 
         public DXFont(string name, float size, DXFontStyle style, DXGraphicsUnit unit, DXFontAdditionalProperty[] additionalProperties)
@@ -47,7 +44,6 @@ namespace DevExpress.Drawing
 
         public string Name { get; }
         public float Size { get; }
-        public DXFontStyle Style { get; }
 
         // The reports assign System.Drawing.Font values to Font properties, with and without a cast.
         public static implicit operator DXFont(System.Drawing.Font font) =>

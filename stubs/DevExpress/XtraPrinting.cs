@@ -11,22 +11,10 @@ namespace DevExpress.XtraPrinting
 
     public enum ImageSizeMode { StretchImage }
 
+    // Layout only: nothing reads the padding back.
     public struct PaddingInfo
     {
-        public PaddingInfo(int left, int right, int top, int bottom, float dpi)
-        {
-            Left = left;
-            Right = right;
-            Top = top;
-            Bottom = bottom;
-            Dpi = dpi;
-        }
-
-        public int Left { get; }
-        public int Right { get; }
-        public int Top { get; }
-        public int Bottom { get; }
-        public float Dpi { get; }
+        public PaddingInfo(int left, int right, int top, int bottom, float dpi) { }
     }
 }
 
@@ -34,15 +22,9 @@ namespace DevExpress.XtraPrinting.Drawing
 {
     public class ImageSource
     {
-        // The designers pass the image kind and the image data read from the report's .resx file.
-        public ImageSource(string kind, string data)
-        {
-            Kind = kind;
-            Data = data;
-        }
-
-        public string Kind { get; }
-        public string Data { get; }
+        // The designers pass the image kind and the image data read from the report's .resx file;
+        // nothing draws it here.
+        public ImageSource(string kind, string data) { }
     }
 
     public class Watermark

@@ -5,12 +5,10 @@ namespace NetRockey4NDClass
 {
     public class NetRockey4ND
     {
-        public const uint ERR_NO_ROCKEY = 3;
-
         public uint NetRockey(ushort function, ref ushort handle, ref uint lp1, ref uint lp2,
             ref ushort p1, ref ushort p2, ref ushort p3, ref ushort p4, byte[] buffer)
         {
-            return ERR_NO_ROCKEY;
+            return 3; // ERR_NO_ROCKEY
         }
     }
 }
