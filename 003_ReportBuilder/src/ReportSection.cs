@@ -20,10 +20,7 @@ namespace ReportBuilder
                 header.Cells.Add(new XRTableCell { Text = column.Caption, Weight = 1D });
 
                 XRTableCell cell = new XRTableCell { Weight = 1D };
-                if (string.IsNullOrEmpty(column.Format))
-                    cell.DataBindings.Add("Text", null, column.Field);
-                else
-                    cell.DataBindings.Add("Text", null, column.Field, column.Format);
+                cell.DataBindings.Add("Text", null, column.Field, column.Format);
                 data.Cells.Add(cell);
 
                 XRTableCell total = new XRTableCell { Weight = 1D };

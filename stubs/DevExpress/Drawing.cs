@@ -11,8 +11,8 @@ namespace DevExpress.Utils
     public struct PointFloat
     {
         public PointFloat(float x, float y) { X = x; Y = y; }
-        public float X { get; set; }
-        public float Y { get; set; }
+        public float X { get; }
+        public float Y { get; }
     }
 
     public enum DefaultBoolean { True }
@@ -60,10 +60,10 @@ namespace DevExpress.Drawing
             Bottom = bottom;
         }
 
-        public float Left { get; set; }
-        public float Right { get; set; }
-        public float Top { get; set; }
-        public float Bottom { get; set; }
+        public float Left { get; }
+        public float Right { get; }
+        public float Top { get; }
+        public float Bottom { get; }
     }
 }
 
