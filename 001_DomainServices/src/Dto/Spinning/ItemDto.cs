@@ -47,7 +47,8 @@ namespace DomainServices.Dto.Spinning
         /// total.
         /// </summary>
         public ICollection<ItemManufacturingDetailsDto> ItemManufacturingDetails { get; set; }
-        // Filled only by the foreign GetOneItemWithDetailsAsync.
+        // Filled by the foreign GetOneItemWithDetailsFromStockRecords (CategoryName and UnitName
+        // also by GetOneItemWithDetailsAsync).
         public bool IsLocked { get; set; }
         public bool IsMuslinCloth { get; set; }
         public bool IsStopDealing { get; set; }

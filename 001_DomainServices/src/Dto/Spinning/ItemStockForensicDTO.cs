@@ -28,7 +28,7 @@ namespace DomainServices.Dto.Spinning
         public string? Changes { get; set; }
 
         public string? ComparisonResult { get; set; } // تقييم الحفظ
-        // Filled only by the foreign GetItemStockForensicHistory.
+        // Filled by GetItemStockForensicHistory.
         public string? Username { get; set; }
         public decimal QuantityChange { get; set; }
         public decimal CurrentStockAfter { get; set; }

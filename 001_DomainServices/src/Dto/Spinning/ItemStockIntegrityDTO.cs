@@ -38,7 +38,7 @@ namespace DomainServices.Dto.Spinning
 
         // السبب المشتبه فيه (اختياري)
         public string SuspectedReason { get; set; }
-        // Filled only by the foreign GetItemStockIntegrityReport.
+        // Filled only by the foreign GetItemStockIntegrityReportFromViews.
         public decimal LegacyQuantity { get; set; }
         public decimal ViewQuantity { get; set; }
     }

@@ -18,7 +18,7 @@ namespace DomainServices.Dto.Spinning
         public bool GroupByLot { get; set; } = false;
         public Guid? LotID { get; set; }
         public DateTime? FromDate { get; set; }
-        // Read only by the foreign GetItemStockIntegrityReport.
+        // Read only by the foreign GetItemStockIntegrityReportFromViews.
         public Guid? RawMaterialsWarehouseID { get; set; }
         public Guid? PackingWarehouseID { get; set; }
     }
