@@ -118,7 +118,7 @@ namespace DevExpress.XtraReports.UI
         }
 
         public string Name { get; set; }
-        public virtual string Text { get; set; } = "";
+        public string Text { get; set; } = "";
         public object Tag { get; set; }
         public bool Visible { get; set; } = true;
         public XRControl Parent { get; internal set; }
