@@ -81,7 +81,7 @@ namespace Infrastructure.Implementation
                 row.Type = ItemMovementScreen(row);
             }
             var PageSize = 1000;
-            return rows.Skip((Math.Max(Filter.PageIndex, 1) - 1) * PageSize).Take(PageSize).ToList();
+            return rows.Skip((Filter.PageIndex - 1) * PageSize).Take(PageSize).ToList();
         }
 
         /// <summary>

@@ -245,8 +245,7 @@ namespace Infrastructure.Implementation.Spinning
 
             foreach (var item in items)
             {
-                var itemRatios = (item.ItemManufacturingDetails ?? new List<ItemManufacturingDetails>())
-                    .Where(d => !d.IsDeleted)
+                var itemRatios = item.ItemManufacturingDetails
                     .GroupBy(d => d.ItemCategoryID)
                     .ToDictionary(g => g.Key, g => g.Sum(d => d.Percent));
 
