@@ -148,9 +148,9 @@ namespace Infrastructure.Implementation
         }
 
         /// <summary>
-        /// Gives a stock row the next adding card number: one past the highest number already
-        /// given to the rows of that table. The table name and settings are those the caller
-        /// numbers by.
+        /// Gives a stock row the next adding card number: one past the highest number among the
+        /// stock rows this context holds (AddingCardNumber is no column of this product's
+        /// ItemStock, so saved rows cannot be asked). The table name and settings go unused.
         /// </summary>
         private Task GenerateAddingCardNumber(string tableName, ItemStock item, Setting setting)
         {
