@@ -20,7 +20,6 @@ namespace DomainServices.Dto.Spinning
 
         // Read only by the foreign parts of LotRepository.
         public Guid ID { get; set; }
-        // Read only by the foreign parts of LotRepository.
         public Guid LotID { get; set; }
         public long LotNo { get; set; }
         public DateTime? LotCreatedAt { get; set; }
