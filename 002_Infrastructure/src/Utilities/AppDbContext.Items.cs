@@ -42,16 +42,12 @@ public partial class AppDbContext
     {
         var from = filter.FromDate.Date;
         var to = filter.ToDate.Date.AddDays(1);
-        var moves = MainInvoiceLine_InPuts.Where(x => x.Header.Date >= from && x.Header.Date < to)
-                .Select(x => new { x.ItemID, x.OperatingNO, Enter = x.Header.Type != MainInvoiceType_Input.PurchaseReturn ? x.Quantity : 0, Exit = x.Header.Type == MainInvoiceType_Input.PurchaseReturn ? x.Quantity : 0 })
-            .Concat(MainInvoiceLine_OutPuts.Where(x => x.Header.Date >= from && x.Header.Date < to)
-                .Select(x => new { x.ItemID, x.OperatingNO, Enter = x.Header.Type == MainInvoiceType_Output.SalesReturn ? x.Quantity : 0, Exit = x.Header.Type != MainInvoiceType_Output.SalesReturn ? x.Quantity : 0 }))
-            .Concat(Transparent_InvoiceLines.Where(x => x.Header.Date >= from && x.Header.Date < to)
-                .Select(x => new { x.ItemID, x.OperatingNO, Enter = x.Quantity, Exit = x.Quantity }))
-            .Where(x => x.ItemID == filter.ItemID && x.OperatingNO != null);
+        // The invoice and transfer rows of the item movements (SortID 1 to 4).
+        var moves = Infrastructure.Implementation.ItemRepository.ItemMovements(this)
+            .Where(x => x.SortID <= 4 && x.MovementDate >= from && x.MovementDate < to && x.ItemID == filter.ItemID && x.LotNO != null);
 
-        return await moves.GroupBy(x => new { x.ItemID, x.OperatingNO })
-            .Select(g => new { g.Key.ItemID, g.Key.OperatingNO, Enter = g.Sum(x => x.Enter), Exit = g.Sum(x => x.Exit) })
+        return await moves.GroupBy(x => new { x.ItemID, OperatingNO = x.LotNO })
+            .Select(g => new { g.Key.ItemID, g.Key.OperatingNO, Enter = g.Sum(x => x.EnterQuantity ?? 0), Exit = g.Sum(x => x.ExitQuantity ?? 0) })
             .Join(Lot, m => (long)m.OperatingNO, lot => lot.No, (m, lot) => new { m, lot })
             .Join(Item, x => x.m.ItemID, item => item.ID, (x, item) => new AllocationRawItemsToLotsDTO
             {
