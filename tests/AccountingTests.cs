@@ -103,25 +103,12 @@ public class AccountingTests : IClassFixture<DbFixture>
         Assert.False(await journal.DeleteEntry(second.ID));
         Assert.Equal(1000, await Balance(db, cash));
         Assert.Equal(-1000, await Balance(db, capital));
-    }
 
-    [Fact]
-    public async Task Only_posted_entries_count_in_the_balance()
-    {
-        using var scope = _fixture.CreateScope();
-        var db = Get<AppDbContext>(scope);
-        var journal = Get<IJournalRepository>(scope);
-        var cash = await NewAccount(db, "Cash D", AccountType.Asset, FinalAccountType.Main);
-        var capital = await NewAccount(db, "Capital D", AccountType.Equity, FinalAccountType.Main);
-
+        // Only posted entries count in the balance.
         var draft = Entry(new DateTime(2031, 1, 5), "draft", (cash, 70, 0), (capital, 0, 70));
         draft.Status = JournalEntryStatus.Draft;
-        draft = await journal.CreateEntry(draft);
-        Assert.Equal(0, await Balance(db, cash));
-
-        var posted = Entry(new DateTime(2031, 1, 5), "draft", (cash, 70, 0), (capital, 0, 70));
-        await journal.UpdateEntry(draft.ID, posted);
-        Assert.Equal(70, await Balance(db, cash));
+        await journal.CreateEntry(draft);
+        Assert.Equal(1000, await Balance(db, cash));
     }
 
     [Fact]

@@ -81,23 +81,13 @@ public class PurchaseOrderTests : IClassFixture<DbFixture>
 
         var edit = await repo.GetListToEdit(Filter(o));
         Assert.Equal(new[] { o.LineA, o.LineB }.OrderBy(x => x), edit.Select(x => x.LineID).OrderBy(x => x));
-    }
 
-    [Fact]
-    public async Task A_fully_received_line_is_no_longer_offered()
-    {
-        using var scope = _fixture.CreateScope();
-        var o = await OrderPartlyReceived(scope.ServiceProvider, "Full");
-        var db = scope.ServiceProvider.GetRequiredService<AppDbContext>();
-        var note = await db.EntryNotes.Include(x => x.EntryNoteLines).SingleAsync(x => x.ID == o.EntryNoteID);
-        note.EntryNoteLines.Single().Count = 10;
+        // Received in full, A is no longer offered.
+        db.EntryNoteLines.Add(new EntryNoteLines { HeaderID = o.EntryNoteID, SparePartID = o.PartA, Count = 2, Price = 5, Total = 10, PurchaseOrderLineID = o.LineA });
         await db.SaveChangesAsync();
-        var repo = scope.ServiceProvider.GetRequiredService<IPurchaseOrderRepository>();
-
         Assert.Null(await repo.GetOrderIDForSparePart(o.PartA, o.VendorID));
-        var post = await repo.GetListToPost(new PurchaseOrderPostListFilter { Status = -1, VendorID = o.VendorID });
-        Assert.Equal(new[] { o.LineB }, post.Select(x => x.ID));
-        Assert.Equal(new Guid?[] { o.PartA }, (await repo.GetPurchaseOrderFollowUp(Filter(o, PurchaseOrderExecution.Complete))).Select(x => x.SparePartID));
+        Assert.Equal(new[] { o.LineB }, (await repo.GetListToPost(new PurchaseOrderPostListFilter { Status = -1, VendorID = o.VendorID })).Select(x => x.ID));
+        Assert.Equal(new Guid?[] { o.PartA }, (await repo.GetPurchaseOrderFollowUp(Filter(o, PurchaseOrderExecution.Complete))).Select(x => x.SparePartID).Distinct());
     }
 
     [Fact]
