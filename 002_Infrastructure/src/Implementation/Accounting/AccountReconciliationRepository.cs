@@ -17,26 +17,24 @@ namespace Infrastructure.Implementation.Accounting
 
         public async Task<AccountReconciliation> GetLastReconciliationAsync(Guid accountId)
         {
-            return await _context.AccountReconciliations.AsNoTracking()
-                .Where(r => r.AccountId == accountId)
-                .OrderByDescending(r => r.ReconciliationDate).ThenByDescending(r => r.No)
-                .FirstOrDefaultAsync();
+            return await LatestFirst(accountId).FirstOrDefaultAsync();
         }
 
         public async Task<AccountReconciliation> GetPreviousReconciliationAsync(Guid accountId, DateTime date)
         {
-            return await _context.AccountReconciliations.AsNoTracking()
-                .Where(r => r.AccountId == accountId && r.ReconciliationDate < date)
-                .OrderByDescending(r => r.ReconciliationDate).ThenByDescending(r => r.No)
-                .FirstOrDefaultAsync();
+            return await LatestFirst(accountId).Where(r => r.ReconciliationDate < date).FirstOrDefaultAsync();
         }
 
         public async Task<IEnumerable<AccountReconciliation>> GetByAccountAsync(Guid accountId)
         {
-            return await _context.AccountReconciliations.AsNoTracking()
+            return await LatestFirst(accountId).ToListAsync();
+        }
+
+        private IQueryable<AccountReconciliation> LatestFirst(Guid accountId)
+        {
+            return _context.AccountReconciliations.AsNoTracking()
                 .Where(r => r.AccountId == accountId)
-                .OrderByDescending(r => r.ReconciliationDate).ThenByDescending(r => r.No)
-                .ToListAsync();
+                .OrderByDescending(r => r.ReconciliationDate).ThenByDescending(r => r.No);
         }
     }
 }
