@@ -131,8 +131,15 @@ public class CoreTests : IClassFixture<DbFixture>
         Assert.Contains(setting.Spinning_DefaultPerishedAccountId.Value, accountIds);
         Assert.Contains(setting.DefaultVendorParentAccountId.Value, accountIds);
 
-        // The steps run again on every start and add nothing the second time.
+        // The steps run again on every start and add nothing the second time; entry notes of a
+        // declared type keep it, one with no valid type is repaired.
+        var wh = new Warehouse { Name = "Seed store" };
+        db.EntryNotes.AddRange(new[] { EntryNoteType.PurchaseReturn, EntryNoteType.WithPO, (EntryNoteType)0 }
+            .Select((t, i) => new EntryNote { No = i + 1, Type = t, Warehouse = wh, CurrencyID = setting.DefaultCurrencyID }));
+        await db.SaveChangesAsync();
         await DbFixture.RunSeedingSteps(db, NullLogger.Instance);
+        Assert.Equal(new[] { EntryNoteType.PurchaseReturn, EntryNoteType.WithPO, EntryNoteType.WithoutPO },
+            await db.EntryNotes.AsNoTracking().OrderBy(x => x.No).Select(x => x.Type).ToListAsync());
         Assert.Equal(screens, await db.Screens.CountAsync());
         Assert.Equal(1, await db.Setting.CountAsync());
         Assert.Equal(1, await db.Version.CountAsync());

@@ -485,17 +485,17 @@ namespace Infrastructure.Utilities
             }
         }
          /// <summary>
-         /// Repairs entry notes whose Type is outside the three known values. Nothing is touched
-         /// unless at least one such note exists.
+         /// Repairs entry notes whose Type is outside the four known values; notes of a known type
+         /// are left alone.
          /// </summary>
          public static async Task UpdateEntryNoteType(AppDbContext db)
         {
-            var EntryNoteTypeNull = await db.EntryNotes.AnyAsync(x => x.Type != EntryNoteType.WithoutPO && x.Type != EntryNoteType.ByVendor && x.Type != EntryNoteType.WithPO);
-            if (!EntryNoteTypeNull) return;
+            var EntryNoteTypeNull = db.EntryNotes.Where(x => x.Type != EntryNoteType.WithoutPO && x.Type != EntryNoteType.ByVendor && x.Type != EntryNoteType.WithPO && x.Type != EntryNoteType.PurchaseReturn);
+            if (!await EntryNoteTypeNull.AnyAsync()) return;
 
-            // When the repair runs, it sets the type of every entry note from whether a vendor is
-            // set. Notes without a vendor become WithoutPO, and notes with one become ByVendor.
-            foreach (var i in db.EntryNotes)
+            // Each such note gets its type from whether a vendor is set. Notes without a vendor
+            // become WithoutPO, and notes with one become ByVendor.
+            foreach (var i in EntryNoteTypeNull)
             {
                 if (!i.VendorID.HasValue)
                 {
