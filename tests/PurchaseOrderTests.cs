@@ -55,16 +55,19 @@ public class PurchaseOrderTests : IClassFixture<DbFixture>
     {
         using var scope = _fixture.CreateScope();
         var o = await OrderPartlyReceived(scope.ServiceProvider, "Follow");
-        // A second entry line brings A to 8 of 10.
+        // A second entry note brings A to 8 of 10.
         var db = scope.ServiceProvider.GetRequiredService<AppDbContext>();
-        db.EntryNoteLines.Add(new EntryNoteLines { HeaderID = o.EntryNoteID, SparePartID = o.PartA, Count = 2, Price = 5, Total = 10, PurchaseOrderLineID = o.LineA });
+        var first = await db.EntryNotes.FindAsync(o.EntryNoteID);
+        var second = new EntryNote { No = 2, Date = DateTime.Now, Type = EntryNoteType.WithPO, WarehouseID = first.WarehouseID, VendorID = o.VendorID, CurrencyID = first.CurrencyID,
+            EntryNoteLines = new List<EntryNoteLines> { new() { SparePartID = o.PartA, Count = 2, Price = 5, Total = 10, PurchaseOrderLineID = o.LineA } } };
+        db.EntryNotes.Add(second);
         await db.SaveChangesAsync();
         var repo = scope.ServiceProvider.GetRequiredService<IPurchaseOrderRepository>();
 
         var rows = await repo.GetPurchaseOrderFollowUp(Filter(o));
         Assert.Equal(3, rows.Count);
         var a = rows.Where(x => x.SparePartID == o.PartA).ToList();
-        Assert.Equal((8m, 80m), (a.Sum(x => x.EnrtyCount.Value), a.Max(x => x.TotalExecutePercent.Value)));
+        Assert.Equal((8m, 0.8m), (a.Sum(x => x.EnrtyCount.Value), a.Max(x => x.TotalExecutePercent.Value)));
         Assert.Equal(2m, a[0].OdrderCount - a.Sum(x => x.EnrtyCount));
         var b = rows.Single(x => x.SparePartID == o.PartB);
         Assert.Null(b.EnrtyNo);
@@ -82,8 +85,14 @@ public class PurchaseOrderTests : IClassFixture<DbFixture>
         var edit = await repo.GetListToEdit(Filter(o));
         Assert.Equal(new[] { o.LineA, o.LineB }.OrderBy(x => x), edit.Select(x => x.LineID).OrderBy(x => x));
 
+        // Deleting the second note gives its 2 back to the order everywhere.
+        Assert.True(await scope.ServiceProvider.GetRequiredService<IEntryNoteRepository>().RemoveAsync(second));
+        Assert.Equal(6m, (await repo.GetPurchaseOrderFollowUp(Filter(o))).Where(x => x.SparePartID == o.PartA).Sum(x => x.EnrtyCount.Value));
+        Assert.Equal(6m, (await repo.GetListToPost(new PurchaseOrderPostListFilter { Status = -1, VendorID = o.VendorID })).Single(x => x.ID == o.LineA).Exexcuted);
+        Assert.Empty(await repo.CheckPurchaseOrder(Guid.Empty, new() { new() { PurchaseOrderLineID = o.LineA, SparePartID = o.PartA, Count = 4 } }));
+
         // Received in full, A is no longer offered.
-        db.EntryNoteLines.Add(new EntryNoteLines { HeaderID = o.EntryNoteID, SparePartID = o.PartA, Count = 2, Price = 5, Total = 10, PurchaseOrderLineID = o.LineA });
+        db.EntryNoteLines.Add(new EntryNoteLines { HeaderID = o.EntryNoteID, SparePartID = o.PartA, Count = 4, Price = 5, Total = 20, PurchaseOrderLineID = o.LineA });
         await db.SaveChangesAsync();
         Assert.Null(await repo.GetOrderIDForSparePart(o.PartA, o.VendorID));
         Assert.Equal(new[] { o.LineB }, (await repo.GetListToPost(new PurchaseOrderPostListFilter { Status = -1, VendorID = o.VendorID })).Select(x => x.ID));

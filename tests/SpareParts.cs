@@ -317,6 +317,11 @@ public class SparePartsTests : IClassFixture<DbFixture>
         Assert.False(await parts.CheckIsUsed(d.P1.ID));
         await d.Entry(sp, d.Wh, D, EntryNoteType.EntryNote, SpData.In(d.P1, 3, 7));
         Assert.True(await parts.CheckIsUsed(d.P1.ID));
+        // A receipt deleted as a caller deletes it counts neither in the stock nor in the average price.
+        var notes = sp.GetRequiredService<IEntryNoteRepository>();
+        var deleted = await d.Entry(sp, d.Wh, D, EntryNoteType.EntryNote, SpData.In(d.P1, 5, 1));
+        await notes.UpdateStock(d.Wh.ID, deleted.EntryNoteLines, true);
+        Assert.True(await notes.RemoveAsync(deleted));
         Assert.Equal(new[] { (d.P1.ID, 3), (d.P2.ID, 0) }, (await parts.GetByCategoryWithCount(d.Cat.ID)).OrderBy(x => x.No).Select(x => (x.ID, x.Count)));
         var found = Assert.Single(await parts.SparePartSearchList("CT bearing", true));
         Assert.Equal((3m, 7m), (found.Count, found.LastPurchasePrice.Value));

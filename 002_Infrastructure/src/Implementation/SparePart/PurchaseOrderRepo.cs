@@ -52,9 +52,9 @@ namespace Infrastructure.Implementation.SparePart
                 .WhereIf(Filter.SparePartID != Guid.Empty, x => x.SparePartID == Filter.SparePartID)
                 .WhereIf(Filter.OrderNo != 0, x => x.Header.No == Filter.OrderNo)
                 .WhereIf(Filter.Execution == PurchaseOrderExecution.Complete,
-                    x => _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID).Sum(e => e.Count) >= x.Count)
+                    x => _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID && !e.Header.IsDeleted).Sum(e => e.Count) >= x.Count)
                 .WhereIf(Filter.Execution == PurchaseOrderExecution.Incomplete,
-                    x => _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID).Sum(e => e.Count) < x.Count);
+                    x => _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID && !e.Header.IsDeleted).Sum(e => e.Count) < x.Count);
         }
 
         public async Task<List<PurchaseOrderListDTO>> GetListToEdit(EditPurchaseOrderFilter Filter)
@@ -95,7 +95,7 @@ namespace Infrastructure.Implementation.SparePart
                 .WhereIf(Filter.ToDate != null, x => x.Header.Date.Date <= Filter.ToDate.Value.Date)
                 .WhereIf(Filter.Status >= 0, x => (int)x.Status == Filter.Status)
                 .WhereIf(Filter.VendorID != Guid.Empty, x => x.VendorID == Filter.VendorID)
-                .Select(x => new { Line = x, Exexcuted = _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID).Sum(e => e.Count) })
+                .Select(x => new { Line = x, Exexcuted = _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID && !e.Header.IsDeleted).Sum(e => e.Count) })
                 .Where(x => x.Exexcuted < x.Line.Count)
                 .OrderBy(x => x.Line.Header.Date).ThenBy(x => x.Line.Header.No)
                 .Select(x => new PurchaseOrderPostListDTO
@@ -130,7 +130,7 @@ namespace Infrastructure.Implementation.SparePart
         {
             return await _context.PurchaseOrderLines
                 .Where(x => x.SparePartID == SparePartID && x.VendorID == VendorID && x.Status == PurchaseOrderStatus.Approve)
-                .Select(x => new { Line = x, Received = _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID).Sum(e => e.Count) })
+                .Select(x => new { Line = x, Received = _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID && !e.Header.IsDeleted).Sum(e => e.Count) })
                 .Where(x => x.Received < x.Line.Count)
                 .OrderBy(x => x.Line.Header.Date).ThenBy(x => x.Line.Header.No)
                 .Select(x => new PurchaseOrderLineData
@@ -161,7 +161,7 @@ namespace Infrastructure.Implementation.SparePart
                 }
 
                 var received = await _context.EntryNoteLines
-                    .Where(x => x.PurchaseOrderLineID == line.ID && x.HeaderID != EntryNoteID)
+                    .Where(x => x.PurchaseOrderLineID == line.ID && x.HeaderID != EntryNoteID && !x.Header.IsDeleted)
                     .SumAsync(x => x.Count);
                 if (received + item.Sum(x => x.Count) > line.Count)
                     result.Add(new CheckPurchaseOrderResultDTO
@@ -244,8 +244,8 @@ namespace Infrastructure.Implementation.SparePart
                     r.EnrtyPrice = e.Price;
                     r.EnrtyAmount = e.Total;
                     r.EnrtyVendorName = e.VendorName;
-                    r.ExecutePercent = x.Count == 0 ? null : e.Count / x.Count * 100;
-                    r.TotalExecutePercent = x.Count == 0 ? null : received / x.Count * 100;
+                    r.ExecutePercent = x.Count == 0 ? null : e.Count / x.Count;
+                    r.TotalExecutePercent = x.Count == 0 ? null : received / x.Count;
                     result.Add(r);
                 }
             }
@@ -294,7 +294,7 @@ namespace Infrastructure.Implementation.SparePart
                 {
                     x.ID,
                     SparePartName = x.SparePart.No + " - " + x.SparePart.Name,
-                    Received = _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID).Sum(e => e.Count)
+                    Received = _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID && !e.Header.IsDeleted).Sum(e => e.Count)
                 })
                 .Where(x => x.Received > 0)
                 .ToListAsync();

@@ -126,7 +126,8 @@ namespace Infrastructure.Implementation.SparePart
             {
                 var query = _context.EntryNoteLines
                     .AsNoTracking()
-                    .Include(x => x.Header);
+                    .Include(x => x.Header)
+                    .Where(x => !x.Header.IsDeleted);
 
                 var aggregatedQuery = query.Select(line => new
                 {

@@ -182,7 +182,7 @@ namespace Infrastructure.Implementation.Spinning
                 Count = x.Count,
                 Price = prices.GetValueOrDefault(x.ItemID),
                 TotalAmount = Math.Round(x.Quantity * (prices.GetValueOrDefault(x.ItemID) ?? 0), 2),
-                CountPercent = totalCount == 0 ? 0 : Math.Round(x.Count / totalCount * 100, 2)
+                CountPercent = totalCount == 0 ? 0 : Math.Round(x.Count / totalCount, 4)
             }).OrderBy(x => x.No).ToList();
         }
     }
