@@ -262,10 +262,10 @@ public class InvoicesTests : IClassFixture<DbFixture>
         await repo.UpdateStock(invoice.PershiedWarehouseID, d.Lot.No, invoice.PershiedMaterials.ToList(), false);
 
         Assert.Equal((70m, 30m), (Stock(db, d.Raw, d.Cotton, d.Lot.No), Stock(db, d.Perished, d.Cotton, d.Lot.No)));
-        // Checking for the saved invoice sets its own 30 aside: 70 in stock - 30 covers 40, not 41.
-        wanted = new List<ManufacturingItemInputIDsDto> { new() { ItemID = d.Cotton.ID, TotalQuantity = 40 } };
+        // Checking an edit of the saved invoice gives its own 30 back: 70 in stock + 30 covers 100, not 101.
+        wanted = new List<ManufacturingItemInputIDsDto> { new() { ItemID = d.Cotton.ID, TotalQuantity = 100 } };
         Assert.Empty(await repo.CheckStockForSettelment(wanted, invoice.ID, d.Raw.ID, d.Lot.No));
-        wanted[0].TotalQuantity = 41;
+        wanted[0].TotalQuantity = 101;
         Assert.Single(await repo.CheckStockForSettelment(wanted, invoice.ID, d.Raw.ID, d.Lot.No));
         var print = Assert.Single(await repo.GetPrintingReport(invoice.ID));
         Assert.Equal((d.Lot.No, d.Perished.Name, 1, 1), (print.LotNo, print.PershiedWarehouseName, print.RawMaterials.Count, print.PershiedMaterials.Count));

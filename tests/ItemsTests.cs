@@ -55,7 +55,7 @@ public class ItemsTests : IClassFixture<DbFixture>
         await db.SaveChangesAsync();
     }
 
-    private static MainInvoice_InPut Input(World w, Guid warehouse, DateTime date, MainInvoiceType_Input type, params (Item item, decimal qty, decimal price, long opNo)[] lines) => new()
+    private static MainInvoice_InPut Input(World w, Guid warehouse, DateTime date, MainInvoiceType_Input type, params (Item item, decimal qty, decimal price, long? opNo)[] lines) => new()
     {
         No = Interlocked.Increment(ref _no), Date = date, Type = type, WarehouseID = warehouse, CurrencyID = w.CurrencyID, CurrencyEqual = 1, ExchangeRate = 1,
         Lines = lines.Select(l => new MainInvoiceLine_InPut { ItemID = l.item.ID, Quantity = l.qty, Count = l.qty, Price = l.price, PriceAfterDiscount = l.price, Total = l.qty * l.price, OperatingNO = l.opNo }).ToList()
@@ -327,8 +327,13 @@ public class ItemsTests : IClassFixture<DbFixture>
         var rows = (await repo.GetItemStockIntegrityReport(new ItemStockIntegrityFilter { CategoryID = w.Cat.ID, MatchStatus = 2 })).Where(x => x.ItemID == w.A.ID).ToList();
         var row = Assert.Single(rows); // W1 holds 10 - 3 - 2 = 5 as registered; W2 got 2 but registered 1
         Assert.Equal((w.W2.ID, 1m, 2m, -1m), (row.WarehouseID, row.PhysicalStock, row.MovementStock, row.Difference));
-        Assert.Contains(await repo.GetItemStockIntegrityReport(new ItemStockIntegrityFilter { CategoryID = w.Cat.ID, MatchStatus = 1, GroupByLot = true }),
-            x => x.ItemID == w.A.ID && x.WarehouseID == w.W1.ID && x.OperatingNO == 7);
+        // A purchase line without a lot: its stock is kept under operating number 0 and meets its movement.
+        var noLot = Input(w, w.W2.ID, Day1, MainInvoiceType_Input.Purchases, (w.B, 6, 2, null));
+        await Save(noLot);
+        await Repo<IMainInvoiceInPutRepository>().UpdateStock(w.W2.ID, noLot.Lines, false);
+        var matching = await repo.GetItemStockIntegrityReport(new ItemStockIntegrityFilter { CategoryID = w.Cat.ID, MatchStatus = 1, GroupByLot = true });
+        Assert.Contains(matching, x => x.ItemID == w.A.ID && x.WarehouseID == w.W1.ID && x.OperatingNO == 7);
+        Assert.Contains(matching, x => x.ItemID == w.B.ID && x.WarehouseID == w.W2.ID && x.OperatingNO == null && x.PhysicalStock == 6);
     }
 
     [Fact]
@@ -357,6 +362,10 @@ public class ItemsTests : IClassFixture<DbFixture>
         // Opening 10 (day 1), then 3 out and 2 transferred out.
         Assert.Equal(new[] { ("Opening", 0m, 10m, "System"), ("Stock out", -3m, 7m, "Keeper"), ("Stock out", -2m, 5m, "Keeper") },
             rows.Select(x => (x.ActionType, x.QuantityChange, x.CurrentStockAfter, x.Username)));
+        // With no operating number every lot counts, a line without a lot among them.
+        await Save(Input(w, w.W1.ID, Day3.AddDays(1), MainInvoiceType_Input.Purchases, (w.A, 4, 5, null)));
+        rows = await Repo<IItemStockRepository>().GetItemStockForensicHistory(w.A.ID, w.W1.ID, null, Day2);
+        Assert.Equal(new[] { 10m, 7m, 5m, 9m }, rows.Select(x => x.CurrentStockAfter));
     }
 
     [Fact]

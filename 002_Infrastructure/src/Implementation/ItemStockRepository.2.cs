@@ -533,7 +533,8 @@ namespace Infrastructure.Implementation
         }
 
         /// <summary>
-        /// Rebuilds the running stock of one item in one warehouse and operating number. It starts
+        /// Rebuilds the running stock of one item in one warehouse and operating number (every
+        /// operating number when it is null). It starts
         /// from an opening balance and adds one row per distinct movement time.
         /// </summary>
         public async Task<List<ItemStockForensicDTO>> GetItemStockForensicHistory(Guid itemId, Guid warehouseId, long? operatingNo, DateTime? fromDate)
@@ -544,7 +545,7 @@ namespace Infrastructure.Implementation
             DateTime start = (fromDate ?? DateTime.Now.AddDays(-5)).Date;
             // The item movements of this product's documents (ItemRepository.ItemMovements).
             var movements = ItemRepository.ItemMovements(_context)
-                .Where(a => a.ItemID == itemId && a.WarehouseID == warehouseId && a.LotNO == operatingNo);
+                .Where(a => a.ItemID == itemId && a.WarehouseID == warehouseId && (operatingNo == null || a.LotNO == operatingNo));
 
             // The opening balance nets every movement before the start day, with ins added and
             // outs subtracted.

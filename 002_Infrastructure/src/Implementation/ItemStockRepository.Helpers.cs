@@ -98,7 +98,8 @@ namespace Infrastructure.Implementation
         /// <summary>
         /// Compares the registered stock (ItemStock) with the stock worked out from the item
         /// movements of this product's invoices, per warehouse and item, and per operating number
-        /// when GroupByLot is set. MatchStatus 1 keeps matching rows, 2 the differing ones, 0 all.
+        /// when GroupByLot is set (stock kept under 0 meets the movements of lines without a lot,
+        /// under null). MatchStatus 1 keeps matching rows, 2 the differing ones, 0 all.
         /// </summary>
         public async Task<List<ItemStockIntegrityDTO>> GetItemStockIntegrityReport(ItemStockIntegrityFilter filter)
         {
@@ -106,7 +107,7 @@ namespace Infrastructure.Implementation
             var physical = await _context.ItemStock.AsNoTracking()
                 .WhereIf(filter.WarehouseID != null, x => x.WarehouseID == filter.WarehouseID)
                 .WhereIf(lotNo != null, x => x.OperatingNO == lotNo)
-                .GroupBy(x => new { x.WarehouseID, x.ItemID, OperatingNO = filter.GroupByLot ? x.OperatingNO : null })
+                .GroupBy(x => new { x.WarehouseID, x.ItemID, OperatingNO = filter.GroupByLot && x.OperatingNO != 0 ? x.OperatingNO : null })
                 .Select(g => new { g.Key.WarehouseID, g.Key.ItemID, g.Key.OperatingNO, Quantity = g.Sum(x => x.Quantity) })
                 .ToListAsync();
             var movement = await ItemRepository.ItemMovements(_context)

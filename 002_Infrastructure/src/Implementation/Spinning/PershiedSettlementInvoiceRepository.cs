@@ -235,10 +235,11 @@ namespace Infrastructure.Implementation.Spinning
                 // not on the saved invoice.
                 var OldQuantityValue = CurrentInoviceItems?.FirstOrDefault(x => x.ItemID == item.ItemID)?.TotalQuantity ?? 0;
 
-                // An item is reported when its summed stock minus this invoice's existing quantity
-                // for it is below the requested total. For example, stock 10, saved quantity 3 and
-                // request 8 gives 7 < 8, so it is reported. An equal amount passes.
-                if (TotalQuantityBeforeSave - OldQuantityValue < item.TotalQuantity) // there arent enough quantity in stock
+                // An item is reported when its summed stock plus this invoice's existing quantity
+                // for it (given back on an edit) is below the requested total. For example, stock
+                // 10, saved quantity 3 and request 14 gives 13 < 14, so it is reported. An equal
+                // amount passes.
+                if (TotalQuantityBeforeSave + OldQuantityValue < item.TotalQuantity) // there arent enough quantity in stock
                 {
                     // The item is loaded only to supply a display name. If it is missing, the name
                     // stays null and the entry is still added.
