@@ -534,8 +534,8 @@ namespace Infrastructure.Implementation
 
         /// <summary>
         /// Rebuilds the running stock of one item in one warehouse and operating number (every
-        /// operating number when it is null). It starts
-        /// from an opening balance and adds one row per distinct movement time.
+        /// operating number when it is null). It starts from an opening balance and adds one row
+        /// per distinct movement time.
         /// </summary>
         public async Task<List<ItemStockForensicDTO>> GetItemStockForensicHistory(Guid itemId, Guid warehouseId, long? operatingNo, DateTime? fromDate)
         {
