@@ -174,19 +174,36 @@ public class AccountingTests : IClassFixture<DbFixture>
         var customer = await NewAccount(db, "Customer S", AccountType.Asset, FinalAccountType.Main);
         var stock = await NewAccount(db, "Stock S", AccountType.Asset, FinalAccountType.Main);
         var setting = await db.Setting.FirstAsync();
+        var warehouse = new Warehouse { Name = "Sales store" };
         var invoice = new SalesInvoiceSparePart
         {
-            ID = Guid.NewGuid(), No = 8, Date = new DateTime(2033, 3, 1), Type = SalesInvoiceSparePartType.Sales, PaymentMethod = PaymentMethod.Credit,
+            ID = Guid.NewGuid(), No = 8, Date = new DateTime(2033, 3, 1), Type = SalesInvoiceSparePartType.Sales, PaymentMethod = PaymentMethod.Credit, Warehouse = warehouse, Vendor = new Vendor { Name = "Buyer S" },
             CurrencyID = (await db.Currency.FirstAsync()).ID, ExchangeRate = 2, Total = 100, DiscountTotal = 10, NetAmount = 90, NetAfterTax = 99, MainAccountID = customer.ID, InventoryAccountID = stock.ID
         };
+        var part = new SparePart { Name = "Spindle", No = 5, Category = new SparePartCategory { Name = "Sales parts" }, UnitObject = new Unit { Name = "pcs" } };
+        var partLines = new[] { new SalesInvoiceLineSparePart { Header = invoice, SparePart = part, Count = 2, CostTotal = 30 }, new SalesInvoiceLineSparePart { Header = invoice, SparePart = part, Count = 1, CostTotal = 10 } };
+        db.AddRange(partLines);
+        await db.SaveChangesAsync();
 
-        await journal.SyncSalesInvoice(invoice, new[] { new SalesInvoiceLineSparePart { CostTotal = 30 }, new SalesInvoiceLineSparePart { CostTotal = 10 } });
+        await journal.SyncSalesInvoice(invoice, partLines);
         var lines = (await journal.GetEntryById(invoice.ID)).Lines.ToList();
         Assert.Equal(lines.Sum(l => l.Debit), lines.Sum(l => l.Credit));
         Assert.Equal(198, await Balance(db, customer));   // 99 at rate 2
         Assert.Equal(-80, await Balance(db, stock));      // cost 40 at rate 2
         Assert.Contains(lines, l => l.AccountId == setting.SP_DefaultSalesAccountId && l.Credit == 200 && l.ForeignCredit == 100);
         Assert.Contains(lines, l => l.AccountId == setting.SP_DefaultTaxAccountId && l.Credit == 18);
+
+        // A spinning sale posts a Sales entry too: the customer's detailed statement lists the lines of both sales.
+        var yarn = new Item { Name = "Yarn S", No = 78, Category = new ItemCategory { Name = "Sales yarn", Type = ItemType.RawMaterials }, UnitObject = new Unit { Name = "kg" } };
+        var output = new MainInvoice_Output { No = 9, Date = new DateTime(2033, 3, 3), Type = MainInvoiceType_Output.Sales, PaymentMethod = PaymentMethod.Credit, CurrencyID = invoice.CurrencyID,
+            Warehouse = warehouse, ExchangeRate = 1, Total = 700, NetAmount = 700, NetAfterTax = 700, MainAccountID = customer.ID, InventoryAccountID = stock.ID };
+        var yarnLines = new[] { new MainInvoiceLine_OutPut { Header = output, Item = yarn, Quantity = 5, PriceAfterDiscount = 100 }, new MainInvoiceLine_OutPut { Header = output, Item = yarn, Quantity = 4, PriceAfterDiscount = 50 } };
+        db.AddRange(yarnLines);
+        await db.SaveChangesAsync();
+        await journal.SyncMainOutputInvoice(output, yarnLines);
+        var detailed = await Get<IFinalAccountingReportRepository>(scope).GetDetailedAccountStatement(new AccountStatementDetailedFilterDto
+            { AccountId = customer.ID, From = new DateTime(2033, 1, 1), To = new DateTime(2033, 12, 31), HideOpeningBalance = true });
+        Assert.Equal(new[] { "-", part.FullName, part.FullName, "-", yarn.FullName, yarn.FullName }, detailed.Select(r => r.IsDetailRow ? r.ItemName : "-"));
 
         var exit = new ExitNote { ID = Guid.NewGuid(), No = 3, Date = new DateTime(2033, 3, 2), MainAccountID = null };
         setting.SP_DefaultConsumptionAccountId = null;
@@ -302,22 +319,24 @@ public class AccountingTests : IClassFixture<DbFixture>
         var db = Get<AppDbContext>(scope);
         var journal = Get<IJournalRepository>(scope);
         var reports = Get<IFinalAccountingReportRepository>(scope);
-        var cash = await NewAccount(db, "Cash T", AccountType.Asset, FinalAccountType.Main);
+        var cash = await NewAccount(db, "Cash T", AccountType.Cash, FinalAccountType.Main);
+        var bank = await NewAccount(db, "Bank T", AccountType.Bank, FinalAccountType.Main);
         var loan = await NewAccount(db, "Loan T", AccountType.Liability, FinalAccountType.Main);
         var capital = await NewAccount(db, "Capital T", AccountType.Equity, FinalAccountType.Main);
         var sales = await NewAccount(db, "Sales T", AccountType.Revenue, FinalAccountType.Income);
         var cost = await NewAccount(db, "Cost T", AccountType.Expense, FinalAccountType.Income);
         var rent = await NewAccount(db, "Rent T", AccountType.Expense, FinalAccountType.Expense);
         await journal.CreateEntry(Entry(new DateTime(2029, 1, 2), "capital", (cash, 1000, 0), (capital, 0, 1000)));
+        await journal.CreateEntry(Entry(new DateTime(2029, 1, 3), "bank", (bank, 300, 0), (capital, 0, 300)));
         await journal.CreateEntry(Entry(new DateTime(2029, 2, 2), "loan", (cash, 400, 0), (loan, 0, 400)));
         await journal.CreateEntry(Entry(new DateTime(2029, 3, 2), "sale", (cash, 900, 0), (sales, 0, 900)));
         await journal.CreateEntry(Entry(new DateTime(2029, 3, 3), "cost", (cost, 500, 0), (cash, 0, 500)));
         await journal.CreateEntry(Entry(new DateTime(2029, 3, 4), "rent", (rent, 150, 0), (cash, 0, 150)));
-        var ours = new[] { cash, loan, capital, sales, cost, rent }.Select(a => a.ID).ToHashSet();
+        var ours = new[] { cash, bank, loan, capital, sales, cost, rent }.Select(a => a.ID).ToHashSet();
 
         var trial = (await reports.GetTrialBalance(new TrialBalanceFilterDto { From = new DateTime(2029, 2, 1), To = new DateTime(2029, 12, 31), HideZero = true }))
             .Where(r => ours.Contains(r.ID)).ToList();
-        Assert.Equal(6, trial.Count);
+        Assert.Equal(7, trial.Count);
         Assert.Equal(trial.Sum(r => r.NetDebit ?? 0), trial.Sum(r => r.NetCredit ?? 0));
         var cashRow = trial.Single(r => r.ID == cash.ID);
         Assert.Equal((1000m, 1300m, 650m, 1650m), (cashRow.OpeningDebit.Value, cashRow.TransactionDebit.Value, cashRow.TransactionCredit.Value, cashRow.NetDebit.Value));
@@ -326,7 +345,7 @@ public class AccountingTests : IClassFixture<DbFixture>
         Assert.Equal((900m, 500m, 150m, 250m), (income.Sales, income.COGS, income.TotalOperatingExpenses, income.NetIncome));
 
         var sheet = await reports.GetBalanceSheet(new DateTime(2029, 12, 31));
-        Assert.Equal(1650, sheet.Assets.Single(a => a.AccountNo == cash.No).Amount);
+        Assert.Equal((1650m, 300m), (sheet.Assets.Single(a => a.AccountNo == cash.No).Amount, sheet.Assets.Single(a => a.AccountNo == bank.No).Amount));
         Assert.Equal(400, sheet.Liabilities.Single(a => a.AccountNo == loan.No).Amount);
         Assert.Equal(250, sheet.Equity.Single(a => a.AccountName == "صافي ربح / خسارة الفترة").Amount);
         Assert.True(sheet.IsBalanced);

@@ -1058,7 +1058,8 @@ namespace Infrastructure.Implementation.Accounting
             // Each header id maps to one list, and a later block replaces an earlier list for the
             // same id. Transfer notes fall in both the input and output sets, so the output lines
             // win. SPEntryNoteThatHasNoPrice headers are finally filled from EntryNoteLines, and
-            // exit notes from ExitNoteLines.
+            // exit notes from ExitNoteLines. A Sales entry may be a spinning or a spare-part sale,
+            // so its header is looked up in both output and spare-part sales lines.
             var invoiceLinesCache = new Dictionary<Guid, List<AccountStatementDetailLineDto>>();
 
             // Collect all unique header ids per type to minimize DB round-trips
@@ -1106,7 +1107,9 @@ namespace Infrastructure.Implementation.Accounting
             ScreenType.SPExitNoteThatHasPrice,
             ScreenType.SPExitNoteThatHasNoPrice,
             ScreenType.SPTransferNoteThatHasPrice,
-            ScreenType.SPTransferNoteThatHasNoPrice
+            ScreenType.SPTransferNoteThatHasNoPrice,
+            ScreenType.SalesInvoice,
+            ScreenType.SalesReturnInvoice
         };
             var spOutputIds = invoiceGroups
                 .Where(kv => spOutputTypes.Contains(kv.Key))

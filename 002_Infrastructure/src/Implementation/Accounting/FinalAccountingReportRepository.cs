@@ -704,8 +704,9 @@ namespace Infrastructure.Implementation.Accounting
                 decimal credit = g.Sum(x => x.Credit);
                 decimal balance = 0;
 
-                // Assets have Debit Balance
-                if (g.Key.Type == AccountType.Assets)
+                // Assets, cash and bank have Debit Balance
+                var isAsset = g.Key.Type == AccountType.Assets || g.Key.Type == AccountType.Cash || g.Key.Type == AccountType.Bank;
+                if (isAsset)
                 {
                     balance = debit - credit;
                 }
@@ -728,9 +729,9 @@ namespace Infrastructure.Implementation.Accounting
                     if (g.Key.FinalAccountType == FinalAccountType.Main)
                     {
                         // Liabiltiy and ChangesInFairValue are placed with Assets, but their
-                        // balance is computed as credit minus debit because only
-                        // AccountType.Assets uses debit minus credit.
-                        if (g.Key.Type == AccountType.Assets || g.Key.Type == AccountType.Liabiltiy || g.Key.Type == AccountType.ChangesInFairValue)
+                        // balance is computed as credit minus debit because only assets, cash
+                        // and bank use debit minus credit.
+                        if (isAsset || g.Key.Type == AccountType.Liabiltiy || g.Key.Type == AccountType.ChangesInFairValue)
                         {
                             result.Assets.Add(line);
                         }
