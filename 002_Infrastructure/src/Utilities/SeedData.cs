@@ -491,7 +491,6 @@ namespace Infrastructure.Utilities
          public static async Task UpdateEntryNoteType(AppDbContext db)
         {
             var EntryNoteTypeNull = db.EntryNotes.Where(x => x.Type != EntryNoteType.WithoutPO && x.Type != EntryNoteType.ByVendor && x.Type != EntryNoteType.WithPO && x.Type != EntryNoteType.PurchaseReturn);
-            if (!await EntryNoteTypeNull.AnyAsync()) return;
 
             // Each such note gets its type from whether a vendor is set. Notes without a vendor
             // become WithoutPO, and notes with one become ByVendor.

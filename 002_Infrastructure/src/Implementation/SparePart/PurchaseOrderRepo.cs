@@ -22,6 +22,11 @@ namespace Infrastructure.Implementation.SparePart
         }
 
         /// <summary>
+        /// Entry note lines whose note is not deleted: the only ones that count as received.
+        /// </summary>
+        private IQueryable<EntryNoteLines> LiveEntryLines => _context.EntryNoteLines.Where(e => !e.Header.IsDeleted);
+
+        /// <summary>
         /// The highest existing number plus one, or 1 when there are no orders.
         /// </summary>
         public async Task<long> GetNewNo()
@@ -52,9 +57,9 @@ namespace Infrastructure.Implementation.SparePart
                 .WhereIf(Filter.SparePartID != Guid.Empty, x => x.SparePartID == Filter.SparePartID)
                 .WhereIf(Filter.OrderNo != 0, x => x.Header.No == Filter.OrderNo)
                 .WhereIf(Filter.Execution == PurchaseOrderExecution.Complete,
-                    x => _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID && !e.Header.IsDeleted).Sum(e => e.Count) >= x.Count)
+                    x => LiveEntryLines.Where(e => e.PurchaseOrderLineID == x.ID).Sum(e => e.Count) >= x.Count)
                 .WhereIf(Filter.Execution == PurchaseOrderExecution.Incomplete,
-                    x => _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID && !e.Header.IsDeleted).Sum(e => e.Count) < x.Count);
+                    x => LiveEntryLines.Where(e => e.PurchaseOrderLineID == x.ID).Sum(e => e.Count) < x.Count);
         }
 
         public async Task<List<PurchaseOrderListDTO>> GetListToEdit(EditPurchaseOrderFilter Filter)
@@ -95,7 +100,7 @@ namespace Infrastructure.Implementation.SparePart
                 .WhereIf(Filter.ToDate != null, x => x.Header.Date.Date <= Filter.ToDate.Value.Date)
                 .WhereIf(Filter.Status >= 0, x => (int)x.Status == Filter.Status)
                 .WhereIf(Filter.VendorID != Guid.Empty, x => x.VendorID == Filter.VendorID)
-                .Select(x => new { Line = x, Exexcuted = _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID && !e.Header.IsDeleted).Sum(e => e.Count) })
+                .Select(x => new { Line = x, Exexcuted = LiveEntryLines.Where(e => e.PurchaseOrderLineID == x.ID).Sum(e => e.Count) })
                 .Where(x => x.Exexcuted < x.Line.Count)
                 .OrderBy(x => x.Line.Header.Date).ThenBy(x => x.Line.Header.No)
                 .Select(x => new PurchaseOrderPostListDTO
@@ -130,7 +135,7 @@ namespace Infrastructure.Implementation.SparePart
         {
             return await _context.PurchaseOrderLines
                 .Where(x => x.SparePartID == SparePartID && x.VendorID == VendorID && x.Status == PurchaseOrderStatus.Approve)
-                .Select(x => new { Line = x, Received = _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID && !e.Header.IsDeleted).Sum(e => e.Count) })
+                .Select(x => new { Line = x, Received = LiveEntryLines.Where(e => e.PurchaseOrderLineID == x.ID).Sum(e => e.Count) })
                 .Where(x => x.Received < x.Line.Count)
                 .OrderBy(x => x.Line.Header.Date).ThenBy(x => x.Line.Header.No)
                 .Select(x => new PurchaseOrderLineData
@@ -160,8 +165,8 @@ namespace Infrastructure.Implementation.SparePart
                     continue;
                 }
 
-                var received = await _context.EntryNoteLines
-                    .Where(x => x.PurchaseOrderLineID == line.ID && x.HeaderID != EntryNoteID && !x.Header.IsDeleted)
+                var received = await LiveEntryLines
+                    .Where(x => x.PurchaseOrderLineID == line.ID && x.HeaderID != EntryNoteID)
                     .SumAsync(x => x.Count);
                 if (received + item.Sum(x => x.Count) > line.Count)
                     result.Add(new CheckPurchaseOrderResultDTO
@@ -294,7 +299,7 @@ namespace Infrastructure.Implementation.SparePart
                 {
                     x.ID,
                     SparePartName = x.SparePart.No + " - " + x.SparePart.Name,
-                    Received = _context.EntryNoteLines.Where(e => e.PurchaseOrderLineID == x.ID && !e.Header.IsDeleted).Sum(e => e.Count)
+                    Received = LiveEntryLines.Where(e => e.PurchaseOrderLineID == x.ID).Sum(e => e.Count)
                 })
                 .Where(x => x.Received > 0)
                 .ToListAsync();
