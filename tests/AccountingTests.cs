@@ -67,6 +67,12 @@ public class AccountingTests : IClassFixture<DbFixture>
         await Assert.ThrowsAsync<InvalidOperationException>(() => accounts.UpdateAccount(child.ID, new Account { Name = "Child A3", No = 98001, ParentAccountId = root.ID, RowVersion = stale }));
         db.ChangeTracker.Clear();
 
+        // Moving an account under another parent relevels its children too.
+        var branch = await accounts.CreateAccount(new Account { Name = "Branch A", No = 981, Type = AccountType.Asset, FinalAccountType = FinalAccountType.Main });
+        var leaf = await accounts.CreateAccount(new Account { Name = "Leaf A", No = 98101, ParentAccountId = branch.ID, Type = AccountType.Asset, FinalAccountType = FinalAccountType.Main });
+        await accounts.UpdateAccount(branch.ID, new Account { Name = "Branch A", No = 98002, ParentAccountId = root.ID, FinalAccountType = FinalAccountType.Main });
+        Assert.Equal(3, (await db.Accounts.AsNoTracking().SingleAsync(a => a.ID == leaf.ID)).Level);
+
         var other = await NewAccount(db, "Other A", AccountType.Equity, FinalAccountType.Main);
         await journal.CreateEntry(Entry(new DateTime(2038, 1, 1), "used", (child, 5, 0), (other, 0, 5)));
         await Assert.ThrowsAsync<InvalidOperationException>(() => accounts.DeleteAccount(root.ID));

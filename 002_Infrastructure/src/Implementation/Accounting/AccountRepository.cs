@@ -138,7 +138,7 @@ namespace Infrastructure.Implementation.Accounting
                 existing.Name = account.Name;
 
                 // Level is recomputed only when the parent changes; descendants of the moved
-                // account keep their old levels.
+                // account are relevelled along with it.
                 if (existing.ParentAccountId != account.ParentAccountId)
                 {
                     existing.ParentAccountId = account.ParentAccountId;
@@ -152,6 +152,19 @@ namespace Infrastructure.Implementation.Accounting
                     else
                     {
                         existing.Level = 1;
+                    }
+
+                    var pending = new Queue<Account>();
+                    pending.Enqueue(existing);
+                    while (pending.Count > 0)
+                    {
+                        var current = pending.Dequeue();
+                        var children = await _context.Accounts.Where(a => a.ParentAccountId == current.ID).ToListAsync();
+                        foreach (var child in children)
+                        {
+                            child.Level = current.Level + 1;
+                            pending.Enqueue(child);
+                        }
                     }
                 }
 
