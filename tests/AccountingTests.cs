@@ -238,6 +238,10 @@ public class AccountingTests : IClassFixture<DbFixture>
         Assert.Equal(-300, await Balance(db, customer));
 
         var loaded = await checks.GetCheckByIdAsync(cheque.ID);
+        // Collecting straight from Received would skip the under-collection entry: refused.
+        await Assert.ThrowsAsync<InvalidOperationException>(() => checks.UpdateCheckStatusAsync(new UpdateCheckStatusDto
+            { CheckId = cheque.ID, NewStatus = CheckStatus.Collected, ActionDate = new DateTime(2034, 1, 5), BankAccountId = bank.ID }));
+        db.ChangeTracker.Clear();
         await checks.UpdateCheckStatusAsync(new UpdateCheckStatusDto { CheckId = cheque.ID, NewStatus = CheckStatus.UnderCollection, ActionDate = new DateTime(2034, 1, 10), RowVersion = loaded.RowVersion });
         await checks.UpdateCheckStatusAsync(new UpdateCheckStatusDto { CheckId = cheque.ID, NewStatus = CheckStatus.Collected, ActionDate = new DateTime(2034, 2, 1), BankAccountId = bank.ID });
         Assert.Equal(300, await Balance(db, bank));

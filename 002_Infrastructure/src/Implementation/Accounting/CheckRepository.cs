@@ -423,7 +423,12 @@ namespace Infrastructure.Implementation.Accounting
                 }
             }
 
-            // A status pair that matches no branch leaves Lines empty, so nothing is posted.
+            // A change to a status that the branches post for, from a status that none of them
+            // starts from, is rejected, so no posting is skipped. Other changes post nothing.
+            if (entry.Lines.Count == 0 && oldStatus != newStatus && newStatus is CheckStatus.UnderCollection
+                or CheckStatus.Collected or CheckStatus.Returned or CheckStatus.Endorsed or CheckStatus.Settled)
+                throw new InvalidOperationException($"لا يمكن تغيير حالة الشيك من {oldStatus} إلى {newStatus}");
+
             if (entry.Lines.Count >= 2)
                 await _journalRepository.CreateEntry(entry);
         }
