@@ -52,5 +52,5 @@ public class Account : BaseEntity
     [NotMapped] public string Path { get; set; }
     [NotMapped] public Guid? ParentId { get; set; }
     [NotMapped] public Guid? CurrencyID { get; set; }
-    [NotMapped] public bool? IsTree { get; set; }
+    [NotMapped] public bool IsTree { get; set; }
 }

@@ -104,18 +104,18 @@ namespace Infrastructure.Implementation.Accounting
                         }
                     }
 
-                    // The cutoff is only null when the page came back empty. This path requires
-                    // FromDate; a null FromDate throws here.
+                    // The cutoff is only null when the page came back empty. Without FromDate,
+                    // every line counts toward the opening.
                     if (openingEndDate == null)
                     {
                         // Fallback: opening = simple sum(debit) − sum(credit) of all prior lines
                         openingBalance = await ApplyCommonFilters(
                             _context.JournalEntryLine.AsQueryable(), filter)
-                            .Where(l => l.DateTime < filter.FromDate!.Value)
+                            .Where(l => filter.FromDate == null || l.DateTime < filter.FromDate)
                             .SumAsync(l => l.Debit) -
                         await ApplyCommonFilters(
                             _context.JournalEntryLine.AsQueryable(), filter)
-                            .Where(l => l.DateTime < filter.FromDate!.Value)
+                            .Where(l => filter.FromDate == null || l.DateTime < filter.FromDate)
                             .SumAsync(l => l.Credit);
                     }
                     else
@@ -213,9 +213,8 @@ namespace Infrastructure.Implementation.Accounting
                         // inclusive upper bound.
                         toDateTimeAsDateTime = await
                            ApplyPagination(
-                               ApplySorting(tempQuery, filter)
-                               .Skip((filter.Page - 1) * (filter.PageSize))
-                               .Take(1), filter)
+                               ApplySorting(tempQuery, filter), filter)
+                               .Take(1)
                                .Select(l => l.DateTime)
                            .FirstOrDefaultAsync();
                         toDateTimeAsDateTime = toDateTimeAsDateTime.AddSeconds(-1);
@@ -351,8 +350,9 @@ namespace Infrastructure.Implementation.Accounting
                 }
                 );
 
-            // RemainingBalance is the same on every row: the net of the whole page. For example,
-            // entries (100, 0) and (0, 30) give 70 on both rows.
+            // RemainingBalance is the same on every row: the opening balance plus the net of the
+            // whole page. For example, with no opening, entries (100, 0) and (0, 30) give 70 on
+            // both rows.
             var groupedResult = openBalanceGrouped.Select(kv =>
             {
                 // Detail lines are never filled in on this path.
@@ -364,7 +364,7 @@ namespace Infrastructure.Implementation.Accounting
                     Debit = kv.Open,
                     Credit = kv.Close,
                     AccountingBalance = filter.AccountingBalance,
-                    RemainingBalance = openBalanceGrouped.Sum(g => g.Open - g.Close),
+                    RemainingBalance = openingBalance + openBalanceGrouped.Sum(g => g.Open - g.Close),
                     IsPaid = kv.IsPaid,
                     Date = kv.Date,
                     OpenOrClose = filter.AccountingBalance == AccountingBalance.مدين_موجب_دائن_سالب ? (kv.Open > kv.Close ? OpenOrClose.مدينة : OpenOrClose.دائنة) : (kv.Open > kv.Close ? OpenOrClose.دائنة : OpenOrClose.مدينة),
@@ -659,7 +659,7 @@ namespace Infrastructure.Implementation.Accounting
                 .ToListAsync();
 
             // Lines are grouped by the opposite account and its category. Only lines whose own
-            // account has IsTree null add amounts; the others still create a group, but with 0
+            // account has IsTree false add amounts; the others still create a group, but with 0
             // debit and 0 credit.
             var grouped = lines
                 .Where(l => l.OppositeAccount.CashFlowCategory != null)
@@ -674,8 +674,8 @@ namespace Infrastructure.Implementation.Accounting
                     Category = g.Key.CashFlowCategory!.Value,
                     g.Key.AccountId,
                     g.Key.AccountName,
-                    Debit = g.Where(l => l.Account.IsTree==null).Sum(l => l.Debit),
-                    Credit = g.Where(l => l.Account.IsTree == null).Sum(l => l.Credit)
+                    Debit = g.Where(l => !l.Account.IsTree).Sum(l => l.Debit),
+                    Credit = g.Where(l => !l.Account.IsTree).Sum(l => l.Credit)
                 })
                 .ToList();
 
