@@ -376,10 +376,12 @@ public class AccountingTests : IClassFixture<DbFixture>
         await journal.CreateEntry(Entry(new DateTime(2040, 1, 2), "capital", (cash, 1000, 0), (capital, 0, 1000)));
         await journal.CreateEntry(Entry(new DateTime(2040, 2, 2), "sale", (cash, 300, 0), (sales, 0, 300)));
         await journal.CreateEntry(Entry(new DateTime(2040, 3, 2), "machine", (machine, 400, 0), (cash, 0, 400)));
+        // Cash offset by two accounts is shared between them.
+        await journal.CreateEntry(Entry(new DateTime(2040, 4, 2), "mixed", (cash, 200, 0), (sales, 0, 150), (capital, 0, 50)));
 
         var flow = await reports.GetCashFlowStatement(new DateTime(2040, 1, 1), new DateTime(2040, 12, 31));
-        Assert.Equal((300m, -400m, 1000m), (flow.CashFromOperations, flow.NetCashFromInvesting, flow.NetCashFromFinancing));
-        Assert.Equal((50m, 900m, 950m), (flow.CashAtBeginning, flow.NetChangeInCash, flow.CashAtEnd));
+        Assert.Equal((450m, -400m, 1050m), (flow.CashFromOperations, flow.NetCashFromInvesting, flow.NetCashFromFinancing));
+        Assert.Equal((50m, 1100m, 1150m), (flow.CashAtBeginning, flow.NetChangeInCash, flow.CashAtEnd));
         Assert.Equal("Machine F", flow.InvestingActivities.Single().AccountName);
     }
 }

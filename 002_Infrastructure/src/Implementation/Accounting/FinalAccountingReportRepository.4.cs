@@ -61,6 +61,8 @@ namespace Infrastructure.Implementation.Accounting
                 var others     = gl.Header.Lines
                     .Where(o => !cashAccounts.Contains(o.AccountId))
                     .ToList();
+                // The cash amount is shared across the offsetting lines in proportion to their net amounts.
+                decimal totalOther = others.Sum(o => o.Credit - o.Debit);
                 foreach (var o in others)
                 {
                     // 按对方科目类型归类
@@ -89,7 +91,7 @@ namespace Infrastructure.Implementation.Accounting
                     {
                         AccountNo = o.Account.No,
                         AccountName = o.Account.Name ?? "Unknown",
-                        NetCash = isCashIn ? amount : -amount
+                        NetCash = totalOther == 0 ? 0 : (isCashIn ? amount : -amount) * (o.Credit - o.Debit) / totalOther
                     };
                     // A NetCash of zero lands in CashOut as zero.
                     if (line.NetCash > 0) line.CashIn = line.NetCash; else line.CashOut = -line.NetCash;
@@ -97,10 +99,6 @@ namespace Infrastructure.Implementation.Accounting
                     if (activity == "Investing")       dto.InvestingActivities.Add(line);
                     else if (activity == "Financing")  dto.FinancingActivities.Add(line);
                     else                               dto.OperatingActivities.Add(line);
-                    // Only the first non-cash line of the entry takes the whole cash amount, and
-                    // the loop stops there. Other offsetting lines in the same entry are never
-                    // classified.
-                    break; // 按"主流程"摊派
                 }
             }
 
