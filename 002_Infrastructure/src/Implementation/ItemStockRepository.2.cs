@@ -94,7 +94,7 @@ namespace Infrastructure.Implementation
                 TotalQuantity = item.StockQuantity,
                 TotalCount = item.StockCount,
                 Price = Math.Round(prices.GetValueOrDefault(item.ItemID, 0) ?? 0, 2),
-                TotalAmount = 0m
+                TotalAmount = Math.Round(item.StockQuantity * (prices.GetValueOrDefault(item.ItemID, 0) ?? 0), 2)
             })
              .Where(x =>
                 status == 3 ||
@@ -104,7 +104,7 @@ namespace Infrastructure.Implementation
             .OrderBy(x => x.No)
             .ToList();
 
-            // Every list row sets TotalAmount to 0m, so the grouped TotalAmount here is always 0.
+            // The grouped TotalAmount is the sum of the list rows' amounts.
             var grouped = dtos
                 .GroupBy(x => new { x.ItemCategoryID, x.CategoryName })
                 .Select(x => new ItemStockGropingDTO
@@ -300,10 +300,10 @@ namespace Infrastructure.Implementation
                 })
                 
                 ;
-            // Only outgoing movements (IsIn false) are taken here. They are not filtered by
-            // warehouse.
+            // Only outgoing movements (IsIn false) of the requested warehouse are taken here.
             var step2 = _context.VItemStockMovementRatio.AsNoTracking()
-             .Where(v => v.ItemID != null
+             .Where(v => v.WarehouseID == WarehouseID
+             && v.ItemID != null
              && Math.Abs(v.Qty) > 0
                 && v.IsIn == false
                  )
