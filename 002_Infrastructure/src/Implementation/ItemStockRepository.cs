@@ -601,6 +601,7 @@ namespace Infrastructure.Implementation
                 readyGoodsQuery = readyGoodsQuery.Where(x => x.Item.CategoryID == filter.ItemCategoryID);
             }
            
+            var categoryNames = await GetCategoryFullNames();
             var Select = readyGoodsQuery.AsNoTracking().Select(x => new ItemStockDto
             {
                 ItemID = x.ItemID,
@@ -619,7 +620,7 @@ namespace Infrastructure.Implementation
                 ToQuantity = filter.ToQuantity,
                 ExpireDate = x.ExpireDate,
                 ToUnit = filter.ToUnitType == Utilities.UnitType.Second ? x.ItemCard.Unit.Name : x.ItemCard.Unit.Name2,
-                ItemCategoryName = GetCategoryFullName(x.Item.CategoryID),
+                ItemCategoryName = GetCategoryFullName(categoryNames, x.Item.CategoryID),
             }).OrderByDescending(x => x.Quantity);
             var _items = await Select.ToListAsync();
 
@@ -668,7 +669,8 @@ namespace Infrastructure.Implementation
                 UnitName2 = x.ItemCard.Unit.Name,
                 ToCount = (filter.ToCount == 0 || x.ItemCard.Unit.Name == x.ItemCard.Unit.Name2) ? 0 : x.Item.UnitFactor,
                 ToUnit = filter.ToUnitType == Utilities.UnitType.Second ? x.ItemCard.Unit.Name : x.ItemCard.Unit.Name2,
-                ItemCategoryName = GetCategoryFullName(x.Item.CategoryID),
+                ItemCategoryName = GetCategoryFullName(categoryNames, x.Item.CategoryID),
+                MainItemAddingID = x.MainItemAddingID,
             });
             var Q2 = await QQ.ToListAsync();
             foreach (var item in Q2)
@@ -724,7 +726,7 @@ namespace Infrastructure.Implementation
                 UnitName2 = x.ItemCard.Unit.Name,
                 ToCount = (filter.ToCount == 0 || x.ItemCard.Unit.Name == x.ItemCard.Unit.Name2) ? 0 : x.Item.UnitFactor,
                 ToUnit = filter.ToUnitType == Utilities.UnitType.Second ? x.ItemCard.Unit.Name : x.ItemCard.Unit.Name2,
-                ItemCategoryName = GetCategoryFullName(x.Item.CategoryID),
+                ItemCategoryName = GetCategoryFullName(categoryNames, x.Item.CategoryID),
                 TypeReceived = GetTypeName(x.MainType),
             }).ToListAsync();
             // Step 2: Materialize grouped data
@@ -734,7 +736,7 @@ namespace Infrastructure.Implementation
                 .ToListAsync();
             // Step 4: Extract all AddingCardNumber & OperatingNO pairs
             var groupedPairs = await newQuery.GroupBy(x => new { x.AddingCardNumber, x.OperatingNO }
-                            ).Select(x => new
+                            ).Where(x => x.Key.AddingCardNumber != null).Select(x => new
                             {
                                 AddingCardNumber = (long)x.Key.AddingCardNumber,
                                 OperatingNO = x.Key.OperatingNO ?? 0,
@@ -745,13 +747,14 @@ namespace Infrastructure.Implementation
                 .Select(x => (x.AddingCardNumber, x.OperatingNO))
             );
             var relevantStocks = await _context.ItemStock
-            .Where(x => x.AddingCardNumber != null
+            .Where(x => x.WarehouseID == filter.WarehouseID && x.AddingCardNumber != null
                         && x.AddingCardNumber <= filter.FromPage)
                         .ToListAsync();
 
             // Step 6: Filter in memory
 
             var filteredGrouped = relevantStocks
+                .Where(x => lookupGrouped.Contains((x.AddingCardNumber.Value, x.OperatingNO ?? 0)))
                 .Select(x => new ItemStockDto
                 {
                     ItemID = x.ItemID,
@@ -771,8 +774,9 @@ namespace Infrastructure.Implementation
                     UnitName2 = x.ItemCard.Unit.Name,
                     ToCount = (filter.ToCount == 0 || x.ItemCard.Unit.Name == x.ItemCard.Unit.Name2)? 0 : x.Item.UnitFactor,
                     ToUnit = filter.ToUnitType == Utilities.UnitType.Second ? x.ItemCard.Unit.Name : x.ItemCard.Unit.Name2,
-                    ItemCategoryName = GetCategoryFullName(x.Item.CategoryID),
+                    ItemCategoryName = GetCategoryFullName(categoryNames, x.Item.CategoryID),
                     TypeReceived = GetTypeName(x.MainType),
+                    MainItemAddingID = x.MainItemAddingID,
                 }
                 ).ToList();
             foreach (var item in filteredGrouped)
@@ -833,7 +837,7 @@ namespace Infrastructure.Implementation
         /// <summary>
         /// This maps item type to a display label. Types not listed get an empty string.
         /// </summary>
-        private string GetTypeName(ItemType type)
+        private static string GetTypeName(ItemType type)
         {
             switch (type)
             {
@@ -1074,30 +1078,27 @@ namespace Infrastructure.Implementation
         }
 
 
-        /// <summary>
-        /// This loads every category on each call, then walks parent links up to the root. Names
-        /// are joined root first. Example: "Materials" as parent of "Yarn" gives "Materials/Yarn".
-        /// </summary>
-        private string GetCategoryFullName(Guid? categoryId)
+        private async Task<Dictionary<Guid, string>> GetCategoryFullNames()
         {
-            var categories = _context.ItemCategory.AsNoTracking().ToList();
-            var categoryLookup = categories.ToDictionary(c => c.ID);
-
-            // A null or unknown category gives an empty string. The walk stops at the first parent
-            // that is null or not found.
-            if (categoryId == null || !categoryLookup.ContainsKey(categoryId.Value))
-                return string.Empty;
-
-            var nameBuilder = new List<string>();
-            Guid? currentId = categoryId;
-
-            while (currentId.HasValue && categoryLookup.TryGetValue(currentId.Value, out var category))
+            var categoryLookup = (await _context.ItemCategory.AsNoTracking().ToListAsync()).ToDictionary(c => c.ID);
+            var result = new Dictionary<Guid, string>();
+            foreach (var id in categoryLookup.Keys)
             {
-                nameBuilder.Insert(0, category.Name);
-                currentId = category.ParentID;
+                var nameBuilder = new List<string>();
+                Guid? currentId = id;
+                while (currentId.HasValue && categoryLookup.TryGetValue(currentId.Value, out var category))
+                {
+                    nameBuilder.Insert(0, category.Name);
+                    currentId = category.ParentID;
+                }
+                result[id] = string.Join("/", nameBuilder);
             }
+            return result;
+        }
 
-            return string.Join("/", nameBuilder);
+        private static string GetCategoryFullName(Dictionary<Guid, string> categoryNames, Guid? categoryId)
+        {
+            return categoryId.HasValue && categoryNames.TryGetValue(categoryId.Value, out var name) ? name : string.Empty;
         }
     }
 }
