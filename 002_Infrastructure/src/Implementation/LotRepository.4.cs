@@ -128,7 +128,7 @@ namespace Infrastructure.Implementation
             var Quantity_to_gram = (await ItemBalance.FirstOrDefaultAsync())?.Quantity_to_grams ?? 1;
             // 2. Fetch Balances for this Lot (from main stock view)
             var stockBalance = _context.View_StockBalance_LotMovement_MaterialWithNoLot.AsQueryable();
-            var processingBalance = _context.View_StockBalance_LotMovement_ProcessingQuantityByLot.AsQueryable();
+            var processingBalance = _context.View_StockBalance_LotMovement_ProcessingQuantityByLot.Where(x => x.LotID == LotID);
             // Grouping on a constant folds all rows into one group so the three sums come from a
             // single query; an empty view yields no group, and the totals then fall back to 0
             // through the null checks below.

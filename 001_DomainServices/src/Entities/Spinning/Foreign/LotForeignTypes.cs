@@ -134,6 +134,7 @@ namespace DomainServices.Entities.Spinning
     [NotMapped]
     public class View_StockBalance_LotMovement_ProcessingQuantityByLot : View_StockBalance_LotMovement_MaterialWithNoLot
     {
+        public Guid LotID { get; set; }
         public decimal QuantityProcessing { get; set; }
     }
 
