@@ -295,6 +295,7 @@ namespace Infrastructure.Implementation
                 .Where(x => x.LotId == LotID).ToListAsync();
 
             var lotDaillyBalances = await _context.Lot_Daily_Balance
+                .Include(x => x.Item)
                 .Where(x => x.LotId == LotID).ToListAsync();
 
             // lot is dereferenced without a null check, so an unknown LotID throws here rather
@@ -305,7 +306,8 @@ namespace Infrastructure.Implementation
             // Input comes from the stored daily balances only when the lot is marked
             // input-balanced and has at least one Input transaction; otherwise it is rebuilt from
             // the raw Input transactions.
-            var input = isInputBalanced ? LotReportSubDetails(lotDaillyBalances, LotDailyType.Balance) :
+            var input = isInputBalanced ? LotReportSubDetails(lotDaillyBalances
+                .Where(x => x.TransactionType != LotDailyBalanceType.Output), LotDailyType.Balance) :
                 LotReportSubDetails(lotDaillyTransactions.Where(x => x.TransactionType == LotDaillyTransactionType.Input).ToList(),
                 LotDailyType.Transaction);
 
@@ -437,7 +439,7 @@ namespace Infrastructure.Implementation
                 // للاقطان التالفة
                 var offalProductionCotton = await _context.RaisingDeliveryNotePerFactory
                     .Include(x => x.Item)
-                    .Where(x => x.LotId == LotID && !x.IsDeleted && !x.IsReturned
+                    .Where(x => x.LotId == LotID && !x.IsDeleted && !x.IsReturned && x.IsCotton
                     && x.ItemOtherName!.Where(x => x.ItemOtherType == enuOtherItemType.End_Production_Offal).Any())
                      .GroupBy(_ => new { _.itemOtherID, _.ItemOtherName![0].Barcode })
                     .Select(x => new ItemLoyReportDto
