@@ -110,9 +110,14 @@ public class SparePartsTests : IClassFixture<DbFixture>
         Assert.Equal((D.AddDays(2), 15m), (last.Date, last.Price));
         Assert.Equal(13m, sp.GetRequiredService<ISparePartRepository>().GetLastPriceSparePart(d.P1.ID));
 
+        // Renumbering closes gaps and keeps the notes in date order.
+        Assert.True(await notes.AddAsync(new EntryNote { ID = Guid.Parse("ffffffff-ffff-ffff-ffff-ffffffffffff"), No = 99, Date = D.AddDays(-30),
+            Type = EntryNoteType.EntryNote, WarehouseID = d.Wh.ID, VendorID = d.Vendor.ID, CurrencyID = d.Currency.ID, CurrencyEqual = 1, ExchangeRate = 1 }));
         await notes.ReNumberEntryNote();
         var nos = (await notes.GetIDsList(EntryNoteType.EntryNote)).Select(x => x.No).ToList();
         Assert.Equal(Enumerable.Range(1, nos.Count).Select(x => (long)x), nos);
+        var dates = await sp.GetRequiredService<AppDbContext>().EntryNotes.Where(x => x.Type == EntryNoteType.EntryNote).OrderBy(x => x.No).Select(x => x.Date).ToListAsync();
+        Assert.Equal(dates.Order(), dates);
     }
 
     [Fact]

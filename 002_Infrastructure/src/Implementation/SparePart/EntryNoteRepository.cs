@@ -268,14 +268,14 @@ namespace Infrastructure.Implementation.SparePart
         }
     
         /// <summary>
-        /// Only ordinary entry notes are renumbered, 1 upward by ID order; since IDs are Guids this
-        /// order is not creation order, so existing numbers can change freely.
+        /// Only ordinary entry notes are renumbered, 1 upward by date, keeping the existing number
+        /// order within a date.
         /// </summary>
         public async Task ReNumberEntryNote()
         {
             // All matching notes are loaded and tracked at once, so memory grows with the number
             // of notes.
-            var data = await GetQueryable().Where(x=>x.Type == EntryNoteType.SparePartEntryNote).OrderBy(x => x.ID).ToListAsync();
+            var data = await GetQueryable().Where(x=>x.Type == EntryNoteType.SparePartEntryNote).OrderBy(x => x.Date).ThenBy(x => x.No).ThenBy(x => x.ID).ToListAsync();
             for (int i = 0; i < data.Count(); i++)
             {
                 data[i].No = i + 1;
