@@ -278,6 +278,10 @@ public class SparePartsTests : IClassFixture<DbFixture>
         var exits = sp.GetRequiredService<IExitNoteRepository>();
         var consumption = await exits.ConsumptionReport(new ConsumptionReportFilter { CtegroyID = d.Cat.ID, FromDate = D, ToDate = D.AddDays(5) });
         Assert.Equal(new[] { (34m, 1m), (34m, 1m) }, consumption.Select(x => (x.Total, x.PercentageTotalSparePartsSpent.Value)));
+        // Parts issued at no cost have no share instead of failing the report.
+        await d.Exit(sp, d.Wh, D.AddDays(10), d.Out(d.P1, 1));
+        var free = await exits.ConsumptionReport(new ConsumptionReportFilter { CtegroyID = d.Cat.ID, FromDate = D.AddDays(10), ToDate = D.AddDays(10) });
+        Assert.All(free, x => Assert.Equal((0m, 0m), (x.Total, x.PercentageTotalSparePartsSpent.Value)));
         var machine = await exits.MachineConsumption(new MachineConsumptionFilter { MachineID = d.Machine.ID, FromDate = D, ToDate = D.AddDays(5) });
         Assert.Equal(new[] { 3m, 2m }, machine.Select(x => x.ExitCount).OrderDescending());
         var most = await exits.MostConsumedReport(new MostConsumedFilter { CategoryID = d.Cat.ID, FromDate = D, ToDate = D.AddDays(5), TopCount = 1 });

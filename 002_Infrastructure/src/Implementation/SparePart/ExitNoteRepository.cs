@@ -212,10 +212,9 @@ public class ExitNoteRepository : InvoiceBaseRepo<ExitNote>, IExitNoteRepository
                 // List updates the object later added to Result.
                 var IndexOfItem = List.IndexOf(InsideItem);
                 // Shares are fractions rounded to 6 places, not percentages: a machine total of
-                // 250 in a section total of 1000 gives 0.25. A section whose totals sum to zero
-                // throws DivideByZeroException.
-                List[IndexOfItem].PercentOfSection = Math.Round(InsideItem.Total / TotalSection, 6);
-                List[IndexOfItem].PercentageTotalSparePartsSpent = Math.Round(InsideItem.Total / TotalAll,6);
+                // 250 in a section total of 1000 gives 0.25. A zero denominator gives a share of 0.
+                List[IndexOfItem].PercentOfSection = TotalSection == 0 ? 0 : Math.Round(InsideItem.Total / TotalSection, 6);
+                List[IndexOfItem].PercentageTotalSparePartsSpent = TotalAll == 0 ? 0 : Math.Round(InsideItem.Total / TotalAll,6);
             }
 
             Result.AddRange(item);
@@ -227,7 +226,7 @@ public class ExitNoteRepository : InvoiceBaseRepo<ExitNote>, IExitNoteRepository
                 SectionID = item.Key.SectionID,
                 SectionName = "إجمالي قسم " + item.Key.SectionName + " ",
                 Total = TotalSection,
-                PercentageTotalSparePartsSpent = Math.Round(TotalSection / TotalAll, 6)
+                PercentageTotalSparePartsSpent = TotalAll == 0 ? 0 : Math.Round(TotalSection / TotalAll, 6)
             });  
         }
 
