@@ -109,15 +109,25 @@ namespace Infrastructure.Implementation.SparePart
 
             foreach (var line in Lines)
             {
-                // A lookup runs for each line, and an untracked match is loaded again each time,
-                // so two lines of one part that has no stock row yet stage two separate new rows.
-                var stock = await _context.SparePartStock
+                // Rows already staged by earlier lines are reused before the database is queried,
+                // so lines of one part, date and warehouse share a single stock row.
+                var pending = newStocks.FirstOrDefault(x => x.SparePartID == line.SparePartID && x.ProductionDate == line.ProductionDate && x.WarehouseID == WarehouseID);
+                if (pending != null)
+                {
+                    pending.Count += IsMinus ? -line.Count : line.Count;
+                    continue;
+                }
+                var stock = stockUpdates.FirstOrDefault(x => x.SparePartID == line.SparePartID && x.ProductionDate == line.ProductionDate && x.WarehouseID == WarehouseID)
+                    ?? await _context.SparePartStock
                     .FirstOrDefaultAsync(x => x.SparePartID == line.SparePartID && x.ProductionDate == line.ProductionDate && x.WarehouseID == WarehouseID);
                 if (stock != null)
                 {
                     // Nothing stops the count from going below zero when subtracting.
                     stock.Count += IsMinus ? -line.Count : line.Count;
-                    stockUpdates.Add(stock);
+                    if (!stockUpdates.Contains(stock))
+                    {
+                        stockUpdates.Add(stock);
+                    }
                 }
                 else if (!IsMinus)
                 {
