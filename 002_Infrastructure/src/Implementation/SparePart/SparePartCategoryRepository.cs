@@ -110,6 +110,7 @@ namespace Infrastructure.Implementation.SparePart
                     {
                         child.No = ChildNo++;
                         await RenumberForAllSparePart(child.ID, child.No);
+                        await RenumberSubCategories(child);
 
                     }
                     ChildNo = 1;
@@ -120,6 +121,28 @@ namespace Infrastructure.Implementation.SparePart
             }
             catch (Exception)
             {
+            }
+        }
+        private async Task RenumberSubCategories(SparePartCategory parent)
+        {
+            var Children = await _context.SparePartCategory.Where(x => x.ParentID == parent.ID).OrderBy(x => x.No).ToListAsync();
+            var Zeros = "";
+            switch (parent.Level)
+            {
+                case 0:
+                case 1:
+                    Zeros = "01";
+                    break;
+                case 2:
+                    Zeros = "001";
+                    break;
+            }
+            var ChildNo = long.Parse($"{parent.No}{Zeros}");
+            foreach (var child in Children)
+            {
+                child.No = ChildNo++;
+                await RenumberForAllSparePart(child.ID, child.No);
+                await RenumberSubCategories(child);
             }
         }
         public async Task RenumberForAllSparePart(Guid CategoryID, long CategoryNO)
