@@ -434,6 +434,7 @@ public class SparePartsFifoTests : IClassFixture<DbFixture>
 
         var list = await fifo.GetSparePartItemStock(d.Wh.ID, d.Cat.ID, "", 0);
         Assert.Equal(new[] { (7m, 78m), (2m, 10m) }, list.Select(x => (x.TotalCount, x.TotalAmount.Value)));
+        Assert.Equal(new[] { d.P1.ID, d.P2.ID }, (await fifo.GetSparePartItemStock(d.Wh2.ID, d.Cat.ID, "", (int)DataStatusFilter.Zero)).Select(x => x.SparePartID));
         Assert.Equal(7m, await sp.GetRequiredService<ISparePartStockRepository>().GetStockCount(d.P1.ID));
 
         var exit = await d.Exit(sp, d.Wh, D.AddDays(2), d.Out(d.P1, 5));
@@ -459,13 +460,18 @@ public class SparePartsFifoTests : IClassFixture<DbFixture>
         await d.Entry(sp, d.Wh, D, EntryNoteType.EntryNote, SpData.In(d.P1, 2, 10), SpData.In(d.P2, 4, 1));
         await d.Entry(sp, d.Wh, D.AddDays(1), EntryNoteType.EntryNote, SpData.In(d.P1, 2, 20));
         var exit = await d.Exit(sp, d.Wh, D.AddDays(2), d.Out(d.P1, 3));
+        // A transfer on out of the warehouse that an earlier transfer filled.
+        var db = sp.GetRequiredService<AppDbContext>();
+        db.AddRange(new[] { (d.Wh, d.Wh2, 3m, 1), (d.Wh2, d.Wh, 1m, 2) }.Select(t => new TransparentInvoiceSparePart { No = t.Item4, Date = D.AddDays(t.Item4), WarehouseFromID = t.Item1.ID, WarehouseToID = t.Item2.ID,
+            CurrencyID = d.Currency.ID, CurrencyEqual = 1, Lines = new List<TransparentInvoiceLineSparePart> { new() { SparePartID = d.P2.ID, Count = t.Item3, Price = 1, Total = t.Item3 } } }));
+        await db.SaveChangesAsync();
 
         await sp.GetRequiredService<ISparePartStockFifoRepository<SP_InvoiceLineBase>>().InsertOldData();
 
-        var db = sp.GetRequiredService<AppDbContext>();
         var line = await db.ExitNoteLines.AsNoTracking().SingleAsync(x => x.HeaderID == exit.ID);
         Assert.Equal((40m, 13.33m), (line.CostTotal, line.CostPrice));
         Assert.Equal(new[] { (d.P1.ID, 1m), (d.P2.ID, 4m) },
             (await sp.GetRequiredService<ISparePartStockRepository>().GetSparePartItemStock(d.Wh.ID, d.Cat.ID, "", 0)).Select(x => (x.SparePartID, x.TotalCount)));
+        Assert.Equal(2m, (await sp.GetRequiredService<ISparePartStockFifoRepository<ExitNoteLines>>().GetSparePartItemStock(d.Wh2.ID, d.Cat.ID, "", 0)).Single(x => x.SparePartID == d.P2.ID).TotalCount);
     }
 }

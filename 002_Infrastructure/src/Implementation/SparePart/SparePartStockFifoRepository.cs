@@ -76,20 +76,17 @@ namespace Infrastructure.Implementation.SparePart
                 .OrderBy(x => x.Date)
                 .ToListAsync();
 
-            // Every transfer is deducted from its source warehouse before any transfer is added to
-            // its destination.
-            foreach (var invoice in transparentInvoices)
-                await this.MinusStock(invoice.Lines.Cast<T>().ToList(), invoice.WarehouseFromID);
-
-            await _context.SaveChangesAsync();
-
+            // Each transfer, in date order, is deducted from its source warehouse and added to its
+            // destination, and saved before the next transfer is processed.
             // Transferred quantities become new batches dated with the transfer. They are priced
             // from the line price times the invoice's CurrencyEqual, not from the source batches'
             // cost.
             foreach (var invoice in transparentInvoices)
+            {
+                await this.MinusStock(invoice.Lines.Cast<T>().ToList(), invoice.WarehouseFromID);
                 await this.AddStock(invoice.Lines.Cast<T>().ToList(), invoice.WarehouseToID, invoice.Date, invoice.CurrencyEqual);
-
-            await _context.SaveChangesAsync();
+                await _context.SaveChangesAsync();
+            }
 
             var salesInvoices = await _context.SalesInvoiceSparePart
                 .Include(x => x.Lines)
@@ -347,7 +344,7 @@ namespace Infrastructure.Implementation.SparePart
         /// </summary>
         public async Task<List<SpartPartStockListDTO>> GetSparePartItemStock(Guid WarehouseID , Guid? SparePartCategoryID, string Search , int status)
         {
-            var query = _context.SpareParts.GroupJoin(_context.SparePartStockFifo,
+            var query = _context.SpareParts.GroupJoin(_context.SparePartStockFifo.Where(s => s.WarehouseID == WarehouseID),
               part => part.ID,
               stock => stock.SparePartID,
               (part, stocks) => new { part, stocks })
@@ -372,8 +369,8 @@ namespace Infrastructure.Implementation.SparePart
                 .WhereIf((Search != ""), x => x.part.Name.Contains(Search) || x.part.No.ToString().Contains(Search))
                 .ToListAsync();
 
-            // The warehouse filter runs in memory after loading, and keeps parts that have no
-            // stock rows at all.
+            // Stock rows are limited to this warehouse in the join, so parts that have no
+            // stock rows there are kept with zero counts.
             return list
                .Where(x => x.stock == null || x.stock.WarehouseID == WarehouseID)
                .GroupBy(
