@@ -222,11 +222,21 @@ public class SparePartsTests : IClassFixture<DbFixture>
         var fresh = DateTime.Now.AddMonths(-1).Date;
         await d.Entry(sp, d.Wh, D, EntryNoteType.EntryNote, SpData.In(d.P1, 6, 10, old), SpData.In(d.P1, 2, 10, fresh), SpData.In(d.P2, 5, 4, fresh));
         await d.Exit(sp, d.Wh, D.AddDays(1), d.Out(d.P2, 1, 4, fresh));
+        // A second vendor's receipt of the same part and date, taken out again, leaves the count as it was.
+        var vendor = d.Vendor;
+        d.Vendor = new Vendor { Name = "MN second supplier", IsVendor = true };
+        sp.GetRequiredService<AppDbContext>().Add(d.Vendor);
+        await d.Entry(sp, d.Wh, D.AddDays(-1), EntryNoteType.EntryNote, SpData.In(d.P1, 1, 10, fresh));
+        d.Vendor = vendor;
+        await d.Exit(sp, d.Wh, D.AddDays(1), d.Out(d.P1, 1, 10, fresh));
 
         var stock = sp.GetRequiredService<ISparePartStockRepository>();
         var minimum = await stock.SparePartAtMinimum(new SparePartAtMinimumFilter { CategoryID = d.Cat.ID });
         var row = Assert.Single(minimum);
         Assert.Equal((d.P1.ID, 8m, 10, d.Vendor.Name), (row.SparePartID, row.TotalCount, row.MinimumOrder, row.VendorName));
+        // The stock list shows a part once however many dated rows it has, and with 0 where it has none.
+        Assert.Equal(new[] { (d.P1.ID, 8m), (d.P2.ID, 4m) }, (await stock.GetSparePartItemStock(d.Wh.ID, d.Cat.ID, "", (int)DataStatusFilter.All)).Select(x => (x.SparePartID, x.TotalCount)));
+        Assert.Equal(new[] { d.P1.ID, d.P2.ID }, (await stock.GetSparePartItemStock(d.Wh2.ID, d.Cat.ID, "", (int)DataStatusFilter.Zero)).Select(x => x.SparePartID));
 
         var expired = await stock.GetExpireDateReport(new ExpireDateFilter { CategoryID = d.Cat.ID, ExpireStatusFilter = true });
         Assert.Equal((d.P1.ID, 6m, old), (Assert.Single(expired).ID, expired[0].Count, expired[0].ProductionDate.Value));

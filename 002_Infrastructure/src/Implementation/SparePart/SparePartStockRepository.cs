@@ -110,24 +110,24 @@ namespace Infrastructure.Implementation.SparePart
 
             var Prices = await _repository.GetAveragePriceSparePart().ToListAsync();
 
-            // Filtering by warehouse happens in memory after loading. Rows with no stock are kept
-            // so that zero-stock parts still appear with a total of 0.
+            // Filtering by warehouse happens in memory after loading. Stock rows from other
+            // warehouses count as no stock, so zero-stock parts still appear with a total of 0.
             var partsWithPrice = partStocks
-                .Where(x => x.stock == null || x.stock.WarehouseID == WarehouseID)
+                .Select(x => new { x.part, stock = x.stock != null && x.stock.WarehouseID == WarehouseID ? x.stock : null, x.category })
                 .GroupBy(x => new
                 {
                     ID = x.part.ID,
-                    StockWarehouseID = x.stock?.WarehouseID,              
                     CategoryName = x.category.Parent?.Name + (x.category.Parent != null ? " - " : "") + x.category.Name,
-                    part = x.part
+                    No = x.part.No,
+                    Name = x.part.Name
                 })
                 .Select(x =>
                 {
                     var Item = new SpartPartStockListDTO
                     {
                         SparePartID = x.Key.ID,
-                        No = x.Key.part.No,
-                        PartName = x.Key.part.Name,
+                        No = x.Key.No,
+                        PartName = x.Key.Name,
                         CategoryName = x.Key.CategoryName
                     };
 
@@ -214,9 +214,8 @@ namespace Infrastructure.Implementation.SparePart
               }).AsQueryable();
 
 
-            // Grouping also by vendor name splits one part, date and warehouse into several rows
-            // when different vendors supplied it. The later per-part Sum adds those rows back
-            // together.
+            // Entries are grouped on the same part, date and warehouse key as exits, so each row
+            // carries its exit sum once. The later per-part Sum adds those rows together.
             var entryCounts = _context.EntryNoteLines
             .AsNoTracking()
             .Where(e => !e.IsDeleted)
@@ -225,7 +224,6 @@ namespace Infrastructure.Implementation.SparePart
                 e.SparePartID,
                 e.ProductionDate,
                 e.Header.WarehouseID,
-                e.Header.Vendor.Name,
                 e.SparePart.No,
                 SparePartName = e.SparePart.Name
             })
