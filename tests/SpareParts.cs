@@ -194,6 +194,7 @@ public class SparePartsTests : IClassFixture<DbFixture>
         var ok = await repo.CheckStock<TransparentInvoiceLineSparePart>(Guid.Empty, d.Wh.ID, new() { new() { SparePartID = d.P1.ID, Count = 6, ProductionDate = pd }, new() { SparePartID = d.P2.ID, Count = 2 } });
         Assert.True(ok.Result, ok.Message);
         Assert.False((await repo.CheckStock<TransparentInvoiceLineSparePart>(Guid.Empty, d.Wh.ID, new() { new() { SparePartID = d.P2.ID, Count = 3 } })).Result);
+        Assert.False((await repo.CheckStock<TransparentInvoiceLineSparePart>(Guid.Empty, d.Wh.ID, new() { new() { SparePartID = d.P2.ID, Count = 1 }, new() { SparePartID = d.P2.ID, Count = 2 } })).Result);
 
         var lines = new List<TransparentInvoiceLineSparePart> { new() { SparePartID = d.P1.ID, Count = 4, Price = 10, Total = 40, ProductionDate = pd }, new() { SparePartID = d.P2.ID, Count = 2, Price = 4, Total = 8 } };
         var invoice = new TransparentInvoiceSparePart { No = await repo.GetNewNo(), Date = D.AddDays(1), WarehouseFromID = d.Wh.ID, WarehouseToID = d.Wh2.ID, CurrencyID = d.Currency.ID, CurrencyEqual = 1, Lines = lines };
@@ -210,6 +211,12 @@ public class SparePartsTests : IClassFixture<DbFixture>
         Assert.Equal(2, (await repo.GetDetailsReportAsync(invoice.ID)).Count(x => x.WarehouseToName == d.Wh2.Name));
         var statement = await sp.GetRequiredService<ISparePartRepository>().GetSparePartStatment(D, D.AddDays(5), d.P1.ID, d.Wh2.ID);
         Assert.Equal(4m, statement.Last().Balance);
+
+        // Two lines of one part and date that the warehouse lacks make one stock row.
+        await repo.UpdateStock(d.Wh2.ID, new[] { new TransparentInvoiceLineSparePart { SparePartID = d.P2.ID, Count = 1, ProductionDate = pd }, new TransparentInvoiceLineSparePart { SparePartID = d.P2.ID, Count = 1, ProductionDate = pd } }, false);
+        var db = sp.GetRequiredService<AppDbContext>();
+        await db.SaveChangesAsync();
+        Assert.Equal(2m, (await db.SparePartStock.SingleAsync(x => x.SparePartID == d.P2.ID && x.WarehouseID == d.Wh2.ID && x.ProductionDate == pd)).Count);
     }
 
     [Fact]

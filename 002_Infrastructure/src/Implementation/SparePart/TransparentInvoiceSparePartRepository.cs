@@ -90,6 +90,12 @@ namespace Infrastructure.Implementation.SparePart
                 }
                 else if (!IsMinus) // فقط عند الزيادة نضيف صنف جديد في المستودع
                 {
+                    var pending = newStocks.FirstOrDefault(x => x.SparePartID == line.SparePartID && x.ProductionDate == line.ProductionDate);
+                    if (pending != null)
+                    {
+                        pending.Count += line.Count;
+                        continue;
+                    }
                     var newStock = new SparePartStock
                     {
                         SparePartID = line.SparePartID,
@@ -139,7 +145,14 @@ namespace Infrastructure.Implementation.SparePart
             string SpareNamesInsuff = "";
             string result = "";
             int NotFound = 0;
-            foreach (var item in input)
+            foreach (var item in input
+                .GroupBy(x => new { x.SparePartID, x.ProductionDate })
+                .Select(g => new CheckExitEntryInput
+                {
+                    SparePartID = g.Key.SparePartID,
+                    ProductionDate = g.Key.ProductionDate,
+                    Count = g.Sum(x => x.Count),
+                }))
             {
                 var Stock = await _SparePartStockRepository.GetStock(item.SparePartID, WarehouseID, item.ProductionDate);
                 var OldCount = OldData.FirstOrDefault(x => x.SparePartID==item.SparePartID && x.ProductionDate==item.ProductionDate)?.Count ?? 0;
