@@ -116,6 +116,7 @@ namespace Infrastructure.Implementation.Spinning
             }
             catch (Exception)
             {
+                throw;
             }
         }
         public async Task RenumberForAllItem(Guid CategoryID, long CategoryNO)
