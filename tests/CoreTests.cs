@@ -132,14 +132,17 @@ public class CoreTests : IClassFixture<DbFixture>
         Assert.Contains(setting.DefaultVendorParentAccountId.Value, accountIds);
 
         // The steps run again on every start and add nothing the second time; entry notes of a
-        // declared type keep it, one with no valid type is repaired.
+        // declared type keep it, one with no valid type is repaired; so are sections.
         var wh = new Warehouse { Name = "Seed store" };
         db.EntryNotes.AddRange(new[] { EntryNoteType.PurchaseReturn, EntryNoteType.WithPO, (EntryNoteType)0 }
             .Select((t, i) => new EntryNote { No = i + 1, Type = t, Warehouse = wh, CurrencyID = setting.DefaultCurrencyID }));
+        db.Sections.AddRange(new[] { AppType.SpareParts, AppType.Default, (AppType)5 }.Select((t, i) => new Section { Name = $"Seed section {i}", AppType = t }));
         await db.SaveChangesAsync();
         await DbFixture.RunSeedingSteps(db, NullLogger.Instance);
         Assert.Equal(new[] { EntryNoteType.PurchaseReturn, EntryNoteType.WithPO, EntryNoteType.WithoutPO },
             await db.EntryNotes.AsNoTracking().OrderBy(x => x.No).Select(x => x.Type).ToListAsync());
+        Assert.Equal(new[] { AppType.SpareParts, AppType.Default, AppType.Default },
+            await db.Sections.AsNoTracking().Where(x => x.Name.StartsWith("Seed section")).OrderBy(x => x.Name).Select(x => x.AppType).ToListAsync());
         Assert.Equal(screens, await db.Screens.CountAsync());
         Assert.Equal(1, await db.Setting.CountAsync());
         Assert.Equal(1, await db.Version.CountAsync());

@@ -508,15 +508,15 @@ namespace Infrastructure.Utilities
             await db.SaveChangesAsync();
         }
          /// <summary>
-         /// Repairs sections whose AppType is outside Default and SpareParts. Once any such section
-         /// exists, every section is set to Default.
+         /// Repairs sections whose AppType is outside Default and SpareParts. Each such section
+         /// is set to Default; sections of a known type are left alone.
          /// </summary>
          public static async Task UpdateSection(AppDbContext db)
         {
             var check = await db.Sections.AnyAsync(x => x.AppType != AppType.Default && x.AppType != AppType.SpareParts);
             if (!check) return;
 
-            foreach (var i in db.Sections)
+            foreach (var i in db.Sections.Where(x => x.AppType != AppType.Default && x.AppType != AppType.SpareParts))
             {
                 i.AppType = AppType.Default; 
             }
