@@ -397,7 +397,7 @@ namespace ReportBuilder
             cell_Total_footer.StylePriority.UseFont = false;
             cell_Total_footer.StylePriority.UseTextAlignment = false;
             xrSummary2.IgnoreNullValues = true;
-            xrSummary2.Running = DevExpress.XtraReports.UI.SummaryRunning.Page;
+            xrSummary2.Running = DevExpress.XtraReports.UI.SummaryRunning.Report;
             cell_Total_footer.Summary = xrSummary2;
             cell_Total_footer.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleCenter;
             cell_Total_footer.TextFormatString = "{0:N2}";
@@ -424,7 +424,7 @@ namespace ReportBuilder
             cell_Count_Footer.Borders = DevExpress.XtraPrinting.BorderSide.Left | DevExpress.XtraPrinting.BorderSide.Right | DevExpress.XtraPrinting.BorderSide.Bottom;
             cell_Count_Footer.CanGrow = false;
             cell_Count_Footer.CanShrink = true;
-            cell_Count_Footer.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] { new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "Sum([Count])") });
+            cell_Count_Footer.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] { new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "sumSum([Count])") });
             cell_Count_Footer.Font = new DevExpress.Drawing.DXFont("Segoe UI", 10F);
             cell_Count_Footer.Multiline = true;
             cell_Count_Footer.Name = "cell_Count_Footer";
@@ -432,7 +432,7 @@ namespace ReportBuilder
             cell_Count_Footer.StylePriority.UseBorders = false;
             cell_Count_Footer.StylePriority.UseFont = false;
             cell_Count_Footer.StylePriority.UseTextAlignment = false;
-            xrSummary3.Running = DevExpress.XtraReports.UI.SummaryRunning.Page;
+            xrSummary3.Running = DevExpress.XtraReports.UI.SummaryRunning.Report;
             cell_Count_Footer.Summary = xrSummary3;
             cell_Count_Footer.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleCenter;
             cell_Count_Footer.TextFormatString = "{0:N2}";
@@ -467,7 +467,7 @@ namespace ReportBuilder
             xrTableCell6.StylePriority.UseFont = false;
             xrTableCell6.StylePriority.UseTextAlignment = false;
             xrSummary4.IgnoreNullValues = true;
-            xrSummary4.Running = DevExpress.XtraReports.UI.SummaryRunning.Page;
+            xrSummary4.Running = DevExpress.XtraReports.UI.SummaryRunning.Report;
             xrTableCell6.Summary = xrSummary4;
             xrTableCell6.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleCenter;
             xrTableCell6.TextFormatString = "{0:N2}";
