@@ -19,7 +19,7 @@ namespace ReportBuilder
    
             _Properties = Properties;
             this.ShowPrintMarginsWarning = false;
-            this.PaperKind = this.PaperKind;
+            this.PaperKind = _Properties.PaperKind;
             this.Landscape = _Properties.IsLandscape;
             this.DataSource = _Properties.Sourse;
             this.DisplayName = this.xrLabel_ReportTitle.Text = _Properties.Title;
