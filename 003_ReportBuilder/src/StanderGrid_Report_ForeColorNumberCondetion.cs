@@ -10,6 +10,7 @@ namespace ReportBuilder
 
         int _Width;
         int ColumsCount;
+        bool _Loaded;
 
         public StanderGrid_Report_ForeColorNumberCondetion(StanderGrid_Report_ForeColorNumberCondetion_Properties Properties)
         {
@@ -34,6 +35,9 @@ namespace ReportBuilder
         /// </summary>
         private void CashStatment_Report_BeforePrint(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            if (_Loaded)
+                return;
+            _Loaded = true;
             Load();
         }
 
@@ -150,7 +154,7 @@ namespace ReportBuilder
             // one of the printed columns.
             object value = GetCurrentColumnValue(_Properties.ConditionColumnName);
 
-            bool ShowIt = _Properties.Condition(value);
+            bool ShowIt = _Properties.Condition != null && _Properties.Condition(value);
 
             foreach (XRTableCell xRTableCell in XR.Cells)
             {
