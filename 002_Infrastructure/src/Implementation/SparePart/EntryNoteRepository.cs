@@ -118,7 +118,7 @@ namespace Infrastructure.Implementation.SparePart
             {
                 // Each lookup is a separate query, so two lines with the same part and date both
                 // find the same tracked row and their counts add up on it; with no existing row,
-                // each such line instead becomes its own new stock entry.
+                // they add up on the one new stock entry.
                 var existingStock = await _context.SparePartStock.
                     FirstOrDefaultAsync(x => x.SparePartID == line.SparePartID && x.ProductionDate == line.ProductionDate && x.WarehouseID == WarehouseID);
 
@@ -137,6 +137,12 @@ namespace Infrastructure.Implementation.SparePart
                     // deduction against missing stock never creates a negative row.
                     if (IsMinus == false)
                     {
+                        var pending = newStocks.FirstOrDefault(x => x.SparePartID == line.SparePartID && x.ProductionDate == line.ProductionDate);
+                        if (pending != null)
+                        {
+                            pending.Count += line.Count;
+                            continue;
+                        }
                         var newStock = new SparePartStock
                         {
                             SparePartID = line.SparePartID,

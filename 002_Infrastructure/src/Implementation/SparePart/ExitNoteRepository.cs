@@ -85,7 +85,9 @@ public class ExitNoteRepository : InvoiceBaseRepo<ExitNote>, IExitNoteRepository
         foreach (var line in Lines)
         {
 
-            var SparePartStock = await _context.SparePartStock.FirstOrDefaultAsync(x => x.SparePartID == line.SparePartID
+            var SparePartStock = _context.SparePartStock.Local.FirstOrDefault(x => x.SparePartID == line.SparePartID
+                  && x.ProductionDate == line.ProductionDate && x.WarehouseID == WarehouseID)
+                ?? await _context.SparePartStock.FirstOrDefaultAsync(x => x.SparePartID == line.SparePartID
                   && x.ProductionDate == line.ProductionDate && x.WarehouseID == WarehouseID);
             if (IsMinus) //(-)الصرف
             {
@@ -101,9 +103,9 @@ public class ExitNoteRepository : InvoiceBaseRepo<ExitNote>, IExitNoteRepository
 
                 else
                 {
-                    // When returning stock with no matching row, a new row is created. Two lines
-                    // with the same key in one call both look up the database, not the added
-                    // entity, so each may add its own row.
+                    // When returning stock with no matching row, a new row is created. Rows
+                    // already tracked are looked up first, so two lines with the same key in one
+                    // call share the row the first one added.
                     await _context.SparePartStock.AddAsync(new SparePartStock
                     {
                         SparePartID = line.SparePartID,
