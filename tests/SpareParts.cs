@@ -134,6 +134,7 @@ public class SparePartsTests : IClassFixture<DbFixture>
         Assert.False(check.Result);
         Assert.Contains(d.P2.FullName, check.Message);
         Assert.DoesNotContain(d.P1.FullName, check.Message);
+        Assert.False((await stock.CheckStockForExitInvoices<ExitNoteLines>(Guid.Empty, d.Wh.ID, new() { new() { SparePartID = d.P1.ID, Count = 5 }, new() { SparePartID = d.P1.ID, Count = 5 } })).Result);
         Assert.Equal(new[] { Result.Ok, Result.CountLess },
             (await stock.CheckInputForExitEntry(d.Wh.ID, new() { new() { SparePartID = d.P1.ID, Count = 8 }, new() { SparePartID = d.P2.ID, Count = 4 } })).Select(x => x.Result));
 

@@ -721,7 +721,14 @@ namespace Infrastructure.Implementation.SparePart
             var itemsLessQuantity = "";
             var DocumentMessage = "";
             int Result = 0;
-            foreach (var item in input)
+            foreach (var item in input
+                .GroupBy(x => new { x.SparePartID, x.ProductionDate })
+                .Select(g => new CheckExitEntryInput
+                {
+                    SparePartID = g.Key.SparePartID,
+                    ProductionDate = g.Key.ProductionDate,
+                    Count = g.Sum(x => x.Count),
+                }))
             {
                 var count = await GetStock(item.SparePartID, WarehouseID, item.ProductionDate);
                
