@@ -121,6 +121,7 @@ namespace Infrastructure.Implementation.SparePart
             }
             catch (Exception)
             {
+                throw;
             }
         }
         private async Task RenumberSubCategories(SparePartCategory parent)
