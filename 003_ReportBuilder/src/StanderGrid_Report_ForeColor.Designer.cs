@@ -50,7 +50,7 @@ namespace ReportBuilder
          InitializeComponent();
             _Properties = Properties;
             this.ShowPrintMarginsWarning = false;
-            PaperKind = this.PaperKind;
+            PaperKind = _Properties.PaperKind;
             Landscape = _Properties.IsLandscape;
             this.DataSource = _Properties.Sourse;
             DisplayName = xrLabel_ReportTitle.Text = _Properties.Title;

@@ -18,7 +18,7 @@ namespace ReportBuilder
             _Properties = Properties;
 
             ShowPrintMarginsWarning = false;
-            this.PaperKind = this.PaperKind;
+            this.PaperKind = _Properties.PaperKind;
             this.Landscape = _Properties.IsLandscape;
             this.DataSource = _Properties.Sourse;
             this.DisplayName = xrLabel_ReportTitle.Text = _Properties.Title;
