@@ -135,7 +135,9 @@ namespace ReportBuilder
             }
             else
             {
-               
+                for (int i = xrTable_Summary.Rows.Count - 1; i >= 0; i--)
+                    if (xrTable_Summary.Rows[i] != xrTableRow_Summary1)
+                        xrTable_Summary.Rows.Remove(xrTable_Summary.Rows[i]);
                 foreach (var item in summaryList)
                 {
                     DevExpress.XtraReports.UI.XRTableRow row = new DevExpress.XtraReports.UI.XRTableRow();

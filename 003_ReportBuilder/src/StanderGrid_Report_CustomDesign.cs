@@ -116,6 +116,9 @@ namespace ReportBuilder
             }
             else
             {
+                for (int i = xrTable_Summary.Rows.Count - 1; i >= 0; i--)
+                    if (xrTable_Summary.Rows[i] != xrTableRow_Summary1)
+                        xrTable_Summary.Rows.Remove(xrTable_Summary.Rows[i]);
                 foreach (var _item in _Properties.summaryList)
                 {
 
