@@ -18,7 +18,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>
-/// Items, categories and item stock (issue 7), through the start's services on PostgreSQL. Each
+/// Items, categories and item stock, through the start's services on PostgreSQL. Each
 /// test makes its own category, items and warehouses, so the tests share one database.
 /// </summary>
 public class ItemsTests : IClassFixture<DbFixture>
