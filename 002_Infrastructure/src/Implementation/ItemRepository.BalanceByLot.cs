@@ -35,9 +35,9 @@ namespace Infrastructure.Implementation {
                    ItemID = h.item.ID,
                    ItemCategoryID = h.item.CategoryID,
                    LotNO = h.line.OperatingNO,
-                   EnterCount = (int)Header.Type == 1 || (int)Header.Type == 2 || (int)Header.Type == 4 ? h.line.Quantity : null,
-                   ExitCount = (int)Header.Type == 3 ? h.line.Quantity : null,
-                   IsInput = (int)Header.Type == 1 || (int)Header.Type == 2 || (int)Header.Type == 4
+                   EnterCount = Header.Type == MainInvoiceType_Input.FirstInventory || Header.Type == MainInvoiceType_Input.Purchases || Header.Type == MainInvoiceType_Input.Entry ? h.line.Quantity : null,
+                   ExitCount = Header.Type == MainInvoiceType_Input.PurchaseReturn ? h.line.Quantity : null,
+                   IsInput = Header.Type == MainInvoiceType_Input.FirstInventory || Header.Type == MainInvoiceType_Input.Purchases || Header.Type == MainInvoiceType_Input.Entry
                });
             // Issue documents: type 2 counts as an entry, types 1 and 3 as exits. The type
             // meanings differ from the receipt table, so they must not be merged.
@@ -59,9 +59,9 @@ namespace Infrastructure.Implementation {
                   ItemID = h.item.ID,
                   ItemCategoryID = h.item.CategoryID,
                   LotNO = h.line.OperatingNO,
-                  EnterCount = (int)Header.Type == 2 ? h.line.Quantity : null,
-                  ExitCount = ((int)Header.Type == 1 || (int)Header.Type == 3) ? h.line.Quantity : null,
-                  IsInput = (int)Header.Type == 2
+                  EnterCount = Header.Type == MainInvoiceType_Output.SalesReturn ? h.line.Quantity : null,
+                  ExitCount = (Header.Type == MainInvoiceType_Output.Sales || Header.Type == MainInvoiceType_Output.Exit) ? h.line.Quantity : null,
+                  IsInput = Header.Type == MainInvoiceType_Output.SalesReturn
               });
             // Each transfer line is read twice: here as an entry into the destination warehouse,
             // and below as an exit from the source warehouse, so a transfer nets to zero when no

@@ -80,12 +80,12 @@ namespace Infrastructure.Implementation
                 LastPurchasePrice = result.lastPrices.FirstOrDefault((x => x.ItemID == item.ID)).LastPrice,
                 Unit = item.UnitObject.Name,
                 ThreadNumber = item.ThreadNumber,
-                TypeName = (int)item.Type == 1 ? "مواد خام" :
-                           (int)item.Type == 2 ? "مواد تعبئة" :
-                           (int)item.Type == 3 ? "مواد جاهزه" :
-                           (int)item.Type == 4 ? "هالك" : ""
+                TypeName = item.Type == ItemType.RawMaterials ? "مواد خام" :
+                           item.Type == ItemType.PackingMaterials ? "مواد تعبئة" :
+                           item.Type == ItemType.ReadyMadeMaterials ? "مواد جاهزه" :
+                           item.Type == ItemType.Perished ? "هالك" : ""
             }).WhereIf(
-                            showJustItemsHaveBalance,x=>x.Count > (int)0
+                            showJustItemsHaveBalance,x=>x.Count > 0
                         );
 
             var ItemSearchListDTOsFiltered = ItemSearchListDTOs;

@@ -50,7 +50,7 @@ namespace Infrastructure.Implementation
                     Count = groupedStock.FirstOrDefault(gs => gs.ItemId == item.ID)!.Count,
                     PurchasePrice = lastPrices.FirstOrDefault(s => s.ItemID == item.ID)!.LastPrice,
                     Unit = item.UnitObject.Name,
-                    TypeName = (int)item.Type == 1 ? "مواد خام" : (int)item.Type == 2 ? "مواد تعبئة" : ((int)item.Type == 3 ? "مواد جاهزه" : ((int)item.Type == 4 ? "هالك" : ""))
+                    TypeName = item.Type == ItemType.RawMaterials ? "مواد خام" : item.Type == ItemType.PackingMaterials ? "مواد تعبئة" : (item.Type == ItemType.ReadyMadeMaterials ? "مواد جاهزه" : (item.Type == ItemType.Perished ? "هالك" : ""))
                 })
                 .Where(x => x.Count != null);
 

@@ -39,7 +39,7 @@ namespace Infrastructure.Implementation.SparePart
                     No = x.No,
                     Date = x.Date,
                     Time = x.Date.Add(x.Time),
-                    Status = (int)x.Status == 0 ? "معلق" : "مرحل",
+                    Status = x.Status == ExiteNoteByTechnicianStatus.Pending ? "معلق" : "مرحل",
                     SparePartNo = x.SparePart.No,
                     SparePartName = x.SparePart.Name,
                     Count = x.Count,
