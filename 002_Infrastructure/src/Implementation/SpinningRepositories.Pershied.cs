@@ -36,10 +36,10 @@ namespace Infrastructure.Implementation
                 WarehouseID = x.Header.WarehouseID,
                 OperatingNO = (x.OperatingNO ?? 0),
                 Date = x.Header.Date,
-                Qty = ((int)x.Header.Type != 3) ? x.Quantity : -x.Quantity,
-                InQty = ((int)x.Header.Type != 3) ? x.Quantity : 0,
-                OutQty = ((int)x.Header.Type == 3) ? x.Quantity : 0,
-                Count = ((int)x.Header.Type != 3) ? x.Count : -x.Count,
+                Qty = (x.Header.Type != MainInvoiceType_Input.PurchaseReturn) ? x.Quantity : -x.Quantity,
+                InQty = (x.Header.Type != MainInvoiceType_Input.PurchaseReturn) ? x.Quantity : 0,
+                OutQty = (x.Header.Type == MainInvoiceType_Input.PurchaseReturn) ? x.Quantity : 0,
+                Count = (x.Header.Type != MainInvoiceType_Input.PurchaseReturn) ? x.Count : -x.Count,
             });
 
             // In issue lines, header type 2 counts as an inflow; every other type reduces stock.
@@ -50,10 +50,10 @@ namespace Infrastructure.Implementation
                 WarehouseID = x.Header.WarehouseID,
                 OperatingNO = (x.OperatingNO ?? 0),
                 Date = x.Header.Date,
-                Qty = ((int)x.Header.Type != 2) ? -x.Quantity : x.Quantity,
-                InQty = ((int)x.Header.Type == 2) ? x.Quantity : 0,
-                OutQty = ((int)x.Header.Type != 2) ? x.Quantity : 0,
-                Count = ((int)x.Header.Type != 2) ? -x.Count : x.Count
+                Qty = (x.Header.Type != MainInvoiceType_Output.SalesReturn) ? -x.Quantity : x.Quantity,
+                InQty = (x.Header.Type == MainInvoiceType_Output.SalesReturn) ? x.Quantity : 0,
+                OutQty = (x.Header.Type != MainInvoiceType_Output.SalesReturn) ? x.Quantity : 0,
+                Count = (x.Header.Type != MainInvoiceType_Output.SalesReturn) ? -x.Count : x.Count
             });
 
             // A transfer appears twice: as an inflow to the destination warehouse here and as an

@@ -183,7 +183,7 @@ namespace Infrastructure.Implementation.SparePart
             AmontTotal = x.Header.Total,
             ProductionDate = x.ProductionDate,
 
-            TypeName = (int)x.Header.Type == 1 ? "   فاتورة مبيعات قطع غيار" : (((int)x.Header.Type == 2) ? " فاتورة مرتجع مبيع قطع غيار" : ""),
+            TypeName = x.Header.Type == SalesInvoiceSparePartType.Sales ? "   فاتورة مبيعات قطع غيار" : ((x.Header.Type == SalesInvoiceSparePartType.SalesReturn) ? " فاتورة مرتجع مبيع قطع غيار" : ""),
             Type = x.Header.Type
         })
         .ToListAsync();

@@ -55,7 +55,7 @@ namespace Infrastructure.Implementation.SparePart
                     ScreenName = result.ArabicName,
                     Name = result.UserTransactionName,
                     No = result.No,
-                    ActionType = (int)result.ActionType == 4 ? "إضافة" : (int)result.ActionType == 2 ? "حذف" : (int)result.ActionType == 3 ? "تعديل" : "غير معروف",
+                    ActionType = result.ActionType == EntityLogState.Added ? "إضافة" : result.ActionType == EntityLogState.Deleted ? "حذف" : result.ActionType == EntityLogState.Modified ? "تعديل" : "غير معروف",
                     Date = result.Timestamp,
                     Time = result.Timestamp
                 }).ToListAsync();

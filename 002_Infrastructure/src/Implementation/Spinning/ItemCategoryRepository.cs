@@ -144,10 +144,10 @@ namespace Infrastructure.Implementation.Spinning
                     ID = item.ID,
                     No = item.No,
                     Name = item.Name,
-                    TypeName = (int)item.Type == 1 ? "مواد خام" :
-                                (int)item.Type == 2 ? "مواد تعبئة" :
-                                (int)item.Type == 3 ? "مواد جاهزه" :
-                                 (int)item.Type == 4 ? "هالك" : "",
+                    TypeName = item.Type == ItemType.RawMaterials ? "مواد خام" :
+                                item.Type == ItemType.PackingMaterials ? "مواد تعبئة" :
+                                item.Type == ItemType.ReadyMadeMaterials ? "مواد جاهزه" :
+                                 item.Type == ItemType.Perished ? "هالك" : "",
                 }
                       );
                 switch (Filter)
