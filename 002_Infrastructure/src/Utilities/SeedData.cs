@@ -513,9 +513,6 @@ namespace Infrastructure.Utilities
          /// </summary>
          public static async Task UpdateSection(AppDbContext db)
         {
-            var check = await db.Sections.AnyAsync(x => x.AppType != AppType.Default && x.AppType != AppType.SpareParts);
-            if (!check) return;
-
             foreach (var i in db.Sections.Where(x => x.AppType != AppType.Default && x.AppType != AppType.SpareParts))
             {
                 i.AppType = AppType.Default; 
