@@ -689,6 +689,18 @@ namespace Infrastructure.Implementation.SparePart
         /// available. Example: 10 saved, 12 requested, 3 in stock: 12 - 10 = 2, and 2 &lt;= 3
         /// passes.
         /// </summary>
+        /// <summary>
+        /// Requested lines summed per part and production date, so lines of one part are checked
+        /// against stock together.
+        /// </summary>
+        public static IEnumerable<CheckExitEntryInput> SumByPartAndDate(IEnumerable<CheckExitEntryInput> input) => input
+                .GroupBy(x => new { x.SparePartID, x.ProductionDate })
+                .Select(g => new CheckExitEntryInput
+                {
+                    SparePartID = g.Key.SparePartID,
+                    ProductionDate = g.Key.ProductionDate,
+                    Count = g.Sum(x => x.Count),
+                });
         public async Task<CheckStockForExitEntry> CheckStockForExitInvoices<T>(Guid ID, Guid WarehouseID, 
             List<CheckExitEntryInput> input) where T : SP_InvoiceLineBase
         {
@@ -721,14 +733,7 @@ namespace Infrastructure.Implementation.SparePart
             var itemsLessQuantity = "";
             var DocumentMessage = "";
             int Result = 0;
-            foreach (var item in input
-                .GroupBy(x => new { x.SparePartID, x.ProductionDate })
-                .Select(g => new CheckExitEntryInput
-                {
-                    SparePartID = g.Key.SparePartID,
-                    ProductionDate = g.Key.ProductionDate,
-                    Count = g.Sum(x => x.Count),
-                }))
+            foreach (var item in SumByPartAndDate(input))
             {
                 var count = await GetStock(item.SparePartID, WarehouseID, item.ProductionDate);
                

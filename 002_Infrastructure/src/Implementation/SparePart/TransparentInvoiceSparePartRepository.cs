@@ -145,14 +145,7 @@ namespace Infrastructure.Implementation.SparePart
             string SpareNamesInsuff = "";
             string result = "";
             int NotFound = 0;
-            foreach (var item in input
-                .GroupBy(x => new { x.SparePartID, x.ProductionDate })
-                .Select(g => new CheckExitEntryInput
-                {
-                    SparePartID = g.Key.SparePartID,
-                    ProductionDate = g.Key.ProductionDate,
-                    Count = g.Sum(x => x.Count),
-                }))
+            foreach (var item in SparePartStockRepository.SumByPartAndDate(input))
             {
                 var Stock = await _SparePartStockRepository.GetStock(item.SparePartID, WarehouseID, item.ProductionDate);
                 var OldCount = OldData.FirstOrDefault(x => x.SparePartID==item.SparePartID && x.ProductionDate==item.ProductionDate)?.Count ?? 0;
