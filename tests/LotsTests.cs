@@ -100,6 +100,7 @@ public class LotsTests : IClassFixture<DbFixture>
         // Waste per raw item: given minus produced × its ratio (600 − 540, 400 − 360).
         Assert.Equal(new[] { 40m, 60m }, report.Pershied.Select(x => x.Quantity).OrderBy(x => x));
         Assert.Equal((0.1m, 100m), (report.FinalResult[1].Percent, report.FinalResult[1].Quantity));
+        Assert.Null(await repo.LotDetailsReport(Guid.NewGuid()));
     }
 
     [Fact]

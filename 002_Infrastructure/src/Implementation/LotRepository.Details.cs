@@ -15,11 +15,12 @@ namespace Infrastructure.Implementation
     {
         public async Task<LotDetailsReportDTO> GetLotDetails(Guid LotID)
         {
-            // This throws further down when the ID is missing, since Lot.No and the expected waste
-            // values are read without a null check.
+            // A missing ID returns null here, before Lot.No and the expected waste values are read.
             var Lot = await _context.Lot
             .AsNoTracking()
             .FirstOrDefaultAsync(x => x.ID == LotID);
+            if (Lot == null)
+                return null;
 
             //information for each Item group based based on ManufacturingInvoice
             var ProductionInvoice = _context.manufacturingInvoiceLines
@@ -98,7 +99,7 @@ namespace Infrastructure.Implementation
                     }).ToList(),
                 }).FirstOrDefault();
 
-            // This throws when no lot matches LotID, because result is then null.
+            // A lot with this ID was found above, so result holds its row here.
             decimal TotalPershied = result.Pershied.Sum(x => x.Quantity);
             foreach (var item in result.Pershied)
             {
