@@ -95,7 +95,7 @@ namespace Infrastructure.Implementation.SparePart
             }
             catch (Exception Ex)
             {
-                return null;
+                throw;
             }
 
         }
