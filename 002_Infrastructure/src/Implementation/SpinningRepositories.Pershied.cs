@@ -21,10 +21,10 @@ namespace Infrastructure.Implementation
         public async Task<List<ReadyMaterialStock>> GetReadyMaterialStock(ReadyMaterialStockFilter filter)
         {
             var fromDate = filter.FromDate?.Date ?? DateTime.MinValue;
-            // ToDate is inclusive of the whole day: a ToDate of the 5th becomes the 5th at
-            // 23:59:59, so rows stamped in the last fraction of that second fall outside the
+            // ToDate is inclusive of the whole day: a ToDate of the 5th becomes an exclusive
+            // bound at the start of the 6th, so every row stamped on the 5th falls inside the
             // range.
-            var toDate = filter.ToDate?.Date.AddDays(1).AddSeconds(-1) ?? DateTime.MaxValue;
+            var toDate = filter.ToDate?.Date.AddDays(1) ?? DateTime.MaxValue;
 
             // Each source projects into the same anonymous shape, in the same member order and
             // types, so the queries can be concatenated into one union. Qty is signed; InQty and
@@ -134,7 +134,7 @@ namespace Infrastructure.Implementation
             // movements are summed. The resulting balance covers movements in the period, not an
             // opening balance. A null or empty warehouse or category, and a null or zero lot,
             // leave that filter off.
-            query = query.Where(x => x.Date >= fromDate && x.Date <= toDate)
+            query = query.Where(x => x.Date >= fromDate && x.Date < toDate)
                 .WhereIf(filter.WarehouseID != Guid.Empty && filter.WarehouseID != null, x => x.WarehouseID == filter.WarehouseID)
                 .WhereIf(filter.ItemCategoryID != Guid.Empty && filter.ItemCategoryID != null, x => x.CategoryID == filter.ItemCategoryID)
                 .WhereIf(filter.LotNo != null && filter.LotNo != 0, x => x.OperatingNO == filter.LotNo);
