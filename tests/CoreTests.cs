@@ -94,14 +94,16 @@ public class CoreTests : IClassFixture<DbFixture>
         await repo.AddAsync(warehouse);
         warehouse.Name = "Audited 2";
         await repo.UpdateAsync(warehouse);
+        warehouse.Name = "Audited 3";
+        db.SaveChanges(); // the synchronous save is audited too
         await repo.RemoveAsync(warehouse);
         db.Screens.Add(new Screen("audit test", "frm_Audit", ScreenType.Null, db.ScreenGroup.First().ID));
         await db.SaveChangesAsync();
 
         var rows = await db.UserTransactions.Where(x => x.EntryID == warehouse.ID).OrderBy(x => x.Timestamp).ToListAsync();
-        Assert.Equal(new[] { EntityLogState.Added, EntityLogState.Modified, EntityLogState.Deleted }, rows.Select(x => x.ActionType));
+        Assert.Equal(new[] { EntityLogState.Added, EntityLogState.Modified, EntityLogState.Modified, EntityLogState.Deleted }, rows.Select(x => x.ActionType));
         Assert.All(rows, x => Assert.Equal("Warehouse", x.TableName));
-        Assert.Equal(new[] { "Audited", "Audited 2", "Audited 2" }, rows.Select(x => x.Name));
+        Assert.Equal(new[] { "Audited", "Audited 2", "Audited 3", "Audited 3" }, rows.Select(x => x.Name));
         Assert.False(await db.UserTransactions.AnyAsync(x => x.TableName == "Screens"));
     }
 

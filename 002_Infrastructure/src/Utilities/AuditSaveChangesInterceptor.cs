@@ -43,6 +43,23 @@ public class AuditSaveChangesInterceptor : SaveChangesInterceptor
         _httpContextAccessor = httpContextAccessor;
     }
 
+    public override InterceptionResult<int> SavingChanges(
+        DbContextEventData eventData,
+        InterceptionResult<int> result)
+    {
+        var context = eventData.Context;
+        if (context != null)
+        {
+            var auditLogs = CreateAuditLogs(context);
+            if (auditLogs.Any())
+            {
+                context.Set<UserTransaction>().AddRange(auditLogs);
+            }
+        }
+
+        return base.SavingChanges(eventData, result);
+    }
+
     public override ValueTask<InterceptionResult<int>> SavingChangesAsync(
         DbContextEventData eventData,
         InterceptionResult<int> result,
