@@ -22,6 +22,9 @@ public class MigrationTests
             .Select(e => e.GetTableName()).Distinct().ToList();
 
         Assert.True(modelTables.Count > 50);
+        // Every migration class is found, so none drops out of the chain unnoticed.
+        Assert.Equal(typeof(AppDbContext).Assembly.GetTypes().Count(t => t.IsSubclassOf(typeof(Migration))),
+            context.GetService<IMigrationsAssembly>().Migrations.Count);
         Assert.Empty(modelTables.Except(created));
         Assert.Contains("CREATE PROCEDURE Report.Usp_Get_LastPriQce_forItems @json", script);
         Assert.Contains("CREATE PROCEDURE sp_GetPagedLotReport @PageNumber int, @PageSize int", script);
