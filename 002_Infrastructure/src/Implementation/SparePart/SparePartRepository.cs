@@ -284,7 +284,7 @@ namespace Infrastructure.Implementation.SparePart
             }
             catch (Exception)
             {
-                return (decimal)0;
+                throw;
             }
         }
         /// <summary>

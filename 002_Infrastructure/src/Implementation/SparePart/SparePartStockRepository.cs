@@ -321,8 +321,7 @@ namespace Infrastructure.Implementation.SparePart
                     var price = prices.FirstOrDefault(p=>p.SparePartID == g.Key.ID)?.LastPrice;
                     Item.Price = Math.Round(price ?? 0,2);
 
-                    // The vendor shown is the one on the latest entry note for the part. If the
-                    // vendor lookup failed, vendors is null.
+                    // The vendor shown is the one on the latest entry note for the part.
                     Item.VendorName = vendors.FirstOrDefault(v => v.SparePartID == g.Key.ID)?.VendorName;
 
 
@@ -336,7 +335,7 @@ namespace Infrastructure.Implementation.SparePart
 
         /// <summary>
         /// Returns, per part, the vendor of its most recent non-deleted entry note, ordered by
-        /// header date. Any exception yields null instead of a list.
+        /// header date.
         /// </summary>
         private async Task<List<SparePartVendorDTO>?>  GetVondorName()
         {
@@ -359,7 +358,7 @@ namespace Infrastructure.Implementation.SparePart
             catch (Exception)
             {
 
-                return null;
+                throw;
             }
             
         }

@@ -174,7 +174,7 @@ namespace Infrastructure.Implementation.Spinning
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
         }
     }
