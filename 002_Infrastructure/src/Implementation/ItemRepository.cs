@@ -37,11 +37,11 @@ namespace Infrastructure.Implementation
                 Name = x.Name,
                 Type = (int)x.Type,
                 Typetree = "1",
-                TypeName = (int)x.Type ==
-(int)ItemType.RawMaterials?"مواد خام":(int)x.Type ==
-(int)ItemType.PackingMaterials?"مواد تعبئة":(int)x.Type ==
-(int)ItemType.ReadyMadeMaterials?"مواد جاهزه":(int)x.Type ==
-(int)ItemType.Perished?"هالك":""
+                TypeName = x.Type ==
+ItemType.RawMaterials?"مواد خام":x.Type ==
+ItemType.PackingMaterials?"مواد تعبئة":x.Type ==
+ItemType.ReadyMadeMaterials?"مواد جاهزه":x.Type ==
+ItemType.Perished?"هالك":""
 
 
 
@@ -53,11 +53,11 @@ namespace Infrastructure.Implementation
                 Name = x.Name,
                 Type = (int)x.Type,
                 Typetree = "0",
-                TypeName = (int)x.Type ==
-(int)ItemType.RawMaterials ? "مواد خام" : (int)x.Type ==
-(int)ItemType.PackingMaterials ? "مواد تعبئة" : (int)x.Type ==
-(int)ItemType.ReadyMadeMaterials ? "مواد جاهزه" : (int)x.Type ==
-(int)ItemType.Perished ? "هالك" : ""
+                TypeName = x.Type ==
+ItemType.RawMaterials ? "مواد خام" : x.Type ==
+ItemType.PackingMaterials ? "مواد تعبئة" : x.Type ==
+ItemType.ReadyMadeMaterials ? "مواد جاهزه" : x.Type ==
+ItemType.Perished ? "هالك" : ""
             })).OrderBy(x => x.Typetree).ThenBy(x => x.ParentId).ToListAsync();
         }
 
