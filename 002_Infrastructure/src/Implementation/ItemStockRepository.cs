@@ -924,8 +924,8 @@ namespace Infrastructure.Implementation
                 {
                     WarehouseID = warehouseId,
                     ItemID = itemId,
-                    Quantity = (decimal)0,
-                    Count = (decimal)0,
+                    Quantity = 0,
+                    Count = 0,
                     OperatingNO = operatingNo,
                     MainType = DomainServices.Entities.Spinning.ItemType.Serves,
                     Price = 0,
@@ -981,8 +981,8 @@ namespace Infrastructure.Implementation
                 {
                     WarehouseID = warehouseId,
                     ItemID = itemId,
-                    Quantity = (decimal)0,
-                    Count = (decimal)0,
+                    Quantity = 0,
+                    Count = 0,
                     OperatingNO = operatingNo,
                     MainType = DomainServices.Entities.Spinning.ItemType.Serves,
                     Price = 0,
@@ -1036,8 +1036,8 @@ namespace Infrastructure.Implementation
                 {
                     WarehouseID = warehouseId,
                     ItemID = itemId,
-                    Quantity = (decimal)0,
-                    Count = (decimal)0,
+                    Quantity = 0,
+                    Count = 0,
                     OperatingNO = operatingNo,
                     MainType = DomainServices.Entities.Spinning.ItemType.Serves,
                     Price = 0,

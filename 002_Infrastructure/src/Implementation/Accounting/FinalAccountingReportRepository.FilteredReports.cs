@@ -545,8 +545,8 @@ namespace Infrastructure.Implementation.Accounting
         // ── فلاتر نشيطة + ما قبل الفترة ──
         .Where(s =>
             filter.WithPrevAccounts ||
-            ((s.OpeningDebit.GetValueOrDefault() + s.OpeningCredit.GetValueOrDefault() != (decimal)0) &&
-            s.TransactionDebit.GetValueOrDefault() + s.TransactionCredit.GetValueOrDefault() != (decimal)0 &&
+            ((s.OpeningDebit.GetValueOrDefault() + s.OpeningCredit.GetValueOrDefault() != 0) &&
+            s.TransactionDebit.GetValueOrDefault() + s.TransactionCredit.GetValueOrDefault() != 0 &&
             s.LastTransactionDateTime <= to)
         )
         // ── فلاتر خاملة ──
@@ -562,8 +562,8 @@ namespace Infrastructure.Implementation.Accounting
         .Where(s =>
             !filter.ToDate.HasValue ||
             !(filter.WithPeriodes == false ||
-              (s.OpeningDebit.GetValueOrDefault() + s.OpeningCredit.GetValueOrDefault() == (decimal)0 &&
-               s.TransactionDebit.GetValueOrDefault() + s.TransactionCredit.GetValueOrDefault() == (decimal)0) ||
+              (s.OpeningDebit.GetValueOrDefault() + s.OpeningCredit.GetValueOrDefault() == 0 &&
+               s.TransactionDebit.GetValueOrDefault() + s.TransactionCredit.GetValueOrDefault() == 0) ||
               s.LastTransactionDateTime < filter.FromDate) ||
             !filter.WithoutTransaction)
                 .ToListAsync();

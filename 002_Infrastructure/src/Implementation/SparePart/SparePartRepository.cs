@@ -52,8 +52,8 @@ namespace Infrastructure.Implementation.SparePart
                 SerialNumber = spare.SerialNumber,
                 PartNumber = spare.PartNumber,
                 Specifications = spare.Specifications,
-                Count = (int)0,
-                LastPurchasePrice = (int)0,
+                Count = 0,
+                LastPurchasePrice = 0,
             });
 
             if (!string.IsNullOrEmpty(search))
