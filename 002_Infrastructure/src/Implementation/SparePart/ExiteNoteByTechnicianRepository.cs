@@ -93,7 +93,7 @@ namespace Infrastructure.Implementation.SparePart
                     TotalAmount = x.Sum(y => y.Total)
                 }).OrderByDescending(x => x.TotalQuentity).ToList();
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
