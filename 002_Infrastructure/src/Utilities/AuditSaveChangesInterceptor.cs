@@ -47,14 +47,9 @@ public class AuditSaveChangesInterceptor : SaveChangesInterceptor
         DbContextEventData eventData,
         InterceptionResult<int> result)
     {
-        var context = eventData.Context;
-        if (context != null)
+        if (eventData.Context != null)
         {
-            var auditLogs = CreateAuditLogs(context);
-            if (auditLogs.Any())
-            {
-                context.Set<UserTransaction>().AddRange(auditLogs);
-            }
+            AddAuditLogs(eventData.Context);
         }
 
         return base.SavingChanges(eventData, result);
@@ -71,13 +66,18 @@ public class AuditSaveChangesInterceptor : SaveChangesInterceptor
             return base.SavingChangesAsync(eventData, result, cancellationToken);
         }
 
+        AddAuditLogs(context);
+
+        return base.SavingChangesAsync(eventData, result, cancellationToken);
+    }
+
+    private void AddAuditLogs(DbContext context)
+    {
         var auditLogs = CreateAuditLogs(context);
         if (auditLogs.Any())
         {
             context.Set<UserTransaction>().AddRange(auditLogs);
         }
-
-        return base.SavingChangesAsync(eventData, result, cancellationToken);
     }
 
     private List<UserTransaction> CreateAuditLogs(DbContext context)
